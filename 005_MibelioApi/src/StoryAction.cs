@@ -1,0 +1,12 @@
+namespace Mibelio.Api
+{
+	/// <summary>
+	/// PrepareAndSend stands for doing both steps together.
+	/// </summary>
+	public enum StoryAction 
+	{ 
+		Prepare,
+		Send,
+		PrepareAndSend
+	}
+}

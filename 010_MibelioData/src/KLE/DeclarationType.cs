@@ -1,0 +1,10 @@
+namespace Mibelio.Data.KLE
+{
+    /// <summary>
+    /// Members take the values 0 and 1 by order; inserting one shifts later values.
+    /// </summary>
+    public enum DeclarationType {
+        Incident,
+        Relapse,
+    }
+}

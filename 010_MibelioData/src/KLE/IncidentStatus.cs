@@ -1,0 +1,12 @@
+namespace Mibelio.Data.KLE
+{
+    /// <summary>
+    /// Values follow declaration order, so a new member belongs at the end.
+    /// </summary>
+    public enum IncidentStatus {
+        Open,
+        NeedsManagement,
+        Closed,
+        Archived,
+    }
+}

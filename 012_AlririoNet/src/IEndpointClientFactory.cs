@@ -1,0 +1,11 @@
+namespace Alririo.Net
+{
+    public interface IEndpointClientFactory
+    {
+        EndpointSettings Settings { get; }
+
+        IEndpointClientFactory With(EndpointSettings settings);
+        
+        IEndpointClient CreateClient();
+    }
+}

@@ -1,0 +1,14 @@
+using Alririo.Xml.Schemas;
+
+namespace Alririo.Xml.Security
+{
+    public class SoapTypeConverter : XmlTypeAnonymousConverter
+    {
+        private SoapTypeConverter()
+            : base(SoapTypeResolver.Instance, SoapNamespaces.Envelope, true)
+        {
+        }
+
+        public static readonly SoapTypeConverter Instance = new();
+    }
+}
