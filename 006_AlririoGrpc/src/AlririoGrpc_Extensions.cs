@@ -48,7 +48,7 @@ namespace Alririo.Grpc
 			});
 		}
 
-		static IObservable<T> Concat<T>(this IAsyncStreamWriter<T> writer, IObservable<T> requestS, CancellationToken cancellationToken)
+		internal static IObservable<T> Write<T>(this IAsyncStreamWriter<T> writer, IObservable<T> requestS, CancellationToken cancellationToken)
 		{
 			return requestS.Select(request => writer.WriteObservable(request, cancellationToken))
 				.Concat()

@@ -6,7 +6,6 @@ using System.Reactive.Disposables;
 using Alririo;
 using Alririo.Core;
 using Alririo.ConsoleUI;
-using Alririo.Console;
 using Alririo.Grpc.Client;
 using Alririo.Diagnostics;
 using Alririo.Threading;

@@ -2,7 +2,7 @@ using System.Linq;
 
 namespace Quanotra.Swissdec.Transmitter
 {
-    public static class CommandOptionsExtensions
+    public static partial class CommandOptionsExtensions
     {
         /// <summary>
         /// Drops the first word and joins the rest with underscores, e.g. "tool send salary" gives

@@ -17,6 +17,16 @@ namespace Quanotra.Swissdec.Transmitter
 			this.SourceId = sourceId;
 			this.CommandId = commandId;
 		}
+
+
+		/// <summary>
+		/// The root of a client's command line, run in that client's working directory.
+		/// </summary>
+		public CommandContextOptions(string sourceId, string commandId, string currentWorkingDirectory)
+			: this (sourceId, commandId)
+		{
+			this.currentWorkingDirectory = currentWorkingDirectory;
+		}
 		
 		
 		public string								SourceId { get; }
@@ -38,7 +48,7 @@ namespace Quanotra.Swissdec.Transmitter
 		public string								CommandPrefix => null;
 		public string								CommandVerb => null;
 		public string								CommandDescription => throw new NotSupportedException ();
-		public string								CurrentWorkingDirectory => throw new NotSupportedException ();
+		public string								CurrentWorkingDirectory => this.currentWorkingDirectory ?? throw new NotSupportedException ();
 
 		public IEnumerable<string>					CommandLine => throw new NotSupportedException ();
 		public IEnumerable<string>					Arguments => throw new NotSupportedException ();
@@ -69,6 +79,9 @@ namespace Quanotra.Swissdec.Transmitter
 		{
 			throw new NotSupportedException ();
 		}
+
+
+		private readonly string						currentWorkingDirectory;
 
 	}
 

@@ -1,6 +1,6 @@
 namespace Quanotra.Swissdec.Transmitter
 {
-	using NDesk.Options;
+	using Mono.Options;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
@@ -172,7 +172,7 @@ namespace Quanotra.Swissdec.Transmitter
 		}
 	}
 
-	public static class CommandOptionsExtensions
+	public static partial class CommandOptionsExtensions
 	{
 		/// <summary>
 		/// The verb, not the prefix, goes into the context.

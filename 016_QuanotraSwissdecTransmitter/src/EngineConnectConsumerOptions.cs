@@ -1,7 +1,7 @@
 using Alririo;
 using Alririo.CommandLine;
 using Alririo.Threading;
-using NDesk.Options;
+using Mono.Options;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 using Alririo.CommandLine;
-using NDesk.Options;
+using Mono.Options;
 using System.Collections.Generic;
 using System.ComponentModel;
 

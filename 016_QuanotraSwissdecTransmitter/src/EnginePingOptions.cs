@@ -1,6 +1,6 @@
 using Alririo;
 using Alririo.CommandLine;
-using NDesk.Options;
+using Mono.Options;
 using System;
 using System.Collections.Generic;
 

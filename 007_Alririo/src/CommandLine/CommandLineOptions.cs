@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using Alririo.ConsoleUI;
 using Alririo.Linq;
 using Alririo.Reflection;
-using NDesk.Options;
+using Mono.Options;
 
 namespace Alririo.CommandLine
 {

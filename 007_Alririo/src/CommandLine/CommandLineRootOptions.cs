@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Alririo.ConsoleUI;
 using Alririo.Reflection;
-using NDesk.Options;
+using Mono.Options;
 
 namespace Alririo.CommandLine
 {

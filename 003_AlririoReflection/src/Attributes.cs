@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Mono.Options;
+
+namespace Alririo.Reflection
+{
+    public static class Attributes
+    {
+        public static IEnumerable<TAttribute> Get<TAttribute>(Type type) where TAttribute : Attribute => type.GetCustomAttributes<TAttribute>(true);
+    }
+
+    public static class AssemblyExtensions
+    {
+        public static string GetTitle(this Assembly self) => self.GetCustomAttribute<AssemblyTitleAttribute>()?.Title ?? self.GetName().Name;
+
+        /// <summary>
+        /// Title and version on one line.
+        /// </summary>
+        public static string GetBanner(this Assembly self) => $"{self.GetTitle()} {self.GetName().Version}";
+    }
+
+    public static class OptionSetExtensions
+    {
+        /// <summary>
+        /// The option lines that the option set writes for help.
+        /// </summary>
+        public static string GetDescription(this OptionSet self)
+        {
+            var writer = new StringWriter();
+            self.WriteOptionDescriptions(writer);
+            return writer.ToString();
+        }
+    }
+}

@@ -1,0 +1,42 @@
+namespace Quanotra.Swissdec.Transmitter
+{
+  /// <summary>
+  /// What a timed-out poll does to a case receiver.
+  /// </summary>
+  public enum PollingStrategyKind
+  {
+    PauseOnTimeout = 1,
+    ErrorOnTimeout = 2,
+  }
+
+  public enum PollingRateKind
+  {
+    Fast = 1,
+    Standard = 2,
+  }
+
+  /// <summary>
+  /// How a case is sent: its service configuration and how its results are polled; a polling
+  /// kind not given is the standard rate with an error on timeout.
+  /// </summary>
+  public class CaseSettings
+  {
+    public CaseSettings(Configuration configuration)
+      : this(configuration, null, null)
+    {
+    }
+
+    public CaseSettings(Configuration configuration, PollingStrategyKind? pollingStrategy, PollingRateKind? pollingRate)
+    {
+      this.Configuration = configuration;
+      this.PollingStrategy = pollingStrategy ?? PollingStrategyKind.ErrorOnTimeout;
+      this.PollingRate = pollingRate ?? PollingRateKind.Standard;
+    }
+
+    public Configuration Configuration { get; }
+
+    public PollingStrategyKind PollingStrategy { get; }
+
+    public PollingRateKind PollingRate { get; }
+  }
+}
