@@ -93,7 +93,7 @@ namespace Quanotra.Swissdec.Transmitter
     public DirectoryInfo Folder { get; }
   }
 
-  public class ElmCabinet : Cabinet
+  public partial class ElmCabinet : Cabinet
   {
     public ElmCabinet(Engine engine, string referenceId, DirectoryInfo folder, IEngineOpenElmCabinetOptions options)
       : base(engine, referenceId, folder)
@@ -104,7 +104,7 @@ namespace Quanotra.Swissdec.Transmitter
     public IEngineOpenElmCabinetOptions Options { get; }
   }
 
-  public class KleCabinet : Cabinet
+  public partial class KleCabinet : Cabinet
   {
     public KleCabinet(Engine engine, string referenceId, DirectoryInfo folder, IEngineOpenCabinetOptions options)
       : base(engine, referenceId, folder)

@@ -1,0 +1,36 @@
+using System;
+
+namespace Quanotra.Swissdec.Transmitter
+{
+  public class EngineCloseElmCabinetCommand : Command
+  {
+    public EngineCloseElmCabinetCommand(IEngineCloseCabinetOptions options, Guid targetId)
+      : base(options, targetId)
+    {
+    }
+
+    protected override void DoExecute(ICommandTarget target)
+    {
+      var cabinet = ((Engine)target).CloseElmCabinet(((CabinetCommandOptions)this.Options).CabinetReferenceId);
+
+      this.RaiseLogEvent(target, $"ELM cabinet '{cabinet.ReferenceId}' closed: {cabinet.Folder.FullName}");
+      this.RaiseCompleted(target);
+    }
+  }
+
+  public class EngineCloseKleCabinetCommand : Command
+  {
+    public EngineCloseKleCabinetCommand(IEngineCloseCabinetOptions options, Guid targetId)
+      : base(options, targetId)
+    {
+    }
+
+    protected override void DoExecute(ICommandTarget target)
+    {
+      var cabinet = ((Engine)target).CloseKleCabinet(((CabinetCommandOptions)this.Options).CabinetReferenceId);
+
+      this.RaiseLogEvent(target, $"KLE cabinet '{cabinet.ReferenceId}' closed: {cabinet.Folder.FullName}");
+      this.RaiseCompleted(target);
+    }
+  }
+}
