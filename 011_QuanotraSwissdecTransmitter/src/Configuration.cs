@@ -73,6 +73,16 @@ namespace Quanotra.Swissdec.Transmitter
 
     public string Proxy { get; set; }
 
+    /// <summary>
+    /// The KLE UI program that `kle ui` starts; a relative path is taken from the settings file's
+    /// folder.
+    /// </summary>
+    public string KleUiPath { get; set; }
+
+    public string GetKleUiPath() => string.IsNullOrEmpty(this.KleUiPath)
+      ? throw new InvalidOperationException($"No KleUiPath in {Path}")
+      : System.IO.Path.GetFullPath(this.KleUiPath, System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(Path)));
+
     public Dictionary<string, Service> Services { get; set; } = new Dictionary<string, Service>();
 
     public Service GetService(Configuration configuration)

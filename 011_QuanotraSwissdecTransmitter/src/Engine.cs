@@ -18,6 +18,11 @@ namespace Quanotra.Swissdec.Transmitter
 
     public IScheduler CommandScheduler { get; }
 
+    /// <summary>
+    /// The consumer this transmitter connected to (connect), or null.
+    /// </summary>
+    public ConsumerLink Consumer { get; set; }
+
     public ElmCabinet OpenElmCabinet(string cabinetReferenceId) => Find(this.elmCabinets, cabinetReferenceId, "ELM");
 
     public KleCabinet OpenKleCabinet(string cabinetReferenceId) => Find(this.kleCabinets, cabinetReferenceId, "KLE");
@@ -39,6 +44,7 @@ namespace Quanotra.Swissdec.Transmitter
         foreach (var cabinet in this.kleCabinets.Values)
           cabinet.Dispose();
       }
+      this.Consumer?.Dispose();
       base.Dispose();
     }
 
@@ -91,6 +97,18 @@ namespace Quanotra.Swissdec.Transmitter
     public string ReferenceId { get; }
 
     public DirectoryInfo Folder { get; }
+
+    /// <summary>
+    /// The consumer the cabinet sends its messages to (open --port), or null: send with
+    /// Consumer?.Send(message).
+    /// </summary>
+    public ConsumerLink Consumer { get; set; }
+
+    public override void Dispose()
+    {
+      this.Consumer?.Dispose();
+      base.Dispose();
+    }
   }
 
   public partial class ElmCabinet : Cabinet

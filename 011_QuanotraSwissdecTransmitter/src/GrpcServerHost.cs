@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using System.Threading.Tasks;
+using Alririo;
 using Alririo.ConsoleUI;
 using Alririo.Diagnostics;
 using Alririo.Grpc;
@@ -27,12 +28,13 @@ namespace Quanotra.Swissdec.Transmitter
     /// </summary>
     public async Task Run(ICommandLineOptions options)
     {
-      this.application = new Application(this.binder.Uri);
       this.server = new Server
       {
         Services = { Proto.CommandDispatcher.BindService(this) },
         Ports = { new ServerPort("127.0.0.1", 0, this.credentials) },
       };
+      // The port is bound when added, so Application.Uri carries it.
+      this.application = new Application(this.binder.Uri.WithPort(this.server.Ports.Single().BoundPort));
       this.server.Start();
       this.binder.RegisterServerPort(this.server.Ports.Single().BoundPort);
 

@@ -17,7 +17,7 @@ namespace Quanotra.Swissdec.Transmitter
 
       engine.Register(cabinet);
       this.RaiseLogEvent(target, $"KLE cabinet '{cabinet.ReferenceId}' opened: {cabinet.Folder.FullName}");
-      this.RaiseCompleted(target);
+      this.ConnectConsumerOrComplete(target, cabinet, options);
     }
   }
 }

@@ -95,3 +95,25 @@ namespace Alririo.Linq
 		public static IEnumerable<T> NonNull<T>(this IEnumerable<T> self) where T : class => self.Where(item => item != null);
 	}
 }
+
+namespace Alririo.Collections
+{
+	/// <summary>
+	/// Compares items by a key taken from each.
+	/// </summary>
+	public static class AnonymousEqualityComparer
+	{
+		public static IEqualityComparer<T> Create<T, TKey>(Func<T, TKey> keySelector) => new KeyComparer<T, TKey>(keySelector);
+
+		private class KeyComparer<T, TKey> : IEqualityComparer<T>
+		{
+			public KeyComparer(Func<T, TKey> keySelector) => this.keySelector = keySelector;
+
+			public bool Equals(T x, T y) => EqualityComparer<TKey>.Default.Equals(this.keySelector(x), this.keySelector(y));
+
+			public int GetHashCode(T obj) => EqualityComparer<TKey>.Default.GetHashCode(this.keySelector(obj));
+
+			private readonly Func<T, TKey> keySelector;
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+using Quanotra.Swissdec.Consumer;
+
+namespace Quanotra.Swissdec.Transmitter
+{
+  public abstract partial class Command
+  {
+    /// <summary>
+    /// Connects the link, announcing the consumer info; the consumer's reply is logged and
+    /// completes the command, a failure (no consumer there) ends it with an error.
+    /// </summary>
+    protected void ConnectConsumer(ICommandTarget target, ConsumerLink link, ConsumerInfo consumerInfo)
+    {
+      var announcement = KleMessage.Create(consumerInfo.ConsumerKind, new ConsumerClientStarted(consumerInfo));
+
+      this.Disposable.Add(link.Connect(announcement).Subscribe(
+        reply =>
+        {
+          this.RaiseLogEvent(target, $"Consumer {link.Uri} answered: {reply}");
+          this.RaiseCompleted(target);
+        },
+        e => this.RaiseError(target, e)));
+    }
+
+    /// <summary>
+    /// With --port, links the opened cabinet to that consumer (announcing the cabinet's consumer
+    /// kind) and completes with its reply; else completes at once.
+    /// </summary>
+    protected void ConnectConsumerOrComplete(ICommandTarget target, Cabinet cabinet, IEngineOpenCabinetOptions options)
+    {
+      if (options.ConsumerUri == null)
+      {
+        this.RaiseCompleted(target);
+        return;
+      }
+
+      var info = ConsumerInfo.Default;
+      cabinet.Consumer = new ConsumerLink(options.ConsumerUri, ConsumerLink.DefaultAdapter);
+      this.ConnectConsumer(target, cabinet.Consumer, new ConsumerInfo(options.ConsumerKind, info.Producer, info.Name, info.Version, info.Certificate, info.ElmVersion, info.KleVersion, info.IxmevanVersion));
+    }
+  }
+}

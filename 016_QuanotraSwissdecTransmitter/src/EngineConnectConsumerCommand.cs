@@ -1,0 +1,27 @@
+using System;
+
+namespace Quanotra.Swissdec.Transmitter
+{
+  /// <summary>
+  /// Connects the Engine to the consumer at the given port, replacing an earlier link, and
+  /// announces the transmitter with its consumer info; completes with the consumer's Ack.
+  /// </summary>
+  public class EngineConnectConsumerCommand : Command
+  {
+    public EngineConnectConsumerCommand(IEngineConnectConsumerOptions options, Guid targetId)
+      : base(options, targetId)
+    {
+    }
+
+    protected override void DoExecute(ICommandTarget target)
+    {
+      var engine = (Engine)target;
+      var options = (IEngineConnectConsumerOptions)this.Options;
+      var uri = options.ConsumerUri ?? throw new CommandLineException(options, "--port is missing");
+
+      engine.Consumer?.Dispose();
+      engine.Consumer = new ConsumerLink(uri, ConsumerLink.DefaultAdapter);
+      this.ConnectConsumer(target, engine.Consumer, options.ConsumerInfo);
+    }
+  }
+}
