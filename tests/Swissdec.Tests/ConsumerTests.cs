@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using Newtonsoft.Json;
+using Quanotra.Swissdec;
+using Quanotra.Swissdec.Consumer;
+using Quanotra.Swissdec.Transmitter;
+using Xunit;
+
+namespace Swissdec.Tests
+{
+    /// <summary>
+    /// connect, open --port and kle ui with the consumer and KLE UI stand-ins, and the consumer
+    /// messages they rest on.
+    /// </summary>
+    public class ConsumerTests
+    {
+        [Fact]
+        public void ConnectAnnouncesTheTransmitterAndShowsTheConsumersAck()
+        {
+            var port = StandIn.FreePort().ToString();
+            using var consumer = new StandIn("Consumer", port);
+            consumer.WaitFor("listening");
+            using var swissdec = new SwissdecProcess();
+
+            var (exitCode, output) = swissdec.Run("connect", "--port", port, "--name", "Payroll 7");
+
+            Assert.Equal(0, exitCode);
+            Assert.Contains($"Consumer http://127.0.0.1:{port}/Quanotra/Swissdec/Consumer/v1 answered: KleMessage<Ack>(Ack)", output);
+            Assert.Contains("swissdec connect -- Completed.", output);
+            Assert.Matches("Received: .*\"KleMessage\\[ConsumerClientStarted\\]\".*\"Name\":\"Payroll 7\"", consumer.WaitFor("Payroll 7"));
+        }
+
+        [Fact]
+        public void ConnectWithNoConsumerListeningPrintsTheErrorAndEnds()
+        {
+            var port = StandIn.FreePort();
+            using var swissdec = new SwissdecProcess();
+
+            var (exitCode, output) = swissdec.Run("connect", "--port", port.ToString());
+
+            Assert.Equal(255, exitCode);
+            Assert.Contains($"ERROR: TimeoutException: No consumer answers at http://127.0.0.1:{port}/", output);
+        }
+
+        [Fact]
+        public void KleUiRunsTheUiForTheCabinetAndReportsItsClosing()
+        {
+            using var swissdec = new SwissdecProcess();
+            var settings = Path.Combine(swissdec.Home, "swissdec.settings.json");
+            File.WriteAllText(settings, JsonConvert.SerializeObject(new { KleUiPath = StandIn.PathOf("KleUi") }));
+            swissdec.Environment["SWISSDEC_SETTINGS"] = settings;
+            swissdec.StartServer();
+            swissdec.Run("kle", "open", "cab");
+
+            var (exitCode, output) = swissdec.Run("kle", "ui");
+
+            Assert.Equal(0, exitCode);
+            Assert.Matches(@"KLE UI started: .*KleUi http://127\.0\.0\.1:\d+/Quanotra/Swissdec/Transmitter/v1 default", output);
+            Assert.Contains("KLE UI: ", output);
+            Assert.Contains("KLE UI Closed.", output);
+            Assert.Contains("swissdec kle ui -- Completed.", output);
+        }
+
+        [Fact]
+        public void MessagesTravelAsJsonWithTheirDomainTypeAndReadBackTheSame()
+        {
+            var adapter = ConsumerLink.DefaultAdapter;
+            var info = new ConsumerInfo(ConsumerKind.Lanralin, "P", "N", "2.0", "C", 5.0m, 1.1m, 1.0m);
+            var message = KleMessage.Create("source", ConsumerKind.Lanralin.ToString(), new ConsumerClientStarted(info));
+
+            var envelope = adapter.Convert(message);
+            var back = (KleMessage<ConsumerClientStarted>)adapter.Convert(envelope);
+
+            Assert.Contains("\"$type\":\"KleMessage[ConsumerClientStarted]\"", envelope.Content);
+            Assert.Equal(message.EntityId, back.EntityId);
+            Assert.Equal(("source", "Lanralin"), (back.SourceId, back.TargetId));
+            Assert.Equal((ConsumerKind.Lanralin, "N", 1.1m), (back.Payload.ConsumerInfo.ConsumerKind, back.Payload.ConsumerInfo.Name, back.Payload.ConsumerInfo.KleVersion));
+            var elm = (ElmMessage<Ack>)adapter.Convert(adapter.Convert(ElmMessage.Create(Ack.Default)));
+            Assert.Equal("ElmMessage<Ack>(Ack)", elm.ToString());
+        }
+
+        [Fact]
+        public void AnUnknownTypeNameIsRefused()
+        {
+            var envelope = new Quanotra.Swissdec.Consumer.Proto.Message { Content = "{\"$type\":\"KleMessage[Salary]\",\"EntityId\":\"" + Guid.NewGuid() + "\"}" };
+
+            Assert.ThrowsAny<JsonException>(() => ConsumerLink.DefaultAdapter.Convert(envelope));
+        }
+
+        [Fact]
+        public void AnAckMatchesTheMessageWithItsEntityIdOnly()
+        {
+            var request = KleMessage.Create(ConsumerKind.Salaires, ConsumerClientStarted.Default);
+            var ack = new KleMessage<Ack>("Salaires", null, Ack.Default, request.EntityId);
+            var other = KleMessage.Create(ConsumerKind.Salaires, Ack.Default);
+
+            Assert.True(ConsumerLink.DefaultAdapter.Match(request, ack));
+            Assert.False(ConsumerLink.DefaultAdapter.Match(request, other));
+            Assert.False(ConsumerMessage.Match(request, null));
+            Assert.True(ConsumerMessage.Match(null, null));
+        }
+    }
+}
