@@ -8,6 +8,9 @@ namespace Quanotra.Swissdec.Transmitter
   {
     internal const string Verb = "barcode";
 
+    /// <summary>
+    /// Takes no cabinet: the command runs on the Engine.
+    /// </summary>
     public ElmBarCode2DOptions(ICommandOptions parentOptions, IEnumerable<string> args)
       : base (parentOptions, args)
     {
@@ -16,6 +19,21 @@ namespace Quanotra.Swissdec.Transmitter
 
     public override string CommandVerb{
       get { return ElmBarCode2DOptions.Verb; }
+    }
+
+    public override ICommand? CreateCommand()
+    {
+      return new ElmBarCode2DCommand (this, Application.Current.Engine.EntityId);
+    }
+
+    protected override IEnumerable<string> ArgumentPrototypes
+    {
+      get
+      {
+        yield return "IN-FILE";
+        // Default: beside IN-FILE, same name with .png.
+        yield return "[OUT.png]";
+      }
     }
   }
 }

@@ -117,5 +117,14 @@ namespace Swissdec.Tests
             }
             throw new FileNotFoundException("swissdec apphost");
         }
+
+        /// <summary>
+        /// Each run's output is read on pool threads that stay blocked while a server holds the
+        /// pipe; enough of them keep the output of parallel tests from arriving late.
+        /// </summary>
+        static SwissdecProcess()
+        {
+            ThreadPool.SetMinThreads(64, 64);
+        }
     }
 }
