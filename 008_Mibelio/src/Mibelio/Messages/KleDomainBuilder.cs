@@ -7,6 +7,7 @@ using Mibelio.Data.KLE;
 using Mibelio.Domains;
 using Mibelio.Domains.Salaires;
 using Mibelio.Views;
+using Quanotra.Swissdec.Consumer;
 
 namespace Mibelio.Messages
 {
@@ -22,7 +23,7 @@ namespace Mibelio.Messages
                 new TypeNameOptions()
                     .RemoveSuffixes("Memo", "Message")
                     .AddNamespaceAlias("Mibelio.Domains.Salaires", "Salaires"),
-                new TypeFilter()
+                new Alririo.Reflection.TypeFilter()
                     .IncludeNamespace("Mibelio.Domains.Salaires")
                     .IncludeNamespace("Mibelio.Messages")
                     .IncludeNamespace("Mibelio.Views.Lanralin")
