@@ -1,4 +1,5 @@
 using Kle.Xsd.V1;
+using InstitutionType = Mibelio.Data.CS.InstitutionType;
 using Mibelio.Base.Json;
 using Mibelio.Data.CS;
 using Mibelio.Data.KLE;

@@ -30,17 +30,17 @@ namespace Mibelio.DataAccess
 
                 switch (type)
                 {
-                    case StoryType.ProcessCtrlReceived:
+                    case StoryType.ProcessCtrl:
                         return jo.ToObject<ProcessCtrlReceived>(serializer);
-                    case StoryType.SettlementStory:
+                    case StoryType.Settlement:
                         return jo.ToObject<SettlementStory>(serializer);
-                    case StoryType.DialogMessageReceived:
+                    case StoryType.DialogMessage:
                         return jo.ToObject<DialogMessageReceived>(serializer);
-                    case StoryType.RepaymentStory:
+                    case StoryType.Repayment:
                         return jo.ToObject<RepaymentStory>(serializer);
-                    case StoryType.CoveredDailyAllowanceStory:
+                    case StoryType.CoveredDailyAllowance:
                         return jo.ToObject<CoveredDailyAllowanceStory>(serializer);
-                    case StoryType.CrossChannelLinkStory:
+                    case StoryType.CrossChannelLink:
                         return jo.ToObject<CrossChannelLinkStory>(serializer);
 
                     default:

@@ -34,43 +34,43 @@ namespace Mibelio.DataAccess
 
                 switch (type)
                 {
-                    case StoryType.DeclarationStory:
+                    case StoryType.Declaration:
                         return jo.ToObject<DeclarationStory>(serializer);
-                    case StoryType.IncapacitiesToWorkStory:
+                    case StoryType.IncapacitiesToWork:
                         return jo.ToObject<IncapacitiesToWorkStory>(serializer);
-                    case StoryType.TakeWorkUpFullyStory:
+                    case StoryType.TakeWorkUpFully:
                         return jo.ToObject<TakeWorkUpFullyStory>(serializer);
-                    case StoryType.TreatmentsStory:
+                    case StoryType.Treatments:
                         return jo.ToObject<TreatmentsStory>(serializer);
-                    case StoryType.AgreementStory:
+                    case StoryType.Agreement:
                         return jo.ToObject<AgreementStory>(serializer);
-                    case StoryType.AnnualSalaryStory:
+                    case StoryType.AnnualSalary:
                         return jo.ToObject<AnnualSalaryStory>(serializer);
-                    case StoryType.PaymentStory:
+                    case StoryType.Payment:
                         return jo.ToObject<PaymentStory>(serializer);
-                    case StoryType.AdditionsPersonStory:
+                    case StoryType.AdditionsPerson:
                         return jo.ToObject<AdditionsPersonStory>(serializer);
-                    case StoryType.AbsencesStory:
+                    case StoryType.Absences:
                         return jo.ToObject<AbsencesStory>(serializer);
-                    case StoryType.SpecialCodeStory:
+                    case StoryType.SpecialCode:
                         return jo.ToObject<SpecialCodeStory>(serializer);
-                    case StoryType.AccidentDescriptionStory:
+                    case StoryType.AccidentDescription:
                         return jo.ToObject<AccidentDescriptionStory>(serializer);
-                    case StoryType.SalaryRaiseStory:
+                    case StoryType.SalaryRaise:
                         return jo.ToObject<SalaryRaiseStory>(serializer);
-                    case StoryType.PersonMutatedStory:
+                    case StoryType.PersonMutated:
                         return jo.ToObject<PersonMutatedStory>(serializer);
-                    case StoryType.SpecialCoverageStory:
+                    case StoryType.SpecialCoverage:
                         return jo.ToObject<SpecialCoverageStory>(serializer);
-                    case StoryType.OtherEmployersStory:
+                    case StoryType.OtherEmployers:
                         return jo.ToObject<OtherEmployersStory>(serializer);
-                    case StoryType.ShortTimeWorkStory:
+                    case StoryType.ShortTimeWork:
                         return jo.ToObject<ShortTimeWorkStory>(serializer);
-                    case StoryType.DialogMessageSent:
+                    case StoryType.DialogMessage:
                         return jo.ToObject<DialogMessageSent>(serializer);
-                    case StoryType.AttachmentStory:
+                    case StoryType.Attachment:
                         return jo.ToObject<AttachmentStory>(serializer);
-                    case StoryType.ProcessCtrlRequestStory:
+                    case StoryType.ProcessCtrl:
                         return jo.ToObject<ProcessCtrlRequestStory>(serializer);
 
                     default:

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Alririo.Core.Extensions;
 using Kle.Xsd.V1;
 using Mibelio.Base;
 using Mibelio.Data.CS;
@@ -31,13 +30,13 @@ namespace Mibelio.DataAccess
         public Workplace GetByRef(string workplaceRef)
         {
             // First throws when no current record has this reference.
-            return GetByConditions(new Condition(nameof(Workplace.WorkplaceID), Operator.Equals, workplaceRef),
-                new Condition(nameof(Workplace.NewId), Operator.Null, Guid.Empty)).First();
+            return GetByConditions(new Condition(nameof(Workplace.WorkplaceID), Operator.Equal, workplaceRef),
+                new Condition(nameof(Workplace.NewId), Operator.And, Guid.Empty)).First();
         }
 
         public IEnumerable<Workplace> GetAllCurrent()
         {
-            return GetByConditions(new Condition(nameof(Workplace.NewId), Operator.Equals, Guid.Empty)).ToList();
+            return GetByConditions(new Condition(nameof(Workplace.NewId), Operator.Equal, Guid.Empty)).ToList();
         }
 
         /// <summary>

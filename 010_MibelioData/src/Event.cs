@@ -13,6 +13,13 @@ namespace Mibelio.Data
        RelapseRequestSent,
        SynchronizeRequestSent,
        DeclarationResponseReceived,
-       SynchronizeResponseReceived
+       SynchronizeResponseReceived,
+       NewPerson,
+       NewDeclaration,
+       OutcomingStoryPrepared,
+       NewStoryBuffered,
+       NewIncidentStory,
+       NewStoryResponse,
+       KleStoryStatusUpdated
    }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using Alririo.Xml;
+using Kle.Xsd.V1;
 
 namespace Mibelio.Data {
 

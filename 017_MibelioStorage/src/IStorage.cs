@@ -29,7 +29,7 @@ namespace Mibelio.Storage
         bool Exists(string table, Guid id);
 
         /// <summary>
-        /// Neither backend supports this; both throw NotSupportedException.
+        /// Removes the row; a missing id is no error.
         /// </summary>
         void Delete(string table, Guid id);
     }

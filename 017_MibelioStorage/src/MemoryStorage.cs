@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,7 +56,7 @@ namespace Mibelio.Storage
 
         public bool Exists(string table, Guid id) => Tables[table].ContainsKey(id);
 
-        public void Delete(string table, Guid id) => throw new NotSupportedException();
+        public void Delete(string table, Guid id) => Tables[table].Remove(id);
 
         public IEnumerable<T> GetByPredicate<T>(string table, Func<T, bool> predicate) =>
             Tables[table].Where(element => predicate((T)element.Value)).Select(element => (T)element.Value);
@@ -110,6 +112,12 @@ namespace Mibelio.Storage
             if (condition.Value == null)
             {
                 return result == null;
+            }
+            else if (result is Enum && condition.Value is string)
+            {
+                // Enum members are compared by their JSON text ("UVG-LAA", "Open"), as SQLite
+                // compares the stored JSON.
+                return JsonConvert.SerializeObject(result, new StringEnumConverter()).Trim('"') == (string)condition.Value;
             }
             else
             {

@@ -7,6 +7,7 @@ namespace Mibelio.Storage
     {
         Initial,
         And,
-        Or
+        Or,
+        Equal = Initial
     }
 }

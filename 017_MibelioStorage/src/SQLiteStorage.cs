@@ -176,7 +176,14 @@ namespace Mibelio.Storage
             }
         }
 
-        public void Delete(string table, Guid id) => throw new NotSupportedException();
+        public void Delete(string table, Guid id)
+        {
+            using (var command = new SQLiteCommand($"DELETE FROM {Quote(table)} WHERE id == @id", connection))
+            {
+                command.Parameters.Add(new SQLiteParameter("@id", id.ToString("N")));
+                command.ExecuteNonQuery();
+            }
+        }
 
         /// <summary>
         /// The caller owns the returned reader and must close it.
@@ -210,9 +217,6 @@ namespace Mibelio.Storage
             }
             connection = new SQLiteConnection($"Data Source={path}");
             connection.Open();
-            connection.EnableExtensions(true);
-            // Loads the JSON functions that json() and json_extract() in the queries depend on.
-            connection.LoadExtension(@"SQLite.Interop.dll", "sqlite3_json_init");
             if (create)
             {
                 // All tables are created in one transaction, so a failure leaves none of them in

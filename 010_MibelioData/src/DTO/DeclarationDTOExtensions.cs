@@ -5,6 +5,7 @@ using Mibelio.Data.CS;
 using Mibelio.Data.Stories;
 
 using Kle.Xsd.V1;
+using InstitutionType = Mibelio.Data.CS.InstitutionType;
 
 namespace Mibelio.Data.DTO
 {

@@ -8,6 +8,7 @@ using Mibelio.Data.KLE;
 using Mibelio.Data.Stories;
 
 using Kle.Xsd.V1;
+using InstitutionType = Mibelio.Data.CS.InstitutionType;
 
 namespace Mibelio.Data.DTO
 {

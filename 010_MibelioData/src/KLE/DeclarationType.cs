@@ -6,5 +6,6 @@ namespace Mibelio.Data.KLE
     public enum DeclarationType {
         Incident,
         Relapse,
+        Supplementary,
     }
 }

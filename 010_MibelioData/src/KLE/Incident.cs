@@ -84,7 +84,7 @@ namespace Mibelio.Data.KLE
                     // sent Payment for A, leaves just the sent one.
                     var storiesToRemove = storyList.Where(story =>
                     story.InstitutionId == sentStory.InstitutionId &&
-                    story.Status == StoryStatus.Drafted &&
+                    story.Status == StoryStatus.Prepared &&
                     story.Type == sentStory.Type);
                     if (storiesToRemove.Any())
                         storyList.Remove(storiesToRemove.First());

@@ -8,5 +8,7 @@ namespace Mibelio.Data.KLE
         NeedsManagement,
         Closed,
         Archived,
+        Processing,
+        Relapsed,
     }
 }

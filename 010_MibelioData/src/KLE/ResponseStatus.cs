@@ -8,5 +8,6 @@ namespace Mibelio.Data.KLE
         Error,
         Ignored,
         Unknown,
+        Sent,
     }
 }

@@ -10,5 +10,8 @@ namespace Mibelio.Data.KLE
         ReceivedByInsurance,
         Received,
         Read,
+        Failure,
+        Rejected,
+        Done,
     }
 }

@@ -30,5 +30,7 @@ namespace Mibelio.Data.Stories
         Repayment,
         CoveredDailyAllowance,
         CrossChannelLink,
+        ConfigurationSelf,
+        ReIncapacityToWorkRequest,
     }
 }

@@ -1,0 +1,9 @@
+namespace Mibelio.Views
+{
+    /// <summary>
+    /// Marker of the views a summarizer publishes.
+    /// </summary>
+    public interface IView
+    {
+    }
+}
