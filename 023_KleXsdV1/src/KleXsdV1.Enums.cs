@@ -216,7 +216,7 @@ namespace Kle.Xsd.V1
     [XmlType(Namespace = Ns.IncidentDeclaration, IncludeInSchema = false)]
     public enum ItemChoiceType8 { Boolean, Date, DateTime, Double, Integer, String, YesNoUnknown }
 
-    [XmlType(Namespace = Ns.IncidentDeclaration, IncludeInSchema = false)]
+    [XmlType(Namespace = Ns.Container, IncludeInSchema = false)]
     public enum ItemsChoiceType { Contract, CustomerIdentity, Domain }
 
     [XmlType(Namespace = Ns.IncidentDeclaration, IncludeInSchema = false)]

@@ -1,1 +1,0 @@
-namespace Mibelio.Data.Properties { public static partial class Resources { public static string V1Common => null; public static string V1IncidentDeclaration => null; public static string V1IncidentDeclarationContainer => null; public static string V1IncidentDeclarationServiceTypes => null; } }
