@@ -1,31 +1,25 @@
 using System;
+using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace Mibelio.Base
 {
     /// <summary>
-    /// Serial queue: the items fed are delivered one at a time, in order, to the subscribers of
-    /// Get; Feed completes once its item has been delivered.
+    /// Serial queue: the items fed are delivered one at a time, in order, on the queue's own
+    /// thread, to the subscribers of Get. Feed returns once the item is queued, so an item's
+    /// handler may feed the next one.
     /// </summary>
     public class DispatchQueue<T> : IDisposable
     {
         readonly Subject<T> subject = new Subject<T>();
-        readonly SemaphoreSlim gate = new SemaphoreSlim(1, 1);
+        readonly EventLoopScheduler scheduler = new EventLoopScheduler();
 
-        public async Task Feed(T item)
+        public Task Feed(T item)
         {
-            await gate.WaitAsync().ConfigureAwait(false);
-            try
-            {
-                await Task.Run(() => subject.OnNext(item)).ConfigureAwait(false);
-            }
-            finally
-            {
-                gate.Release();
-            }
+            scheduler.Schedule(() => subject.OnNext(item));
+            return Task.CompletedTask;
         }
 
         public IObservable<T> Get() => subject.AsObservable();
@@ -33,8 +27,7 @@ namespace Mibelio.Base
         public void Dispose()
         {
             subject.OnCompleted();
-            subject.Dispose();
-            gate.Dispose();
+            scheduler.Dispose();
         }
     }
 }

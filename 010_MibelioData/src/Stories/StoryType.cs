@@ -1,7 +1,7 @@
 namespace Mibelio.Data.Stories
 {
     /// <summary>
-    /// Implementations of both story interfaces use this type; members take integer values 0 to 24
+    /// Implementations of both story interfaces use this type; members take integer values 0 to 26
     /// by order, so inserting or reordering changes the value of every later member.
     /// </summary>
     public enum StoryType {
