@@ -20,9 +20,17 @@ using Xunit;
 namespace Swissdec.Tests
 {
     /// <summary>
+    /// Runs alone: building the KLE XmlSerializer takes the CPU for a moment, and the process tests
+    /// read their output within a fixed time.
+    /// </summary>
+    [CollectionDefinition(nameof(KleDataTests), DisableParallelization = true)]
+    public class KleDataCollection { }
+
+    /// <summary>
     /// The KLE data layer through AccessorsFactory, the same scenarios on memory and on SQLite
     /// storage, and a KLE request written and read back through KleXmlConverter.
     /// </summary>
+    [Collection(nameof(KleDataTests))]
     public class KleDataTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "swissdec-kle-" + Guid.NewGuid().ToString("N"));
