@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Mibelio.Messages;
+using Mibelio.Views;
+using Mibelio.Views.Lanralin;
 using Newtonsoft.Json;
 using Quanotra.Swissdec;
 using Quanotra.Swissdec.Consumer;
@@ -77,6 +82,20 @@ namespace Swissdec.Tests
             Assert.Equal((ConsumerKind.Lanralin, "N", 1.1m), (back.Payload.ConsumerInfo.ConsumerKind, back.Payload.ConsumerInfo.Name, back.Payload.ConsumerInfo.KleVersion));
             var elm = (ElmMessage<Ack>)adapter.Convert(adapter.Convert(ElmMessage.Create(Ack.Default)));
             Assert.Equal("ElmMessage<Ack>(Ack)", elm.ToString());
+        }
+
+        [Fact]
+        public void KleViewsTravelWithTheKleDomainSettings()
+        {
+            var person = new PersonSummary(Guid.NewGuid(), "Anna", "Muster", "7");
+            var view = new LanralinView(new Dictionary<Guid, IncidentFullSummary>(), new[] { person }, new Guid[0], new[] { 1 });
+            var message = KleMessage.Create(ConsumerKind.Lanralin, view);
+
+            var envelope = KleMessageAdapter.Default.Convert(message);
+            var back = (KleMessage<LanralinView>)KleMessageAdapter.Default.Convert(envelope);
+
+            Assert.Equal("Lanralin", back.TargetId);
+            Assert.Equal(("Anna", "Muster"), (back.Payload.PersonsState.Single().Firstname, back.Payload.PersonsState.Single().Lastname));
         }
 
         [Fact]
