@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Text;
-using System.Threading;
 
 namespace Swissdec.Tests
 {
@@ -34,26 +32,23 @@ namespace Swissdec.Tests
         /// </summary>
         public (int ExitCode, string Output) Run(params string[] args)
         {
-            var output = new StringBuilder();
-            using var process = new Process { StartInfo = CreateStartInfo(args) };
-            process.StartInfo.RedirectStandardOutput = true;
-            process.StartInfo.RedirectStandardError = true;
-            process.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
-            process.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
-            process.Start();
-            process.BeginOutputReadLine();
-            process.BeginErrorReadLine();
+            // The output goes to a file: a server started by the client inherits it and keeps it
+            // open, so only the end of the client is waited for.
+            var outputPath = Path.Combine(Home, Guid.NewGuid().ToString("N") + ".out");
+            var startInfo = CreateStartInfo(args);
+            startInfo.FileName = "/bin/sh";
+            startInfo.ArgumentList.Insert(0, "-c");
+            startInfo.ArgumentList.Insert(1, "exec \"$0\" \"$@\" >\"$SWISSDEC_TEST_OUTPUT\" 2>&1");
+            startInfo.ArgumentList.Insert(2, AppHost);
+            startInfo.Environment["SWISSDEC_TEST_OUTPUT"] = outputPath;
+            using var process = Process.Start(startInfo);
 
-            // A server started by the client inherits its output, so the end of the output is not
-            // waited for, only the end of the client.
             if (!process.WaitForExit(90_000))
             {
                 process.Kill(true);
-                throw new TimeoutException("swissdec " + string.Join(" ", args) + System.Environment.NewLine + output);
+                throw new TimeoutException("swissdec " + string.Join(" ", args) + System.Environment.NewLine + File.ReadAllText(outputPath));
             }
-            Thread.Sleep(200);
-            lock (output)
-                return (process.ExitCode, output.ToString());
+            return (process.ExitCode, File.ReadAllText(outputPath));
         }
 
         /// <summary>
@@ -116,15 +111,6 @@ namespace Swissdec.Tests
                     return candidate;
             }
             throw new FileNotFoundException("swissdec apphost");
-        }
-
-        /// <summary>
-        /// Each run's output is read on pool threads that stay blocked while a server holds the
-        /// pipe; enough of them keep the output of parallel tests from arriving late.
-        /// </summary>
-        static SwissdecProcess()
-        {
-            ThreadPool.SetMinThreads(64, 64);
         }
     }
 }
