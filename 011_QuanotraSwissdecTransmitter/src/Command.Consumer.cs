@@ -26,7 +26,7 @@ namespace Quanotra.Swissdec.Transmitter
     /// With --port, links the opened cabinet to that consumer (announcing the cabinet's consumer
     /// kind) and completes with its reply; else completes at once.
     /// </summary>
-    protected void ConnectConsumerOrComplete(ICommandTarget target, Cabinet cabinet, IEngineOpenCabinetOptions options)
+    protected void ConnectConsumerOrComplete(ICommandTarget target, Cabinet cabinet, IEngineOpenCabinetOptions options, ConsumerMessageAdapter adapter)
     {
       if (options.ConsumerUri == null)
       {
@@ -35,7 +35,7 @@ namespace Quanotra.Swissdec.Transmitter
       }
 
       var info = ConsumerInfo.Default;
-      cabinet.Consumer = new ConsumerLink(options.ConsumerUri, ConsumerLink.DefaultAdapter);
+      cabinet.Consumer = new ConsumerLink(options.ConsumerUri, adapter);
       this.ConnectConsumer(target, cabinet.Consumer, new ConsumerInfo(options.ConsumerKind, info.Producer, info.Name, info.Version, info.Certificate, info.ElmVersion, info.KleVersion, info.IxmevanVersion));
     }
   }

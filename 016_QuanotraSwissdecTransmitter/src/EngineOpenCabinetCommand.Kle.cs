@@ -1,4 +1,5 @@
 using System;
+using Mibelio.Messages;
 
 namespace Quanotra.Swissdec.Transmitter
 {
@@ -17,7 +18,7 @@ namespace Quanotra.Swissdec.Transmitter
 
       engine.Register(cabinet);
       this.RaiseLogEvent(target, $"KLE cabinet '{cabinet.ReferenceId}' opened: {cabinet.Folder.FullName}");
-      this.ConnectConsumerOrComplete(target, cabinet, options);
+      this.ConnectConsumerOrComplete(target, cabinet, options, KleMessageAdapter.Default);
     }
   }
 }
