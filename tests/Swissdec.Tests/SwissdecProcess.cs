@@ -51,7 +51,15 @@ namespace Swissdec.Tests
                 process.Kill(true);
                 throw new TimeoutException("swissdec " + string.Join(" ", args) + System.Environment.NewLine + output);
             }
-            Thread.Sleep(200);
+            // On a busy machine the output comes in after the exit: wait until it has settled.
+            string seen = null, now = "";
+            for (var i = 0; i < 100 && (now.Length == 0 || now != seen); i++)
+            {
+                Thread.Sleep(100);
+                seen = now;
+                lock (output)
+                    now = output.ToString();
+            }
             lock (output)
                 return (process.ExitCode, output.ToString());
         }

@@ -1,0 +1,202 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reactive.Linq;
+using System.Xml;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+using Alririo.Net;
+
+namespace Quanotra.Swissdec.Transmitter
+{
+  /// <summary>
+  /// A Swissdec PIV service endpoint (the address of a configuration) speaking SOAP 1.1: builds the
+  /// Ping and CheckInteroperability requests and reads their replies; a SOAP fault is the
+  /// service's (business) error, so the service counts as reached.
+  /// </summary>
+  public abstract class PivEndpoint : IEndpoint
+  {
+    private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
+
+    public static PivEndpoint Create(Configuration configuration)
+    {
+      switch (configuration.Kind)
+      {
+        case "Elm": return new ElmPivEndpoint(configuration);
+        case "Kle": return new KlePivEndpoint(configuration);
+        default: throw new NotSupportedException($"No PIV endpoint for {configuration}");
+      }
+    }
+
+    protected PivEndpoint(Configuration configuration)
+    {
+      this.Url = configuration.Service.Uri.ToString();
+    }
+
+    public string Url { get; }
+
+    public Func<Exception, Exception> ToBusinessError => e => e is HttpEndpointException h && TryReadFault(h.Content) is string fault ? new PivFaultException(fault, e) : e;
+
+    public Func<Exception, bool> IsBusinessError => e => e is PivFaultException;
+
+    public IPingOp CreatePingOp(ITimeService timeService) => new PivPingOp(this, timeService);
+
+    /// <summary>
+    /// Sends CheckInteroperability with the local time and the operands, and gives the result the
+    /// service computed with the local and the server time.
+    /// </summary>
+    public IObservable<(decimal Result, DualTime Time)> CheckInteroperability(IEndpointChannel channel, ITimeService timeService, decimal operand1, decimal operand2)
+    {
+      var now = timeService.Now;
+      return channel.Upload(() => new Request(ToEnvelope(this.CreateCheckInteroperability(now, operand1, operand2))), false)
+        .Select(r =>
+        {
+          var (result, serverTime) = this.ReadCheckInteroperabilityResponse(FromEnvelope(r.Data));
+          return (result, new DualTime(now, serverTime));
+        })
+        .Catch((Exception e) => Observable.Throw<(decimal, DualTime)>(this.ToBusinessError(e)));
+    }
+
+    public override string ToString() => this.Url;
+
+    protected abstract XElement CreatePing();
+
+    protected abstract DateTimeOffset ReadPingResponse(XElement body);
+
+    protected abstract XElement CreateCheckInteroperability(DateTimeOffset now, decimal operand1, decimal operand2);
+
+    protected abstract (decimal Result, DateTimeOffset ServerTime) ReadCheckInteroperabilityResponse(XElement body);
+
+    private static string ToEnvelope(XElement body) => new XElement(Soap + "Envelope", new XElement(Soap + "Body", body)).ToString(SaveOptions.DisableFormatting);
+
+    private static XElement FromEnvelope(string data) => XDocument.Parse(data).Root.Element(Soap + "Body").Elements().First();
+
+    private static string TryReadFault(string data)
+    {
+      try
+      {
+        var body = FromEnvelope(data);
+        return body.Name == Soap + "Fault" ? $"{(string)body.Element("faultcode")}: {(string)body.Element("faultstring")}" : null;
+      }
+      catch (Exception)
+      {
+        return null;
+      }
+    }
+
+    /// <summary>
+    /// One ping: the local (send) time is taken when the op is made, just before its request;
+    /// the reply gives the server time.
+    /// </summary>
+    private class PivPingOp : PingOp
+    {
+      private readonly PivEndpoint endpoint;
+      private readonly DateTimeOffset localTime;
+      private readonly DateTimeOffset serverTime;
+
+      public PivPingOp(PivEndpoint endpoint, ITimeService timeService)
+        : this(endpoint, timeService, timeService.Now, default, null, null, null)
+      {
+      }
+
+      private PivPingOp(PivEndpoint endpoint, ITimeService timeService, DateTimeOffset localTime, DateTimeOffset serverTime, Exception error, DateTimeOffset? completionTime, bool? isOnline)
+        : base(timeService, error, completionTime, isOnline)
+      {
+        this.endpoint = endpoint;
+        this.localTime = localTime;
+        this.serverTime = serverTime;
+      }
+
+      public override IRequest CreateRequest() => new Request(ToEnvelope(this.endpoint.CreatePing()));
+
+      protected override DualTime DualTime => new DualTime(this.localTime, this.serverTime);
+
+      protected override IPingOp With(IResponse response, DateTimeOffset completionTime)
+      {
+        try
+        {
+          return new PivPingOp(this.endpoint, this.TimeService, this.localTime, this.endpoint.ReadPingResponse(FromEnvelope(response.Data)), null, completionTime, true);
+        }
+        catch (Exception e)
+        {
+          // A reply that is not a PingResponse: the server was reached but did not answer well.
+          return this.With(e, completionTime, true);
+        }
+      }
+
+      protected override IPingOp With(Exception error, DateTimeOffset completionTime, bool isOnline) =>
+        new PivPingOp(this.endpoint, this.TimeService, this.localTime, this.serverTime, error, completionTime, isOnline);
+    }
+  }
+
+  /// <summary>
+  /// The ELM service: no ELM schema is at hand, so its messages are written with XLinq in the
+  /// SalaryDeclarationServiceTypes namespace.
+  /// </summary>
+  public class ElmPivEndpoint : PivEndpoint
+  {
+    private static readonly XNamespace Sd = "http://www.swissdec.ch/schema/sd/20130514/SalaryDeclarationServiceTypes";
+
+    public ElmPivEndpoint(Configuration configuration) : base(configuration)
+    {
+    }
+
+    protected override XElement CreatePing() => new XElement(Sd + "Ping");
+
+    protected override DateTimeOffset ReadPingResponse(XElement body) => (DateTimeOffset)body.Element(Sd + "SystemDateAndTime");
+
+    protected override XElement CreateCheckInteroperability(DateTimeOffset now, decimal operand1, decimal operand2) =>
+      new XElement(Sd + "CheckInteroperability",
+        new XElement(Sd + "SystemDateAndTime", now),
+        new XElement(Sd + "Operand1", operand1),
+        new XElement(Sd + "Operand2", operand2));
+
+    protected override (decimal Result, DateTimeOffset ServerTime) ReadCheckInteroperabilityResponse(XElement body) =>
+      ((decimal)body.Element(Sd + "Result"), (DateTimeOffset)body.Element(Sd + "SystemDateAndTime"));
+  }
+
+  /// <summary>
+  /// The KLE service: its messages are the Kle.Xsd.V1 types.
+  /// </summary>
+  public class KlePivEndpoint : PivEndpoint
+  {
+    public KlePivEndpoint(Configuration configuration) : base(configuration)
+    {
+    }
+
+    protected override XElement CreatePing() => Serialize(new Kle.Xsd.V1.PingType());
+
+    protected override DateTimeOffset ReadPingResponse(XElement body) => Deserialize<Kle.Xsd.V1.PingResponseType>(body).SystemDateAndTime;
+
+    protected override XElement CreateCheckInteroperability(DateTimeOffset now, decimal operand1, decimal operand2) =>
+      Serialize(new Kle.Xsd.V1.CheckInteroperabilityType { SystemDateAndTime = now.LocalDateTime, Operand1 = operand1, Operand2 = operand2 });
+
+    protected override (decimal Result, DateTimeOffset ServerTime) ReadCheckInteroperabilityResponse(XElement body)
+    {
+      var response = Deserialize<Kle.Xsd.V1.CheckInteroperabilityResponseType>(body);
+      return (response.Result, response.SystemDateAndTime);
+    }
+
+    private static XElement Serialize<T>(T value)
+    {
+      var document = new XDocument();
+      using (var writer = document.CreateWriter())
+      {
+        new XmlSerializer(typeof(T)).Serialize(writer, value);
+      }
+      return document.Root;
+    }
+
+    private static T Deserialize<T>(XElement element) => (T)new XmlSerializer(typeof(T)).Deserialize(element.CreateReader());
+  }
+
+  /// <summary>
+  /// A SOAP fault the service answered with.
+  /// </summary>
+  public class PivFaultException : Exception
+  {
+    public PivFaultException(string message, Exception innerException) : base(message, innerException)
+    {
+    }
+  }
+}
