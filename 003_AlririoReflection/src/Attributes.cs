@@ -10,6 +10,13 @@ namespace Alririo.Reflection
     public static class Attributes
     {
         public static IEnumerable<TAttribute> Get<TAttribute>(Type type) where TAttribute : Attribute => type.GetCustomAttributes<TAttribute>(true);
+
+        public static IEnumerable<TAttribute> Get<TAttribute, T>() where TAttribute : Attribute => Get<TAttribute>(typeof(T));
+
+        /// <summary>
+        /// The attributes of the enum field that declares the value.
+        /// </summary>
+        public static IEnumerable<TAttribute> GetEnumAttributes<TAttribute, TEnum>(TEnum value) where TAttribute : Attribute => typeof(TEnum).GetField(value.ToString()).GetCustomAttributes<TAttribute>(false);
     }
 
     public static class AssemblyExtensions

@@ -62,6 +62,8 @@ namespace Alririo
 		/// Every declared value whose bits are all set in the given value, zero and combinations included.
 		/// </summary>
 		public static IEnumerable<TEnum> GetFlags<TEnum>(TEnum value) where TEnum : struct, Enum => Enum.GetValues(typeof(TEnum)).Cast<TEnum>().Where(v => value.HasFlag(v));
+
+		public static IEnumerable<TEnum> GetValues<TEnum>() where TEnum : struct => Enum.GetValues(typeof(TEnum)).Cast<TEnum>();
 	}
 }
 

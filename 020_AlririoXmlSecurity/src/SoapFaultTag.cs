@@ -4,7 +4,7 @@ namespace Alririo.Xml.Security
 
 
     /// <remarks/>
-    [Alririo.ComponentModel.RTagAttribute("http:://schemas.xmlsoap.org/soap/envelope/")]
+    [Alririo.ComponentModel.RTagAttribute("http://schemas.xmlsoap.org/soap/envelope/")]
     public enum SoapFaultTag
     {
         /// <summary>
