@@ -66,7 +66,7 @@ namespace Mibelio.Api
 				var salaryStory = new AnnualSalaryStory(
 					Guid.NewGuid(),
 					DateTime.Now,
-					AnnualSalaryChoice.Initial,
+					AnnualSalaryChoice.AnnualSalary,
 					person.Salary							
 					);
 				result.AnnualSalaries = salaryStory;

@@ -45,7 +45,7 @@ namespace Mibelio.Api
 					storyAction
 				);
 			}
-			else if ((parameters.Data is DeclarationData declarationData) && (declarationData.DeclarationType == DeclarationType.Recidive) && (parameters.MainCompanyCaseID != Guid.Empty))
+			else if ((parameters.Data is DeclarationData declarationData) && (declarationData.DeclarationType == DeclarationType.Relapse) && (parameters.MainCompanyCaseID != Guid.Empty))
 			{
 				self.ExecuteRelapse(parameters.MainCompanyCaseID, parameters.CompanyCaseID, parameters.Data, monitoringId, storyAction);
 			}

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Data.Common;
 using System.Collections.Generic;
 
-using Alririo.Persist;
 using Alririo.Xml.Linq;
 
 using Newtonsoft.Json.Linq;

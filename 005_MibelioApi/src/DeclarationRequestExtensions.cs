@@ -4,11 +4,11 @@ using System.Linq;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
-using Alririo.Persist;
 using Alririo.Diagnostics;
 using Alririo.Xml.Linq;
 
 using Kle.Xsd.V1;
+using InstitutionType = Mibelio.Data.CS.InstitutionType;
 
 using Mibelio.Base;
 using Mibelio.Data.CS;
@@ -22,7 +22,7 @@ namespace Mibelio.Api
 {
 	public static class DeclarationRequestExtensions
 	{
-		public static void PersistDeclaration(Guid personId, Guid companyCaseId, DeclarationData data,
+		public static void PersistDeclaration(this Guid personId, Guid companyCaseId, DeclarationData data,
 		                                      IEnumerable<Guid> otherInsurances, Accessors accessors)
 		{
 			// This map is always passed empty to the story.
@@ -57,20 +57,20 @@ namespace Mibelio.Api
 
 		}
 
-		public static IEnumerable<XmlData> GenerateDeclaration(Guid companyCaseId, string monitoringId, Accessors accessors)
+		public static IEnumerable<XmlData> GenerateDeclaration(this Guid companyCaseId, string monitoringId, Accessors accessors)
 		{
 			// Marks the story InProcess and stamps TransmissionDate before the message is built,
 			// so both are stored even if building the DTO throws.
 			var declarationMessage = Request.GetDeclarationInfo(companyCaseId, accessors);
-			var declarationStory = declarationMessage.declarationStory;
-			var companydata = declarationMessage.companyData;
-			var workplacedata = declarationMessage.workplace;
-			var persondata = declarationMessage.person;
-			var institutiondata = declarationMessage.institution;
-			var Mediumdata = declarationMessage.mainInstitutionMayLackData;
+			var declarationStory = declarationMessage.Declaration;
+			var companydata = declarationMessage.Company;
+			var workplacedata = declarationMessage.Workplaces;
+			var persondata = declarationMessage.Person;
+			var institutiondata = declarationMessage.Institutions;
+			var Mediumdata = declarationMessage.CompanyInstitutions;
 
 			var incident = accessors.Incidents.Get(companyCaseId);
-			incident.History.DeclarationStory.Status = StoryStatus.InProcess;
+			incident.History.DeclarationStory.Status = StoryStatus.Sending;
 			accessors.Incidents.AddOrUpdate(incident);
 
 
@@ -111,7 +111,7 @@ namespace Mibelio.Api
 				var refs = institutions.Where(institution => institution.Type == institutionType)
 										.Select(institution =>
 												new InstituteRef(institution.InstitutionID,
-																 institution.IncidentCaseIDMapRef));
+																 institution.IncidentCaseIDMapRef, null));
 
 				// Types with no institution get no key, so the map never holds an empty list.
 				if (refs.Any())

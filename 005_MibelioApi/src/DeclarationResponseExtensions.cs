@@ -111,7 +111,7 @@ namespace Mibelio.Api
 				if (!string.IsNullOrWhiteSpace(requestID))
 				{
 					var incident = accessors.Incidents.GetByRequestID(requestID);
-					incident.ResponseState[institutionId] = ResponseStatus.Failed;
+					incident.ResponseState[institutionId] = ResponseStatus.Error;
 					accessors.Incidents.AddOrUpdate(incident);
 				}
 				else

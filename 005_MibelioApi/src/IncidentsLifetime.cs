@@ -54,10 +54,10 @@ namespace Mibelio.Api
                 .Concat(Observable.Return(0L), Observable.Interval(timeOffset))
                 .WithLatestFrom(GetIncident(companyCaseId), (tick, incident) => incident)
                 .SkipWhile(
-                    incident => incident.History.DeclarationStory.Status == StoryStatus.completeAndReadyToSend ||
-                                incident.History.DeclarationStory.Status == StoryStatus.transmittedAndWaitingForResponse)
+                    incident => incident.History.DeclarationStory.Status == StoryStatus.Prepared ||
+                                incident.History.DeclarationStory.Status == StoryStatus.Sending)
                 .TakeWhile(
-                    incident => incident.Status == IncidentStatus.open || incident.Status == IncidentStatus.relapsed)
+                    incident => incident.Status == IncidentStatus.Open || incident.Status == IncidentStatus.Relapsed)
                 .TakeUntil(OnRemovedCompanyCaseId(companyCaseId))
                 .SelectMany(incident => GetIncidentPollingRequests(incident));
         }
@@ -71,7 +71,7 @@ namespace Mibelio.Api
                 try
                 {
                     return incident.GeneratePollingRequests(defaultTestCase, monitoringId, accessors)
-                        .Select(xmlData => new XmlRequest(XmlOperation.Polling, xmlData.RequestType.Serialize(), xmlData.StoryIds, xmlData.IncidentId, xmlData.InsuranceIds))
+                        .Select(xmlData => new XmlRequest(XmlOperation.Polling, XmlExtensions.Serialize(xmlData.RequestType), xmlData.StoryIds, xmlData.IncidentId, xmlData.InsuranceIds))
                         .ToObservable()
                         .Do(xmlRequest =>
                         {
@@ -98,7 +98,7 @@ namespace Mibelio.Api
                 accessors.GetChanges()
                     .Where(change =>
                         change.EntityName == "Incidents" && change.EntityId == companyCaseId &&
-                        change.Operation == DataOperation.changed)
+                        change.Operation == DataOperation.Upsert)
                     .Select(change => accessors.Incidents.Get(companyCaseId)));
         }
 
@@ -133,7 +133,7 @@ namespace Mibelio.Api
                 .Merge(
                     accessors.GetChanges()
                         .Where(change => change.EntityName == "Incidents" &&
-                                         change.Operation == DataOperation.changed)
+                                         change.Operation == DataOperation.Upsert)
                         .Select(change => change.EntityId))
                 .Distinct();
         }

@@ -9,13 +9,13 @@ using Mibelio.DataAccess;
 
 namespace Mibelio.Api
 {
-    public class RelapseRequestExtensions
+    public static class RelapseRequestExtensions
     {
         /// <summary>
         /// Attaches a new relapse case to an existing incident and stores a new declaration story
         /// for it, using a fresh request id.
         /// </summary>
-        public static void PersistRelapse(Guid companyCaseId, Guid relapseCompanyCaseId, DeclarationData data, Accessors accessors)
+        public static void PersistRelapse(this Guid companyCaseId, Guid relapseCompanyCaseId, DeclarationData data, Accessors accessors)
         {
             Incident incident = accessors.Incidents.Get(companyCaseId);
             DeclarationStory declarationStory = (DeclarationStory)accessors.SentStories.Get(incident.History.DeclarationStory.Id);
@@ -54,13 +54,13 @@ namespace Mibelio.Api
         /// declaration as waiting for a response, which keeps the polling in IncidentsLifetime held
         /// back for that incident.
         /// </summary>
-        public static IEnumerable<XmlData> GenerateRelapse(Guid companyCaseId, Guid relapseCompanyCaseId, string monitoringId, Accessors accessors)
+        public static IEnumerable<XmlData> GenerateRelapse(this Guid companyCaseId, Guid relapseCompanyCaseId, string monitoringId, Accessors accessors)
         {
             var (declaration, company, workplaces, person, institutions, otherInstitutions) =
                 Request.GetDeclarationInfo(companyCaseId, accessors);
 
             Incident incident = accessors.Incidents.Get(companyCaseId);
-            incident.History.DeclarationStory.Status = StoryStatus.transmittedAndWaitingForResponse;
+            incident.History.DeclarationStory.Status = StoryStatus.Sending;
             accessors.Incidents.AddOrUpdate(incident);
 
             // The transmission date is stamped and persisted before the DTO is built, so the

@@ -48,7 +48,7 @@ namespace Mibelio.Api
 			accessors.SentStories.AddOrUpdate (declaration);
 
 			// Save KLE-message-id (HISTORY/STORY)
-			var history = new History (new DeclarationStoryStatus (declaration.StoryID, declaration.Data.RequestID, StoryStatus.Default));
+			var history = new History (new DeclarationStoryStatus (declaration.StoryID, declaration.Data.RequestID, StoryStatus.Prepared));
 
 			// Save incident (HISTORY, with the n-th declaration. STORY_ID--other STORYs HISTORY)
 			var incident = new Incident
@@ -62,7 +62,7 @@ namespace Mibelio.Api
 				history,
 				declaration.Data.IncidentDate,
 				declaration.Data.IncidentType,
-				IncidentStatus.Default
+				IncidentStatus.Open
 			);
 
 			// AddOrUpdate replaces any incident with this case id, including its history.

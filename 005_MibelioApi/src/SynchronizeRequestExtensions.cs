@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Alririo.Collections;
-using Alririo.Converters;
 using Alririo.Diagnostics;
-using Alririo.Misc;
 using Mibelio.Data;
 using Mibelio.Data.DTO;
 using Mibelio.Data.KLE;
 using Mibelio.Data.Stories;
 using Mibelio.DataAccess;
-using Storage = Mibelio.Data.Storage;
 
 namespace Mibelio.Api {
 
@@ -39,7 +36,7 @@ namespace Mibelio.Api {
 
             // Create and PrepareAndSend record every story as Prepared for each institution before
             // anything is marked Sent.
-            if (action == StoryAction.Create || action == StoryAction.PrepareAndSend) {
+            if (action == StoryAction.Prepare || action == StoryAction.PrepareAndSend) {
                 incident.History.Update (incident.InstitutionIds, stories);
                 accessors.Incidents.AddOrUpdate (incident);
             }

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Xml.Linq;
 using Alririo;
-using Alririo.Converters;
 using Alririo.Diagnostics;
 using Mibelio.Base;
 using Mibelio.Data;
@@ -124,7 +123,7 @@ namespace Mibelio.Api {
             if (response.Error.Ensure ().Any ())
                 return ResponseStatus.Error;
             else
-                return ResponseStatus.Ok;
+                return ResponseStatus.Success;
         }
 
         /// <summary>

@@ -100,7 +100,7 @@ namespace Mibelio.Api
 					.SignAndEncrypt(
 						clientCertificate: clientCertificate,
 						serverCertificate: serverCertificate,
-						dateTime: dateTime),
+						timestamp: dateTime),
 				storiesIds: request.StoriesIds,
 				incidentId: request.IncidentId,
 				insuranceIds: request.InsuranceIds);
@@ -119,9 +119,9 @@ namespace Mibelio.Api
 				operation: request.Operation,
 				doc: new SoapData(soapData.Data)
 					.DecryptAndUnsign(
-						clientContainer: clientCertificate,
-						serverContainer: serverCertificate,
-						validationCheck: true)
+						clientCertificate: clientCertificate,
+						serverCertificate: serverCertificate,
+						removeWhiteSpace: false)
 					.ToXDocument(),
 				soapData: soapData.Data);
 		}

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
 using Newtonsoft.Json;
 
 namespace Quanotra.Swissdec.Transmitter
@@ -73,6 +74,25 @@ namespace Quanotra.Swissdec.Transmitter
 
     public string Proxy { get; set; }
 
+    /// <summary>
+    /// The PKCS#12 file of the certificate that signs the requests and decrypts the replies
+    /// (KLE), relative to the settings file, and its password.
+    /// </summary>
+    public string ClientCertificate { get; set; }
+
+    public string ClientCertificatePassword { get; set; }
+
+    /// <summary>
+    /// A certificate file (PKCS#12 with its key, or a certificate alone), relative to the settings file.
+    /// </summary>
+    public X509Certificate2 LoadCertificate(string file, string password = null)
+    {
+      var path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(Path)), file);
+      return X509Certificate2.GetCertContentType(path) == X509ContentType.Pkcs12
+        ? X509CertificateLoader.LoadPkcs12FromFile(path, password)
+        : X509CertificateLoader.LoadCertificateFromFile(path);
+    }
+
     public Dictionary<string, Service> Services { get; set; } = new Dictionary<string, Service>();
 
     public Service GetService(Configuration configuration)
@@ -87,6 +107,12 @@ namespace Quanotra.Swissdec.Transmitter
       public Uri Uri { get; set; }
 
       public decimal Version { get; set; }
+
+      /// <summary>
+      /// The certificate file of the receiver, which the requests are encrypted for and whose
+      /// signature the replies carry.
+      /// </summary>
+      public string ServerCertificate { get; set; }
     }
 
     private static readonly Lazy<SwissdecSettings> current = new Lazy<SwissdecSettings>(() => JsonConvert.DeserializeObject<SwissdecSettings>(File.ReadAllText(Path)));

@@ -1,3 +1,4 @@
+using Quanotra.Swissdec.Services;
 using System;
 
 namespace Quanotra.Swissdec.Transmitter
@@ -14,6 +15,13 @@ namespace Quanotra.Swissdec.Transmitter
       var engine = (Engine)target;
       var options = (EngineOpenKleCabinetOptions)this.Options;
       var cabinet = new KleCabinet(engine, options.CabinetReferenceId, CabinetFolder.Create(options), options);
+      var settings = SwissdecSettings.Current;
+
+      cabinet.Mibelio = new MibelioService(
+        cabinet.Folder.FullName,
+        options.DefaultCaseSettings.Configuration.Service.Uri,
+        settings.LoadCertificate(settings.ClientCertificate, settings.ClientCertificatePassword),
+        settings.LoadCertificate(options.DefaultCaseSettings.Configuration.Service.ServerCertificate));
 
       engine.Register(cabinet);
       this.RaiseLogEvent(target, $"KLE cabinet '{cabinet.ReferenceId}' opened: {cabinet.Folder.FullName}");
