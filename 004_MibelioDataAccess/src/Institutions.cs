@@ -131,9 +131,9 @@ namespace Mibelio.DataAccess
             };
 
             List<Condition> conditionList;
-            // Every type except Accident selects Type "UVG-LAA", "UVGZ-LAAC" or "KU-AC". Accident
-            // selects only "KTG-AMC".
-            if (declarationType != IncidentType.Accident)
+            // An accident selects Type "UVG-LAA", "UVGZ-LAAC" or "KU-AC" (the accident insurers the
+            // person's accident registrations go to); every other type selects only "KTG-AMC".
+            if (declarationType == IncidentType.Accident)
             {
                 conditionList = new List<Condition>
                     {

@@ -106,16 +106,17 @@ namespace Mibelio.Api
 		{
 			var incident = this.accessors.Incidents.Get (bundle.Request.IncidentId);
 
-			// Every requested story is marked received for every insurance in the request.
+			// Every requested story is marked received by the insurance for every insurance in the
+			// request; they are stories this side sent.
 			foreach (var insuranceId in bundle.Request.InsuranceIds)
 			{
 				foreach (var storyId in bundle.Request.StoriesIds)
 				{
-					incident.History.SetReceivedStoryStatus
+					incident.History.SetSentStoryStatus
 					(
 						insuranceId,
 						storyId,
-						StoryStatus.Received
+						StoryStatus.ReceivedByInsurance
 					);
 				}
 			}
@@ -180,30 +181,23 @@ namespace Mibelio.Api
 		}
 		public void SendPreparedStories(StoryIdsParameters parameters)
 		{
+			// The requests of all the story ids are built once.
+			var incident = this.accessors.Incidents.Get (parameters.CompanyCaseID);
+			var sentStories = this.accessors.SentStories.Get (parameters.StoryIds);
+
+			var data = incident.CreateStoriesForUpdatedPerson (this.accessors);
+
 			this.PushXmlRequests<SynchronizeIncidentRequestType>
 			(
 				XmlOperation.Synchronization,
-				parameters.StoryIds.SelectMany
+				data.GenerateSynchronizeRequestsAndPersist
 				(
-					incidentStory =>
-					{
-						// The same incident and stories are used for every story id, so n ids
-						// produce n copies of the generated requests.
-						var incident = this.accessors.Incidents.Get (parameters.CompanyCaseID);
-						var sentStories = this.accessors.SentStories.Get (parameters.StoryIds);
-
-						var data = incident.CreateStoriesForUpdatedPerson (this.accessors);
-
-						return data.GenerateSynchronizeRequestsAndPersist
-						(
-							incident.CompanyCaseID,
-							sentStories,
-							false,
-							this.monitoringId,
-							StoryAction.Send,
-							this.accessors
-						);
-					}
+					incident.CompanyCaseID,
+					sentStories,
+					false,
+					this.monitoringId,
+					StoryAction.Send,
+					this.accessors
 				).ToList ()
 			);
 		}
@@ -223,17 +217,15 @@ namespace Mibelio.Api
 		public void SetStoriesAsRead(StoryIdsParameters parameters)
 		{
 			var incident = this.accessors.Incidents.Get (parameters.CompanyCaseID);
-			foreach (var insuranceId in incident.InstitutionIds)
+			// Only the institutions a story was received from hold an entry for it.
+			foreach (var story in incident.History.ReceivedStories.Where (story => parameters.StoryIds.Contains (story.StoryId)).ToList ())
 			{
-				foreach (var storyId in parameters.StoryIds)
-				{
-					incident.History.SetReceivedStoryStatus
-					(
-						insuranceId,
-						storyId,
-						StoryStatus.Received
-					);
-				}
+				incident.History.SetReceivedStoryStatus
+				(
+					story.InstitutionId,
+					story.StoryId,
+					StoryStatus.Read
+				);
 			}
 			this.accessors.Incidents.AddOrUpdate (incident);
 		}

@@ -89,7 +89,9 @@ namespace PivStandIn
             }
 
             Console.WriteLine($"{context.Request.Url.AbsolutePath}: {reply.Name.LocalName}");
-            var data = Encoding.UTF8.GetBytes(new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap), new XElement(Soap + "Body", reply)).ToString(SaveOptions.DisableFormatting));
+            // A reply that is a whole envelope (signed and encrypted) goes out as it is.
+            var envelope = reply.Name == Soap + "Envelope" ? reply : new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap), new XElement(Soap + "Body", reply));
+            var data = Encoding.UTF8.GetBytes(envelope.ToString(SaveOptions.DisableFormatting));
             context.Response.ContentType = "text/xml; charset=utf-8";
             context.Response.OutputStream.Write(data, 0, data.Length);
             context.Response.Close();
