@@ -1,5 +1,6 @@
 using System;
 using System.Reactive;
+using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Threading;
@@ -52,7 +53,12 @@ namespace Quanotra.Swissdec.Transmitter
         .FromAsync(() => this.channel.ConnectAsync(DateTime.UtcNow.Add(ConnectTimeout)))
         .Catch<Unit, TaskCanceledException>(_ => Observable.Throw<Unit>(new TimeoutException($"No consumer answers at {this.Uri}")))
         .Do(_ => this.Open())
-        .SelectMany(_ => this.Request(announcement));
+        .SelectMany(_ => this.Request(announcement))
+        .Do(_ =>
+        {
+          this.connected.OnNext(Unit.Default);
+          this.connected.OnCompleted();
+        });
     }
 
     /// <summary>
@@ -74,8 +80,18 @@ namespace Quanotra.Swissdec.Transmitter
       this.outgoing.OnNext(this.Adapter.Convert(message));
     }
 
+    /// <summary>
+    /// Sends each message of the stream once the consumer has answered the announcement, until
+    /// the link is disposed.
+    /// </summary>
+    public void Send(IObservable<IConsumerMessage> messages)
+    {
+      this.subscriptions.Add(this.connected.SelectMany(_ => messages).Subscribe(this.Send));
+    }
+
     public void Dispose()
     {
+      this.subscriptions.Dispose();
       this.cancellation.Cancel();
       this.connection?.Dispose();
       this.channel.ShutdownAsync();
@@ -97,5 +113,7 @@ namespace Quanotra.Swissdec.Transmitter
     private readonly CancellationTokenSource cancellation = new CancellationTokenSource();
     private IObservable<IConsumerMessage> received = Observable.Never<IConsumerMessage>();
     private IDisposable connection;
+    private readonly AsyncSubject<Unit> connected = new AsyncSubject<Unit>();
+    private readonly CompositeDisposable subscriptions = new CompositeDisposable();
   }
 }

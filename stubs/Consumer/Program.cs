@@ -43,11 +43,14 @@ namespace Swissdec.Stubs.Consumer
 
         /// <summary>
         /// The same message kind carrying an Ack: "KleMessage[ConsumerClientStarted]" gives
-        /// "KleMessage[Ack]".
+        /// "KleMessage[Ack]", and a full name "Ns.KleMessage`1[[Ns.View, asm]], asm" gives
+        /// "Ns.KleMessage`1[[Quanotra.Swissdec.Consumer.Ack, asm]], asm".
         /// </summary>
         private static JObject Ack(JObject message) => new JObject
         {
-            ["$type"] = Regex.Replace((string)message["$type"], @"\[.*\]$", "[Ack]"),
+            ["$type"] = Regex.Replace(Regex.Replace((string)message["$type"],
+                @"^(?<type>[^\[]+`\d+)\[\[.*\]\], (?<assembly>[^,\]]+)$", "${type}[[Quanotra.Swissdec.Consumer.Ack, ${assembly}]], ${assembly}"),
+                @"^(?<type>[^\[`]+)\[.*\]$", "${type}[Ack]"),
             ["SourceId"] = message["TargetId"],
             ["TargetId"] = message["SourceId"],
             ["Payload"] = new JObject(),

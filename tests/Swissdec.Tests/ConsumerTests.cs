@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography.X509Certificates;
 using Mibelio.Messages;
 using Mibelio.Views;
 using Mibelio.Views.Lanralin;
@@ -47,21 +48,57 @@ namespace Swissdec.Tests
             Assert.Contains($"ERROR: TimeoutException: No consumer answers at http://127.0.0.1:{port}/", output);
         }
 
+        /// <summary>
+        /// A transmitter whose settings let a KLE cabinet open (certificates) and name the KLE UI
+        /// stand-in.
+        /// </summary>
+        private static SwissdecProcess KleSwissdec()
+        {
+            var swissdec = new SwissdecProcess();
+            File.WriteAllBytes(Path.Combine(swissdec.Home, "client.pfx"), XmlSecurityTests.CreateCertificate("client").Export(X509ContentType.Pfx));
+            File.WriteAllBytes(Path.Combine(swissdec.Home, "insurer.cer"), XmlSecurityTests.CreateCertificate("insurer").Export(X509ContentType.Cert));
+            var settings = Path.Combine(swissdec.Home, "swissdec.settings.json");
+            File.WriteAllText(settings, JsonConvert.SerializeObject(new
+            {
+                KleUiPath = StandIn.PathOf("KleUi"),
+                ClientCertificate = "client.pfx",
+                Services = new { Kle = new { Uri = "http://127.0.0.1:9/piv/kle", Version = 1, ServerCertificate = "insurer.cer" } },
+            }));
+            swissdec.Environment["SWISSDEC_SETTINGS"] = settings;
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "Kle", "company.json"), Path.Combine(swissdec.WorkingDirectory, "company.json"));
+            return swissdec;
+        }
+
+        [Fact]
+        public void KleOpenWithAPortSendsTheViewsOfTheSavedPersonsToTheConsumer()
+        {
+            var port = StandIn.FreePort().ToString();
+            using var consumer = new StandIn("Consumer", port);
+            consumer.WaitFor("listening");
+            using var swissdec = KleSwissdec();
+
+            var (openExit, openOutput) = swissdec.Run("kle", "open", "cab", "--port", port, "--kind", "Lanralin");
+            var (saveExit, saveOutput) = swissdec.Run("kle", "Save", "company.json");
+
+            Assert.Equal(0, openExit);
+            Assert.Contains("answered: KleMessage<Ack>(Ack)", openOutput);
+            Assert.Equal(0, saveExit);
+            var received = consumer.WaitFor("\"Lastname\": \"Beispiel\"");
+            Assert.Matches(@"(?s)""TargetId"": ""Lanralin"",\s*""Payload"": \{.*""PersonsState"": \[.*""Firstname"": ""Beat"",\s*""Lastname"": ""Beispiel""", received);
+        }
+
         [Fact]
         public void KleUiRunsTheUiForTheCabinetAndReportsItsClosing()
         {
-            using var swissdec = new SwissdecProcess();
-            var settings = Path.Combine(swissdec.Home, "swissdec.settings.json");
-            File.WriteAllText(settings, JsonConvert.SerializeObject(new { KleUiPath = StandIn.PathOf("KleUi") }));
-            swissdec.Environment["SWISSDEC_SETTINGS"] = settings;
-            swissdec.StartServer();
+            using var swissdec = KleSwissdec();
             swissdec.Run("kle", "open", "cab");
+            swissdec.Run("kle", "Save", "company.json");
 
             var (exitCode, output) = swissdec.Run("kle", "ui");
 
             Assert.Equal(0, exitCode);
             Assert.Matches(@"KLE UI started: .*KleUi http://127\.0\.0\.1:\d+/Quanotra/Swissdec/Transmitter/v1 default", output);
-            Assert.Contains("KLE UI: ", output);
+            Assert.Matches(@"(?s)KLE UI: \[.*""Firstname"": ""Beat"",\s*""Lastname"": ""Beispiel""", output);
             Assert.Contains("KLE UI Closed.", output);
             Assert.Contains("swissdec kle ui -- Completed.", output);
         }
