@@ -27,8 +27,12 @@ namespace Quanotra.Swissdec.Transmitter
     public bool? Json { get; private set; } = null!;
 
 
+    /// <summary>
+    /// The base constructor reads the verb before this constructor sets it; the command line
+    /// starts with it.
+    /// </summary>
     public override string CommandVerb{
-      get { return this.verb; }
+      get { return this.verb ?? System.Linq.Enumerable.First(this.CommandLine); }
     }
 
     public override ICommand CreateCommand()
