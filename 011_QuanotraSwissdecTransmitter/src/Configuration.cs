@@ -75,6 +75,11 @@ namespace Quanotra.Swissdec.Transmitter
 
     public Dictionary<string, Service> Services { get; set; } = new Dictionary<string, Service>();
 
+    /// <summary>
+    /// Per polling rate, the seconds between two ELM status polls and until the polling times out.
+    /// </summary>
+    public Dictionary<PollingRateKind, Polling> ElmPolling { get; set; } = new Dictionary<PollingRateKind, Polling>();
+
     public Service GetService(Configuration configuration)
     {
       return this.Services.TryGetValue(configuration.ToString(), out var service) || this.Services.TryGetValue(configuration.Kind, out service)
@@ -87,6 +92,13 @@ namespace Quanotra.Swissdec.Transmitter
       public Uri Uri { get; set; }
 
       public decimal Version { get; set; }
+    }
+
+    public class Polling
+    {
+      public double Interval { get; set; }
+
+      public double Timeout { get; set; }
     }
 
     private static readonly Lazy<SwissdecSettings> current = new Lazy<SwissdecSettings>(() => JsonConvert.DeserializeObject<SwissdecSettings>(File.ReadAllText(Path)));

@@ -24,7 +24,7 @@ namespace Quanotra.Swissdec.Transmitter
 
       engine.Register(cabinet);
       this.RaiseLogEvent(target, $"ELM cabinet '{cabinet.ReferenceId}' opened: {cabinet.Folder.FullName}");
-      this.RaiseCompleted(target);
+      this.FinishElm(cabinet, options);
     }
   }
 
