@@ -76,9 +76,14 @@ namespace Quanotra.Swissdec.Transmitter
     public Dictionary<string, Service> Services { get; set; } = new Dictionary<string, Service>();
 
     /// <summary>
-    /// Per polling rate, the seconds between two ELM status polls and until the polling times out.
+    /// Per polling rate, the seconds between two ELM status polls and until the polling times out;
+    /// the settings file may set either rate.
     /// </summary>
-    public Dictionary<PollingRateKind, Polling> ElmPolling { get; set; } = new Dictionary<PollingRateKind, Polling>();
+    public Dictionary<PollingRateKind, Polling> ElmPolling { get; set; } = new Dictionary<PollingRateKind, Polling>
+    {
+      [PollingRateKind.Fast] = new Polling { Interval = 2, Timeout = 120 },
+      [PollingRateKind.Standard] = new Polling { Interval = 10, Timeout = 900 },
+    };
 
     public Service GetService(Configuration configuration)
     {

@@ -16,56 +16,76 @@ namespace PivStandIn
     {
         public static readonly XNamespace Ns = "urn:quanotra:swissdec:elm-distributor";
 
-        public static readonly string[] Names = { "DeclareSalary", "GetStatus", "GetResult", "ReleaseCompletion" };
+        [SoapOperation("DeclareSalary")]
+        private static XElement DeclareSalary(XElement request)
+        {
+            var job = new Job
+            {
+                Key = Guid.NewGuid().ToString("N"),
+                Declaration = request.Element(Ns + "Declaration")?.Elements().SingleOrDefault() ?? throw new SoapFault("soap:Client", "Declaration is missing"),
+                Test = (bool?)request.Element(Ns + "Test") ?? false,
+                Substitutes = (string)request.Element(Ns + "Substitutes"),
+                Receivers = request.Elements(Ns + "Receiver").ToDictionary(r => r.Value, r => "Processing"),
+            };
+            lock (Jobs)
+                Jobs[job.Key] = job;
+            return Response(request, new XElement(Ns + "JobKey", job.Key));
+        }
 
         /// <summary>
-        /// The answer's body element to the operation's body element; throws what becomes a
-        /// soap:Fault.
+        /// Every receiver still processing has its result once the job was asked for its status
+        /// the number of times given on the command line.
         /// </summary>
-        public static XElement Handle(XElement operation)
+        [SoapOperation("GetStatus")]
+        private static XElement GetStatus(XElement request)
         {
-            var name = operation.Name.LocalName;
             lock (Jobs)
             {
-                if (name == "DeclareSalary")
-                {
-                    var job = new Job
-                    {
-                        Key = Guid.NewGuid().ToString("N"),
-                        Declaration = operation.Element(Ns + "Declaration").Elements().Single(),
-                        Test = (bool)operation.Element(Ns + "Test"),
-                        Substitutes = (string)operation.Element(Ns + "Substitutes"),
-                        Receivers = operation.Elements(Ns + "Receiver").ToDictionary(r => r.Value, r => "Processing"),
-                    };
-                    Jobs[job.Key] = job;
-                    return Response(name, new XElement(Ns + "JobKey", job.Key));
-                }
-
-                var found = Jobs.TryGetValue((string)operation.Element(Ns + "JobKey") ?? "", out var declared) ? declared
-                    : throw new InvalidOperationException("unknown job key");
-                var receiver = (string)operation.Element(Ns + "Receiver");
-                if (receiver != null && !found.Receivers.ContainsKey(receiver))
-                    throw new InvalidOperationException($"job {found.Key} has no receiver '{receiver}'");
-
-                switch (name)
-                {
-                    case "GetStatus":
-                        if (++found.StatusCalls >= ResultsAfter)
-                            foreach (var r in found.Receivers.Keys.Where(r => found.Receivers[r] == "Processing").ToList())
-                                found.Receivers[r] = "ResultAvailable";
-                        return Response(name, found.Receivers.Select(r => new XElement(Ns + "Receiver", new XAttribute("name", r.Key), r.Value)));
-                    case "GetResult":
-                        if (found.Receivers[receiver] == "Processing")
-                            throw new InvalidOperationException($"no result yet for '{receiver}'");
-                        return Response(name, new XElement(Ns + "Result", Result(found, receiver)));
-                    case "ReleaseCompletion":
-                        if (found.Receivers[receiver] == "Processing")
-                            throw new InvalidOperationException($"no result to release for '{receiver}'");
-                        found.Receivers[receiver] = "CompletionReleased";
-                        return Response(name, new XElement(Ns + "State", found.Receivers[receiver]));
-                }
+                var job = Find(request);
+                if (++job.StatusCalls >= ResultsAfter)
+                    foreach (var receiver in job.Receivers.Where(r => r.Value == "Processing").Select(r => r.Key).ToList())
+                        job.Receivers[receiver] = "ResultAvailable";
+                return Response(request, job.Receivers.Select(r => new XElement(Ns + "Receiver", new XAttribute("name", r.Key), r.Value)));
             }
-            throw new InvalidOperationException($"unknown operation '{name}'");
+        }
+
+        [SoapOperation("GetResult")]
+        private static XElement GetResult(XElement request)
+        {
+            lock (Jobs)
+            {
+                var job = Find(request);
+                return Response(request, new XElement(Ns + "Result", Result(job, Processed(job, request))));
+            }
+        }
+
+        [SoapOperation("ReleaseCompletion")]
+        private static XElement ReleaseCompletion(XElement request)
+        {
+            lock (Jobs)
+            {
+                var job = Find(request);
+                var receiver = Processed(job, request);
+                job.Receivers[receiver] = "CompletionReleased";
+                return Response(request, new XElement(Ns + "State", job.Receivers[receiver]));
+            }
+        }
+
+        private static Job Find(XElement request)
+        {
+            return Jobs.TryGetValue((string)request.Element(Ns + "JobKey") ?? "", out var job) ? job
+                : throw new SoapFault("soap:Client", "Unknown job key");
+        }
+
+        /// <summary>
+        /// The request's receiver, which must have its result.
+        /// </summary>
+        private static string Processed(Job job, XElement request)
+        {
+            var receiver = (string)request.Element(Ns + "Receiver") ?? "";
+            return !job.Receivers.TryGetValue(receiver, out var state) ? throw new SoapFault("soap:Client", $"Job {job.Key} has no receiver '{receiver}'")
+                : state == "Processing" ? throw new SoapFault("soap:Client", $"No result yet for '{receiver}'")
+                : receiver;
         }
 
         private static XElement Result(Job job, string receiver)
@@ -82,7 +102,7 @@ namespace PivStandIn
                 job.Substitutes == null ? null : new XElement(Ns + "Substitutes", job.Substitutes));
         }
 
-        private static XElement Response(string operation, params object[] content) => new XElement(Ns + (operation + "Response"), content);
+        private static XElement Response(XElement request, params object[] content) => new XElement(Ns + (request.Name.LocalName + "Response"), content);
 
         private static int ResultsAfter => Environment.GetCommandLineArgs()
             .Where(a => a.StartsWith("--elm-results-after="))
