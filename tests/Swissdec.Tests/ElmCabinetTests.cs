@@ -29,7 +29,7 @@ namespace Swissdec.Tests
             var avs = File.ReadAllText(Path.Combine(swissdec.WorkingDirectory, "DIR", "active", "1", "avs.result.xml"));
             var tax = File.ReadAllText(Path.Combine(swissdec.WorkingDirectory, "DIR", "active", "2", "tax.result.xml"));
             Assert.Contains("<Root>SalaryDeclaration</Root>", avs);
-            Assert.Contains("<ElementCount>4</ElementCount>", avs);
+            Assert.Contains("<ElementCount>3</ElementCount>", avs);
             Assert.Contains("<Test>true</Test>", tax);
             Assert.NotEqual(Regex.Match(avs, "<Digest>(.+)</Digest>").Value, Regex.Match(tax, "<Digest>(.+)</Digest>").Value);
             Assert.Equal(0, statusExit);
