@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -14,11 +15,14 @@ namespace Swissdec.Tests
     {
         private readonly Process process;
 
-        public PivStandInProcess()
+        /// <summary>
+        /// Extra arguments follow the port, e.g. --elm-results-after=N.
+        /// </summary>
+        public PivStandInProcess(params string[] args)
         {
             Port = FreePort();
             using var listening = new ManualResetEventSlim();
-            process = new Process { StartInfo = new ProcessStartInfo(FindStandIn(), Port.ToString()) { RedirectStandardOutput = true, UseShellExecute = false } };
+            process = new Process { StartInfo = new ProcessStartInfo(FindStandIn(), string.Join(" ", args.Prepend(Port.ToString()))) { RedirectStandardOutput = true, UseShellExecute = false } };
             process.OutputDataReceived += (s, e) => { if (e.Data?.Contains("listening") == true) listening.Set(); };
             process.Start();
             process.BeginOutputReadLine();
