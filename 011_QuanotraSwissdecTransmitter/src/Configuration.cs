@@ -105,6 +105,16 @@ namespace Quanotra.Swissdec.Transmitter
 
     public Dictionary<string, Service> Services { get; set; } = new Dictionary<string, Service>();
 
+    /// <summary>
+    /// Per polling rate, the seconds between two ELM status polls and until the polling times out;
+    /// the settings file may set either rate.
+    /// </summary>
+    public Dictionary<PollingRateKind, Polling> ElmPolling { get; set; } = new Dictionary<PollingRateKind, Polling>
+    {
+      [PollingRateKind.Fast] = new Polling { Interval = 2, Timeout = 120 },
+      [PollingRateKind.Standard] = new Polling { Interval = 10, Timeout = 900 },
+    };
+
     public Service GetService(Configuration configuration)
     {
       return this.Services.TryGetValue(configuration.ToString(), out var service) || this.Services.TryGetValue(configuration.Kind, out service)
@@ -123,6 +133,13 @@ namespace Quanotra.Swissdec.Transmitter
       /// signature the replies carry.
       /// </summary>
       public string ServerCertificate { get; set; }
+    }
+
+    public class Polling
+    {
+      public double Interval { get; set; }
+
+      public double Timeout { get; set; }
     }
 
     private static readonly Lazy<SwissdecSettings> current = new Lazy<SwissdecSettings>(() => JsonConvert.DeserializeObject<SwissdecSettings>(File.ReadAllText(Path)));

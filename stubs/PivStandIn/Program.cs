@@ -48,9 +48,9 @@ namespace PivStandIn
 
         public static int Main(string[] args)
         {
-            if (args.Length != 1 || !int.TryParse(args[0], out var port))
+            if (args.Length < 1 || !int.TryParse(args[0], out var port))
             {
-                Console.Error.WriteLine("usage: piv-standin PORT");
+                Console.Error.WriteLine("usage: piv-standin PORT [--elm-results-after=N]");
                 return 2;
             }
 
