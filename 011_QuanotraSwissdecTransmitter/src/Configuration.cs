@@ -75,6 +75,16 @@ namespace Quanotra.Swissdec.Transmitter
     public string Proxy { get; set; }
 
     /// <summary>
+    /// The KLE UI program that `kle ui` starts; a relative path is taken from the settings file's
+    /// folder.
+    /// </summary>
+    public string KleUiPath { get; set; }
+
+    public string GetKleUiPath() => string.IsNullOrEmpty(this.KleUiPath)
+      ? throw new InvalidOperationException($"No KleUiPath in {Path}")
+      : System.IO.Path.GetFullPath(this.KleUiPath, System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(Path)));
+
+    /// <summary>
     /// The PKCS#12 file of the certificate that signs the requests and decrypts the replies
     /// (KLE), relative to the settings file, and its password.
     /// </summary>

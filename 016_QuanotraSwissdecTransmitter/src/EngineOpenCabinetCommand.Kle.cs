@@ -1,5 +1,8 @@
 using Quanotra.Swissdec.Services;
 using System;
+using Mibelio.Messages;
+using Quanotra.Swissdec.Consumer;
+using System.Reactive.Linq;
 
 namespace Quanotra.Swissdec.Transmitter
 {
@@ -25,7 +28,9 @@ namespace Quanotra.Swissdec.Transmitter
 
       engine.Register(cabinet);
       this.RaiseLogEvent(target, $"KLE cabinet '{cabinet.ReferenceId}' opened: {cabinet.Folder.FullName}");
-      this.RaiseCompleted(target);
+      this.ConnectConsumerOrComplete(target, cabinet, options, KleMessageAdapter.Default);
+      // The current views, then each one the data changes bring, go to the consumer.
+      cabinet.Consumer?.Send(cabinet.Mibelio.Views.GetViews().Select(view => KleMessage.Create(options.ConsumerKind, view)));
     }
   }
 }
