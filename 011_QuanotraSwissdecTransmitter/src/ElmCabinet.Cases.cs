@@ -286,8 +286,11 @@ namespace Quanotra.Swissdec.Transmitter
         foreach (var receiver in waiting.Where(r => states.GetValueOrDefault(r.Name) == "ResultAvailable"))
         {
           receiver.ResultFile = $"{receiver.Name}.result.xml";
-          distributor.GetResult(elmCase.JobKey, receiver.Name).Save(Path.Combine(elmCase.Folder.FullName, receiver.ResultFile));
+          var result = distributor.GetResult(elmCase.JobKey, receiver.Name);
+          result.Save(Path.Combine(elmCase.Folder.FullName, receiver.ResultFile));
           command.RaiseLogEvent(this, $"{elmCase.Path}:{receiver.Name} result file path = \"{Path.Combine(elmCase.Folder.FullName, receiver.ResultFile)}\"");
+          // A cabinet opened with --port also sends each result to its consumer.
+          this.Consumer?.Send(Quanotra.Swissdec.Consumer.ElmMessage.Create($"{elmCase.Path}:{receiver.Name}", result.ToString()));
           this.SetState(command, elmCase, receiver, ElmReceiverState.ResultAvailable);
         }
 

@@ -99,6 +99,24 @@ namespace Swissdec.Tests
         /// The program with its settings pointing ELM at the stand-in, polling every 0.1 s and
         /// timing out after 1.5 s (fast) or 10 s (standard); two declarations in its folder.
         /// </summary>
+        [Fact]
+        public void ACabinetOpenedWithAPortSendsEachResultToTheConsumer()
+        {
+            var port = StandIn.FreePort().ToString();
+            using var consumer = new StandIn("Consumer", port);
+            consumer.WaitFor("listening");
+            using var standIn = new PivStandInProcess();
+            using var swissdec = Start(standIn);
+
+            var (openExit, openOutput) = swissdec.Run("elm", "open", "DIR", "--port", port);
+            swissdec.Run("elm", "create", "decl.xml", "-r", "avs", "--run", "--wait");
+
+            Assert.Equal(0, openExit);
+            Assert.Contains("answered: KleMessage<Ack>(Ack)", openOutput);
+            var received = consumer.WaitFor("active/1:avs");
+            Assert.Matches(@"ElmMessage[^""]*"",""SourceId"":""active/1:avs"",""TargetId"":""Kle"",""Payload"":""<ElmResult .*receiver=\\""avs\\"".*<Root>SalaryDeclaration</Root>", received);
+        }
+
         private static SwissdecProcess Start(PivStandInProcess standIn)
         {
             var swissdec = new SwissdecProcess();
