@@ -30,7 +30,7 @@ namespace Mibelio.DataAccess
         /// </summary>
         public void AddOrUpdate(Company element)
         {
-            var companies = GetAll().ToList();
+            var companies = GetAll().Where(c => c.NewId == default(Guid)).ToList();
 
             var companyAlreadyPresent = companies
                 .Where(c => c.Equals(element))

@@ -72,7 +72,7 @@ namespace Mibelio.DataAccess
             // The snapshot is taken once, so institutions added earlier in this loop are not seen
             // by later elements. Two inputs with the same InstitutionID both link to the stored
             // row.
-            var institutions = GetAll().ToList();
+            var institutions = GetAll().Where(i => i.NewId == default(Guid)).ToList();
             var addedIds = new List<Guid>();
 
             foreach (var element in elements)
@@ -151,10 +151,11 @@ namespace Mibelio.DataAccess
             }
 
             // The company and current-version filters come first, and the Type conditions are
-            // joined onto them with And or Or as given.
+            // joined onto them with And or Or as given. AND binds tighter than OR, so the filters
+            // are applied again to what the Or terms bring in.
             var allConditions = institutionById.Concat(conditionList);
 
-            return GetByConditions(allConditions.ToArray()).ToList();
+            return GetByConditions(allConditions.ToArray()).Where(i => i.NewId == default(Guid) && i.IsCompanyInstitution).ToList();
         }
     }
 }

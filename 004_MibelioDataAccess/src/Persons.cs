@@ -42,9 +42,9 @@ namespace Mibelio.DataAccess
 
         public void AddOrUpdateRange(IEnumerable<Person> elements)
         {
-            // The snapshot is taken once. Persons inserted earlier in the loop are not matched by
-            // later elements in the same call.
-            var persons = GetAll().ToList();
+            // The snapshot of the current versions is taken once. Persons inserted earlier in the
+            // loop are not matched by later elements in the same call.
+            var persons = GetAll().Where(p => p.NewId == default(Guid)).ToList();
 
             foreach (var element in elements)
             {

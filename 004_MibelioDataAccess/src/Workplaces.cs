@@ -47,7 +47,7 @@ namespace Mibelio.DataAccess
         {
             // Snapshot taken once, so records upserted in this loop are not seen by later
             // elements.
-            var allWkpls = GetAll().ToList();
+            var allWkpls = GetAll().Where(w => w.NewId == default(Guid)).ToList();
 
             foreach (var element in elements)
             {

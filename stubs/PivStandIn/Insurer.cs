@@ -2,9 +2,9 @@
 // Requests arrive signed and encrypted (WS-Security): the stand-in decrypts them with its own
 // certificate (the PKCS#12 file named by KLE_INSURER_CERTIFICATE), checks the signature against
 // the certificate the request carries, and answers as an insurer would: an insurance case id per
-// registration it receives, the story ids it received and, when stories came, a settlement on the
-// case. What it cannot accept gets a SOAP fault. Its replies are signed with its own certificate
-// and encrypted for the sender's.
+// registration it receives, the ids of every story it received on the case and, when stories came,
+// a settlement on the case. What it cannot accept gets a SOAP fault. Its replies are signed with its
+// own certificate and encrypted for the sender's.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -32,6 +32,11 @@ namespace PivStandIn
         /// Insurance case ids by company case id and institution.
         /// </summary>
         private static readonly ConcurrentDictionary<(string CompanyCase, string Institution), string> Cases = new ConcurrentDictionary<(string, string), string>();
+
+        /// <summary>
+        /// The story ids received so far, by insurance case id.
+        /// </summary>
+        private static readonly ConcurrentDictionary<string, string[]> Received = new ConcurrentDictionary<string, string[]>();
 
         /// <summary>
         /// An encrypted body: the KLE operations. The reply is a whole signed and encrypted envelope.
@@ -133,9 +138,10 @@ namespace PivStandIn
                             throw new Fault("soap:Client", $"Unknown insurance case {context.InsuranceCaseID}");
 
                         var storyIds = StoryIds(stories).ToArray();
+                        var received = Received.AddOrUpdate(context.InsuranceCaseID, storyIds, (_, before) => before.Union(storyIds).ToArray());
                         return new IncidentStoriesResponseType
                         {
-                            IncidentContext = new IncidentContextResponseType { CompanyCaseID = context.CompanyCaseID, InsuranceCaseID = context.InsuranceCaseID, ReceivedStoryIDs = storyIds },
+                            IncidentContext = new IncidentContextResponseType { CompanyCaseID = context.CompanyCaseID, InsuranceCaseID = context.InsuranceCaseID, ReceivedStoryIDs = received },
                             State = new StateType { Process = MainStateType.InProcess, Coverage = YesNoUnknownType.Yes },
                             Settlement = storyIds.Length == 0 ? null : new[] { Settle(context.InsuranceCaseID, stories) }
                         };
@@ -171,8 +177,8 @@ namespace PivStandIn
 
         private static T Deserialize<T>(XDocument document)
         {
-            using var reader = document.CreateReader();
-            return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+            // A text reader: an XDocument reader cannot read the base64 content of attachments.
+            return (T)new XmlSerializer(typeof(T)).Deserialize(new StringReader(document.ToString()));
         }
 
         private static XDocument Serialize(object value)

@@ -112,6 +112,26 @@ namespace Swissdec.Tests
             Assert.Equal(current.Id, accessors.Persons.Get(first.Id).NewId);
             Assert.True(accessors.Persons.NeedsUpdate(first.Id));
             Assert.False(accessors.Persons.NeedsUpdate(current.Id));
+
+            // A second change versions the newest row, not the first one.
+            Save(accessors, Summary("Meier"));
+            Assert.Equal(accessors.Persons.GetByPartoutNr(1).Id, accessors.Persons.Get(current.Id).NewId);
+            Assert.Equal(current.Id, accessors.Persons.Get(first.Id).NewId);
+        }
+
+        [Theory]
+        [InlineData("memory")]
+        [InlineData("sqlite")]
+        public void AnAccidentIsAddressedToTheCurrentCompanyAccidentInsurers(string storage)
+        {
+            using var accessors = Create(storage);
+            Institution Insurer(string type, string name) => JsonConvert.DeserializeObject<Institution>(
+                $"{{ 'Type': '{type}', 'InstitutionID': '{type}', 'InsuranceID': 'S', 'InsuranceCompanyName': '{name}' }}");
+            accessors.Institutions.AddRange(new[] { "UVG-LAA", "UVGZ-LAAC", "KTG-AMC" }.Select(type => Insurer(type, "A").SetAsCompanyInstitution()));
+            accessors.Institutions.AddRange(new[] { Insurer("UVGZ-LAAC", "B").SetAsCompanyInstitution(), Insurer("KU-AC", "C") });
+
+            var addressed = accessors.Institutions.GetAllIds(IncidentType.Accident).Select(id => accessors.Institutions.Get(id));
+            Assert.Equal(new[] { "UVG-LAA A", "UVGZ-LAAC B" }, addressed.Select(i => $"{i.InstitutionID} {i.InsuranceCompanyName}").OrderBy(n => n));
         }
 
         [Theory]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -57,17 +58,24 @@ namespace Swissdec.Tests
             ""IncidentDate"": {{ ""DateType"": ""AccidentDate"", ""Date"": ""2024-03-04"" }}, ""IncidentType"": ""Accident"",
             ""TransmissionDate"": ""2024-03-05T10:00:00"", ""RequestID"": ""REQ-1"", ""TestCase"": true }} }}";
 
-        private static string Stories(string storyId) => $@"{{ ""CompanyCaseID"": ""{CaseId}"", ""TestCase"": true,
+        private static string Stories(string storyId, string attachment) => $@"{{ ""CompanyCaseID"": ""{CaseId}"", ""TestCase"": true,
   ""Stories"": {{ ""IncapacitiesToWork"": {{ ""StoryId"": ""{storyId}"", ""Creation"": ""2024-03-06T08:00:00"",
-      ""IncapacitiesToWork"": [ {{ ""EffectiveFrom"": ""2024-03-04"", ""Percentage"": 100, ""Valid"": {{ ""Unknown"": true }} }} ] }} }} }}";
+      ""IncapacitiesToWork"": [ {{ ""EffectiveFrom"": ""2024-03-04"", ""Percentage"": 100, ""Valid"": {{ ""Unknown"": true }} }} ] }},
+    ""Attachments"": [ {{ ""StoryId"": ""{Guid.NewGuid()}"", ""Creation"": ""2024-03-06T08:00:00"", ""FilePath"": ""{attachment}"", ""ContentType"": ""applicationpdf"" }} ] }} }}";
+
+        private const string Salary = @"{ ""PartoutNr"": 1, ""Salary"": { ""AnnualSalaryTotal"": 78000, ""ContractValidAsOf"": ""2024-01-01"", ""IncidentMonth"": ""2024-03"",
+  ""Present"": { ""HourlyPay"": { ""HourlySalary"": 37.5 }, ""Details"": [] }, ""ManualAdditions"": [] } }";
+
+        private static string StoryIds(params string[] ids) => $@"{{ ""CompanyCaseID"": ""{CaseId}"", ""StoryIds"": [ ""{string.Join(@""", """, ids)}"" ] }}";
+
+        private static string PersonId(string persons) => Regex.Match(persons, @"""Id"": ""([^""]+)"",\s*""Firstname"": ""Anna""").Groups[1].Value;
 
         private static void Declared(SwissdecProcess swissdec)
         {
             Assert.Contains("Save: executed", Ok(swissdec, "kle", "Save", "company.json"));
             var persons = Ok(swissdec, "kle", "GetPersonSummaries");
-            var personId = Regex.Match(persons, @"""Id"": ""([^""]+)"",\s*""Firstname"": ""Anna""").Groups[1].Value;
             Assert.Contains("\"Lastname\": \"Beispiel\"", persons);
-            File.WriteAllText(Path.Combine(swissdec.WorkingDirectory, "decl.json"), Declaration(personId));
+            File.WriteAllText(Path.Combine(swissdec.WorkingDirectory, "decl.json"), Declaration(PersonId(persons)));
             Assert.Contains("PrepareIncidentCase: executed", Ok(swissdec, "kle", "PrepareIncidentCase", "decl.json"));
         }
 
@@ -82,16 +90,32 @@ namespace Swissdec.Tests
             Assert.Contains("SendPreparedIncidentCase: executed", Ok(swissdec, "kle", "SendPreparedIncidentCase", "decl.json"));
             Await(swissdec, @"""UVG-LAA"": ""I1-\d+""", "kle", "GetIncidentCase", CaseId);
 
-            var storyId = Guid.NewGuid().ToString();
-            Assert.Contains("PrepareAndSendStories: executed", Ok(swissdec, "kle", "PrepareAndSendStories", "-j", Stories(storyId)));
+            var attachment = Path.Combine(swissdec.WorkingDirectory, "report.pdf");
+            File.WriteAllText(attachment, "%PDF-1.4 report");
+            Assert.Contains("PrepareAndSendStories: executed", Ok(swissdec, "kle", "PrepareAndSendStories", "-j", Stories(Guid.NewGuid().ToString(), attachment)));
             var incident = Await(swissdec, @"""SettlementID"": ""I1-\d+-S", "kle", "GetIncidentCase", CaseId);
             Assert.Matches(@"""Payment"": [1-9]", incident);
 
-            var summaries = Ok(swissdec, "kle", "GetIncidentCaseSummaries", "Open");
-            Assert.Contains(CaseId, summaries);
-            var read = $@"{{ ""CompanyCaseID"": ""{CaseId}"", ""StoryIds"": [ ""{storyId}"" ] }}";
-            Assert.Contains("SetStoriesAsRead: executed", Ok(swissdec, "kle", "SetStoriesAsRead", "-j", read));
-            Assert.Contains("SendPreparedStories: executed", Ok(swissdec, "kle", "SendPreparedStories", "-j", read));
+            // The attachment is stored as a document; the received stories are read.
+            var document = Ok(swissdec, "kle", "GetDocument", Regex.Match(incident, @"""DocumentId"": ""([^""]+)""").Groups[1].Value);
+            Assert.Contains("\"FileName\": \"report.pdf\"", document);
+            Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(attachment)), document);
+            var received = Regex.Matches(incident.Substring(incident.IndexOf("\"ReceivedStoriesStatus\"")), @"\n    ""([0-9a-f-]{36})""").Select(m => m.Groups[1].Value).ToArray();
+            Assert.NotEmpty(received);
+            Assert.Contains("SetStoriesAsRead: executed", Ok(swissdec, "kle", "SetStoriesAsRead", "-j", StoryIds(received)));
+            Assert.Equal(received.Length, Regex.Matches(Ok(swissdec, "kle", "GetIncidentCase", CaseId), @"""GlobalStatus"": ""Read""").Count);
+            Assert.Contains(CaseId, Ok(swissdec, "kle", "GetIncidentCaseSummaries", "Open"));
+
+            // A new salary is a new version of the person and a prepared story of the open case,
+            // which SendPreparedStories sends.
+            var before = Ok(swissdec, "kle", "GetPersonSummaries");
+            Assert.Contains("ParseAnnualSalary: executed", Ok(swissdec, "kle", "ParseAnnualSalary", "-j", Salary));
+            Assert.DoesNotContain(PersonId(Ok(swissdec, "kle", "GetPersonSummaries")), before);
+            incident = Ok(swissdec, "kle", "GetIncidentCase", CaseId);
+            Assert.Contains("\"AnnualSalaryTotal\": 78000", incident);
+            var salaryStory = Regex.Match(incident, @"""StoryID"": ""([^""]+)"",\s*""Creation"": ""[^""]+"",\s*""StoryType"": ""AnnualSalary""").Groups[1].Value;
+            Assert.Contains("SendPreparedStories: executed", Ok(swissdec, "kle", "SendPreparedStories", "-j", StoryIds(salaryStory)));
+            Await(swissdec, $@"""{salaryStory}"": {{\s*""GlobalStatus"": ""ReceivedByInsurance""", "kle", "GetIncidentCase", CaseId);
         }
 
         [Fact]
@@ -104,6 +128,10 @@ namespace Swissdec.Tests
 
             Assert.Contains("CancelPreparedIncidentCase: executed", Ok(swissdec, "kle", "CancelPreparedIncidentCase", "decl.json"));
             Assert.DoesNotContain(CaseId, Ok(swissdec, "kle", "GetIncidentCaseSummaries", "Open"));
+
+            var company = File.ReadAllText(Path.Combine(swissdec.WorkingDirectory, "company.json")).Replace("\"Beispiel\"", "\"Neumann\"");
+            Assert.Contains("ParseCompanySummary: executed", Ok(swissdec, "kle", "ParseCompanySummary", "-j", company));
+            Assert.Contains("\"Lastname\": \"Neumann\"", Ok(swissdec, "kle", "GetPersonSummaries"));
 
             File.WriteAllText(Path.Combine(swissdec.WorkingDirectory, "bad.json"), "{ not json");
             var (exitCode, output) = swissdec.Run("kle", "Save", "bad.json");

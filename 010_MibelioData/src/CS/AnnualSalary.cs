@@ -29,8 +29,8 @@ namespace Mibelio.Data.CS
         public bool Equals(AnnualSalary other)
         {
             // Nested records and lists compare by value; lists must hold equal items in the same
-            // order. AnnualSalaryTotal compares as decimal, so 100.0m equals 100m.
-            return (IncidentMonth == other.IncidentMonth &&
+            // order. AnnualSalaryTotal compares as decimal, so 100.0m equals 100m. No salary is unequal.
+            return (other != null && IncidentMonth == other.IncidentMonth &&
                     ContractValidAsOf == other.ContractValidAsOf &&
                     (Present?.Equals(other.Present) ?? other.Present == null) &&
                     (Past?.Equals(other.Past) ?? other.Past == null) &&
