@@ -34,7 +34,7 @@ namespace Mibelio.Api {
 
             var incident = accessors.Incidents.Get (companyCaseId);
 
-            // Create and PrepareAndSend record every story as Prepared for each institution before
+            // Prepare and PrepareAndSend record every story as Prepared for each institution before
             // anything is marked Sent.
             if (action == StoryAction.Prepare || action == StoryAction.PrepareAndSend) {
                 incident.History.Update (incident.InstitutionIds, stories);

@@ -7,7 +7,10 @@ namespace Alririo
 {
 	public static class AlririoExtensions
 	{
-		public static string FormatTree(this Exception self) => self?.ToString() ?? string.Empty;
+		/// <summary>
+		/// The type and message of the exception and of each inner one, on one line.
+		/// </summary>
+		public static string FormatTree(this Exception self) => string.Join(" ---> ", self.Exceptions().Select(e => e.FormatMessage()));
 
 		public static string FormatMessage(this Exception self) => $"{self.GetType().Name}: {self.Message}";
 

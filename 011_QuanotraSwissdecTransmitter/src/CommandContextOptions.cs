@@ -4,9 +4,9 @@ namespace Quanotra.Swissdec.Transmitter
 	using System.Collections.Generic;
 	
 	/// <summary>
-	/// Bare options carrying only source and command identifiers; every member that needs a parsed
-	/// command line throws NotSupportedException, so it can serve as the root parent but never be
-	/// parsed or shown.
+	/// Bare options carrying only source and command identifiers, and the working directory when one
+	/// is given; every member that needs a parsed command line throws NotSupportedException, so it
+	/// can serve as the root parent but never be parsed or shown.
 	/// </summary>
 	public class CommandContextOptions : ICommandOptions
 	{

@@ -93,10 +93,16 @@ namespace Quanotra.Swissdec.Transmitter
     public string ClientCertificatePassword { get; set; }
 
     /// <summary>
-    /// A certificate file (PKCS#12 with its key, or a certificate alone), relative to the settings file.
+    /// A certificate file (PKCS#12 with its key, or a certificate alone), relative to the settings
+    /// file; null when none is set.
     /// </summary>
     public X509Certificate2 LoadCertificate(string file, string password = null)
     {
+      if (string.IsNullOrEmpty(file))
+      {
+        return null;
+      }
+
       var path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(Path)), file);
       return X509Certificate2.GetCertContentType(path) == X509ContentType.Pkcs12
         ? X509CertificateLoader.LoadPkcs12FromFile(path, password)

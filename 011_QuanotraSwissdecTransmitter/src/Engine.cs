@@ -56,12 +56,18 @@ namespace Quanotra.Swissdec.Transmitter
           : throw new InvalidOperationException($"{kind} cabinet '{referenceId}' is not open");
     }
 
-    private void Add<T>(Dictionary<string, T> cabinets, string referenceId, T cabinet, string kind)
+    /// <summary>
+    /// A cabinet whose reference is taken already is disposed.
+    /// </summary>
+    private void Add<T>(Dictionary<string, T> cabinets, string referenceId, T cabinet, string kind) where T : IDisposable
     {
       lock (this.elmCabinets)
       {
         if (!cabinets.TryAdd(referenceId, cabinet))
+        {
+          cabinet.Dispose();
           throw new InvalidOperationException($"{kind} cabinet '{referenceId}' is already open");
+        }
       }
     }
 

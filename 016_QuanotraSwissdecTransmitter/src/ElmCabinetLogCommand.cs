@@ -15,7 +15,6 @@ namespace Quanotra.Swissdec.Transmitter
     protected override void DoExecute(ICommandTarget target)
     {
       var cabinet = (ElmCabinet)target;
-      var options = (ElmCabinetLogOptions)this.Options;
       this.RaiseLogEvent(cabinet, cabinet.Summary());
       this.RaiseCompleted(cabinet);
     }

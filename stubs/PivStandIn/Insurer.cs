@@ -39,6 +39,11 @@ namespace PivStandIn
         private static readonly ConcurrentDictionary<string, string[]> Received = new ConcurrentDictionary<string, string[]>();
 
         /// <summary>
+        /// What each insurance case covers: Accident, or Illness for a KTG-AMC case.
+        /// </summary>
+        private static readonly ConcurrentDictionary<string, string> Coverages = new ConcurrentDictionary<string, string>();
+
+        /// <summary>
         /// An encrypted body: the KLE operations. The reply is a whole signed and encrypted envelope.
         /// </summary>
         [SoapOperation("EncryptedData")]
@@ -90,10 +95,10 @@ namespace PivStandIn
                 {
                     JobState = new JobStateType
                     {
-                        UVGLAA = WorkingStates(accidents[0], staffs => new WorkingStateType { Item = new IncidentStateType { Staff = staffs } }, (s, i) => s.institutionIDRef = i),
-                        UVGZLAAC = WorkingStates(accidents[1], staffs => new WorkingStateType { Item = new IncidentStateType { Staff = staffs } }, (s, i) => s.institutionIDRef = i),
-                        KUAC = WorkingStates(accidents[2], staffs => new WorkingStateType { Item = new IncidentStateType { Staff = staffs } }, (s, i) => s.institutionIDRef = i),
-                        KTGAMC = WorkingStates(illnesses, staffs => new KTGAMCWorkingStateType { Item = new KTGAMCIncidentStateType { Staff = staffs } }, (s, i) => s.institutionIDRef = i)
+                        UVGLAA = WorkingStates(accidents[0], "Accident", staffs => new WorkingStateType { Item = new IncidentStateType { Staff = staffs } }, (s, i) => s.institutionIDRef = i),
+                        UVGZLAAC = WorkingStates(accidents[1], "Accident", staffs => new WorkingStateType { Item = new IncidentStateType { Staff = staffs } }, (s, i) => s.institutionIDRef = i),
+                        KUAC = WorkingStates(accidents[2], "Accident", staffs => new WorkingStateType { Item = new IncidentStateType { Staff = staffs } }, (s, i) => s.institutionIDRef = i),
+                        KTGAMC = WorkingStates(illnesses, "Illness", staffs => new KTGAMCWorkingStateType { Item = new KTGAMCIncidentStateType { Staff = staffs } }, (s, i) => s.institutionIDRef = i)
                     }
                 }
             };
@@ -102,7 +107,7 @@ namespace PivStandIn
         /// <summary>
         /// One working state per institution, with a registration answer per registration.
         /// </summary>
-        private static T[] WorkingStates<T>((string Institution, string CompanyCase)[] registrations, Func<StaffResponseType[], T> create, Action<T, string> setInstitution)
+        private static T[] WorkingStates<T>((string Institution, string CompanyCase)[] registrations, string coverage, Func<StaffResponseType[], T> create, Action<T, string> setInstitution)
         {
             var states = registrations.GroupBy(r => r.Institution).Select(institution =>
             {
@@ -113,7 +118,7 @@ namespace PivStandIn
                         Registration = institution.Select(r => new RegistrationResponseType
                         {
                             CompanyCaseID = r.CompanyCase,
-                            InsuranceCaseID = Cases.GetOrAdd((r.CompanyCase, r.Institution), key => $"{key.Institution}-{Cases.Count + 1001}"),
+                            InsuranceCaseID = Covered(Cases.GetOrAdd((r.CompanyCase, r.Institution), key => $"{key.Institution}-{Cases.Count + 1001}"), coverage),
                             IncidentCaseID = r.CompanyCase
                         }).ToArray()
                     }
@@ -122,6 +127,12 @@ namespace PivStandIn
                 return state;
             }).ToArray();
             return states.Length == 0 ? null : states;
+        }
+
+        private static string Covered(string insuranceCaseId, string coverage)
+        {
+            Coverages.TryAdd(insuranceCaseId, coverage);
+            return insuranceCaseId;
         }
 
         private static SynchronizeIncidentResponseType Synchronize(SynchronizeIncidentRequestType request)
@@ -164,7 +175,7 @@ namespace PivStandIn
                 Creation = DateTime.Now,
                 SettlementID = $"{insuranceCaseId}-S{DateTime.Now:HHmmssfff}",
                 SettlementDate = DateTime.Today,
-                Coverage = "Accident",
+                Coverage = Coverages.GetValueOrDefault(insuranceCaseId),
                 TotalBalance = new TotalBalanceType { Item = new FavourCompanyType { Payment = payment } }
             };
         }

@@ -113,8 +113,6 @@ namespace Alririo.ComponentModel
 
         public static RTag<TEnum> Create<TEnum>(TEnum value, IRange revision) where TEnum : struct => new RTag<TEnum>(revision, value);
 
-        public static RTagSpace<TEnum> GetSpace<TEnum>() where TEnum : struct => Space<TEnum>.Instance;
-
         public static XName XName<TEnum>(this RTag<TEnum> self) where TEnum : struct => (TagName) Space<TEnum>.Instance.Names(self).First();
     }
 
