@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
@@ -6,128 +8,251 @@ using Xunit;
 namespace Swissdec.Tests
 {
     /// <summary>
-    /// The ELM cabinet verbs as a user runs them, against the distributor of the PIV stand-in.
+    /// The ELM cabinet verbs as a user runs them, against the distributor of the PIV stand-in;
+    /// each test on a cabinet and folder of its own in the server the class shares.
     /// </summary>
-    public class ElmCabinetTests
+    public class ElmCabinetTests : IClassFixture<ElmServer>
     {
+        private readonly ElmServer server;
+
+        public ElmCabinetTests(ElmServer server) => this.server = server;
+
         [Fact]
-        public void CasesRunToTheirResultsAndMoveOnByReleaseNotifyStowAndDelete()
+        public void CreateCopiesTheDeclarationIntoANewCaseOfItsReceivers()
         {
-            using var standIn = new PivStandInProcess("--elm-results-after=2");
-            using var swissdec = Start(standIn);
-            Assert.Equal(0, swissdec.Run("elm", "open", "DIR", "--cr", "manual", "--ri", "manual").ExitCode);
-            Assert.Equal(0, swissdec.Run("elm", "create", "decl.xml", "-r", "avs", "-r", "uvg").ExitCode);
-            Assert.Equal(0, swissdec.Run("elm", "create", "decl2.xml", "-r", "tax", "-t").ExitCode);
+            server.Open("create");
 
-            var (runExit, run) = swissdec.Run("elm", "run", "--wait");
-            var (statusExit, _) = swissdec.Run("elm", "status", "out.json", "--full");
-            var (_, log) = swissdec.Run("elm", "log");
+            var (exit, output) = server.Run("create", "create", "decl.xml", "-r", "avs", "-r", "uvg");
 
-            Assert.Equal(0, runExit);
-            Assert.Contains("active/1:uvg ResultAvailable", run);
-            Assert.Contains("swissdec elm run -- Completed.", run);
-            var avs = File.ReadAllText(Path.Combine(swissdec.WorkingDirectory, "DIR", "active", "1", "avs.result.xml"));
-            var tax = File.ReadAllText(Path.Combine(swissdec.WorkingDirectory, "DIR", "active", "2", "tax.result.xml"));
+            Assert.Equal(0, exit);
+            Assert.Matches("Case active/1 [0-9a-f-]{36} created: avs, uvg", output);
+            Assert.True(File.Exists(server.PathIn("create", "active", "1", "decl.xml")));
+            Assert.Equal(2, Regex.Matches(File.ReadAllText(server.PathIn("create", "active", "1", "case.json")), "\"State\": \"Created\"").Count);
+        }
+
+        [Fact]
+        public void RunGivesEachReceiverItsResultComputedFromTheDeclaration()
+        {
+            server.Open("run");
+            server.Run("run", "create", "decl.xml", "-r", "avs", "-r", "uvg");
+            server.Run("run", "create", "decl2.xml", "-r", "tax", "-t");
+
+            var (exit, output) = server.Run("run", "run", "--wait");
+
+            Assert.Equal(0, exit);
+            Assert.Contains("active/1:uvg ResultAvailable", output);
+            Assert.Contains("swissdec elm run -- Completed.", output);
+            var avs = File.ReadAllText(server.PathIn("run", "active", "1", "avs.result.xml"));
+            var tax = File.ReadAllText(server.PathIn("run", "active", "2", "tax.result.xml"));
             Assert.Contains("<Root>SalaryDeclaration</Root>", avs);
             Assert.Contains("<ElementCount>3</ElementCount>", avs);
             Assert.Contains("<Test>true</Test>", tax);
             Assert.NotEqual(Regex.Match(avs, "<Digest>(.+)</Digest>").Value, Regex.Match(tax, "<Digest>(.+)</Digest>").Value);
-            Assert.Equal(0, statusExit);
-            var status = File.ReadAllText(Path.Combine(swissdec.WorkingDirectory, "out.json"));
-            Assert.Equal(3, Regex.Matches(status, "\"State\": \"ResultAvailable\"").Count);
-            Assert.Contains(Path.Combine(swissdec.WorkingDirectory, "DIR", "active", "2", "tax.result.xml"), status);
-            Assert.Matches(@"(?m)^active/1 [0-9a-f-]{36} uvg: ResultAvailable uvg\.result\.xml", log);
+        }
 
-            var (_, release) = swissdec.Run("elm", "release", "-r", @"active\1:avs");
-            var (_, notify) = swissdec.Run("elm", "notify", @"--ri=active\1:avs", "--ri=active/1:uvg");
-            var (_, stow) = swissdec.Run("elm", "stow");
-            var second = Regex.Match(log, @"(?m)^active/2 ([0-9a-f-]{36}) tax").Groups[1].Value;
-            var (deleteExit, _) = swissdec.Run("elm", "delete", second);
-            var (noCaseExit, noCase) = swissdec.Run("elm", "release", "-r", @"active\9:avs");
+        [Fact]
+        public void StatusWritesTheStatesAndWithFullTheResultPaths()
+        {
+            server.Open("status");
+            server.Run("status", "create", "decl.xml", "-r", "avs", "-w");
+
+            var (exit, _) = server.Run("status", "status", "out.json", "--full");
+
+            Assert.Equal(0, exit);
+            var status = File.ReadAllText(Path.Combine(server.Swissdec.WorkingDirectory, "out.json"));
+            Assert.Single(Regex.Matches(status, "\"State\": \"ResultAvailable\""));
+            Assert.Contains(server.PathIn("status", "active", "1", "avs.result.xml"), status);
+        }
+
+        [Fact]
+        public void LogPrintsOneLinePerCaseAndReceiver()
+        {
+            server.Open("log");
+            server.Run("log", "create", "decl.xml", "-r", "uvg", "-w");
+
+            var (_, log) = server.Run("log", "log");
+
+            Assert.Matches(@"(?m)^active/1 [0-9a-f-]{36} uvg: ResultAvailable uvg\.result\.xml", log);
+        }
+
+        [Fact]
+        public void DeleteRemovesTheCaseOfThatGuid()
+        {
+            server.Open("delete");
+            var (_, created) = server.Run("delete", "create", "decl.xml", "-r", "avs");
+
+            var (exit, _) = server.Run("delete", "delete", Regex.Match(created, "active/1 ([0-9a-f-]{36})").Groups[1].Value);
+
+            Assert.Equal(0, exit);
+            Assert.False(Directory.Exists(server.PathIn("delete", "active", "1")));
+        }
+
+        [Fact]
+        public void ReleaseCompletesTheCompletionReleaseOfAManualCabinet()
+        {
+            server.Open("release", "--cr", "manual", "--ri", "manual");
+            server.Run("release", "create", "decl.xml", "-r", "avs", "-w");
+
+            var (_, release) = server.Run("release", "release", "-r", @"active\1:avs");
 
             Assert.Contains("active/1:avs CompletionReleaseCompleted", release);
+        }
+
+        [Fact]
+        public void NotifyResultIntegratedMovesTheReceiverOn()
+        {
+            server.Open("notify", "--cr", "manual", "--ri", "manual");
+            server.Run("notify", "create", "decl.xml", "-r", "uvg", "-w");
+
+            var (_, notify) = server.Run("notify", "notify", "--ri=active/1:uvg");
+
             Assert.Contains("active/1:uvg ResultIntegrated", notify);
+        }
+
+        [Fact]
+        public void StowMovesTheFinishedCaseToStowed()
+        {
+            server.Open("stow", "--cr", "auto", "--ri", "auto");
+            server.Run("stow", "create", "decl.xml", "-r", "avs", "-w");
+
+            var (_, stow) = server.Run("stow", "stow");
+
             Assert.Contains("Case stowed/1 ", stow);
-            Assert.True(File.Exists(Path.Combine(swissdec.WorkingDirectory, "DIR", "stowed", "1", "avs.result.xml")));
-            Assert.Equal(0, deleteExit);
-            Assert.False(Directory.Exists(Path.Combine(swissdec.WorkingDirectory, "DIR", "active", "2")));
-            Assert.Equal(255, noCaseExit);
-            Assert.Contains("No case 'active/9' in ELM cabinet 'default'", noCase);
+            Assert.True(File.Exists(server.PathIn("stow", "stowed", "1", "avs.result.xml")));
+        }
+
+        [Fact]
+        public void ASpecNamingNoCaseIsAnError()
+        {
+            server.Open("nocase");
+
+            var (exit, output) = server.Run("nocase", "release", "-r", @"active\9:avs");
+
+            Assert.Equal(255, exit);
+            Assert.Contains("No case 'active/9' in ELM cabinet 'nocase'", output);
         }
 
         [Fact]
         public void MergeImportsAnotherFoldersCasesAndRunsThemInTheServerAfterReleasingTheClient()
         {
-            using var standIn = new PivStandInProcess("--elm-results-after=2");
-            using var swissdec = Start(standIn);
-            swissdec.Run("elm", "open", "OTHER", "--cab=o");
-            swissdec.Run("elm", "create", "decl.xml", "-r", "avs", "--cab=o");
-            swissdec.Run("elm", "close", "--cab=o");
-            swissdec.Run("elm", "open", "DIR", "--cr", "auto", "--ri", "auto");
+            server.Open("other");
+            server.Run("other", "create", "decl.xml", "-r", "avs");
+            server.Run("other", "close");
+            server.Open("merge", "--cr", "auto", "--ri", "auto");
 
-            var (mergeExit, merge) = swissdec.Run("elm", "merge", "OTHER", "-d", "--run");
+            var (exit, merge) = server.Run("merge", "merge", "DIR-other", "-d", "--run");
             var log = "";
             for (var i = 0; i < 50 && !log.Contains("ResultIntegrated"); i++, Thread.Sleep(200))
-                log = swissdec.Run("elm", "log").Output;
+                log = server.Run("merge", "log").Output;
 
-            Assert.Equal(0, mergeExit);
+            Assert.Equal(0, exit);
             Assert.Contains("Polling goes on in the server", merge);
-            Assert.False(Directory.Exists(Path.Combine(swissdec.WorkingDirectory, "OTHER")));
+            Assert.False(Directory.Exists(server.PathIn("other")));
             Assert.Matches(@"(?m)^active/1 [0-9a-f-]{36} avs: ResultIntegrated avs\.result\.xml", log);
         }
 
-        [Fact]
-        public void APollingTimeoutPausesUntilResumedOrFailsWithAnError()
-        {
-            using var standIn = new PivStandInProcess("--elm-results-after=1000000");
-            using var swissdec = Start(standIn);
-            swissdec.Run("elm", "open", "DIR");
-
-            var (pauseExit, pause) = swissdec.Run("elm", "create", "decl.xml", "-r", "avs", "-p", "pause", "-k", "fast", "-w");
-            var (_, resume) = swissdec.Run("elm", "notify", @"--rsm=active\1:avs");
-            var (errorExit, error) = swissdec.Run("elm", "create", "decl.xml", "-r", "uvg", "-p", "error", "-k", "fast", "-w");
-
-            Assert.Equal(0, pauseExit);
-            Assert.Contains("active/1:avs Paused", pause);
-            Assert.Contains("active/1:avs Declared", resume);
-            Assert.Equal(255, errorExit);
-            Assert.Contains("active/2:uvg Failed", error);
-            Assert.Contains("TimeoutException: Polling timeout: active/2:uvg", error);
-        }
-
-        /// <summary>
-        /// The program with its settings pointing ELM at the stand-in, polling every 0.1 s and
-        /// timing out after 1.5 s (fast) or 10 s (standard); two declarations in its folder.
-        /// </summary>
         [Fact]
         public void ACabinetOpenedWithAPortSendsEachResultToTheConsumer()
         {
             var port = StandIn.FreePort().ToString();
             using var consumer = new StandIn("Consumer", port);
             consumer.WaitFor("listening");
-            using var standIn = new PivStandInProcess();
-            using var swissdec = Start(standIn);
 
-            var (openExit, openOutput) = swissdec.Run("elm", "open", "DIR", "--port", port);
-            swissdec.Run("elm", "create", "decl.xml", "-r", "avs", "--run", "--wait");
+            var (exit, open) = server.Open("consumer", "--port", port);
+            server.Run("consumer", "create", "decl.xml", "-r", "avs", "--run", "--wait");
 
-            Assert.Equal(0, openExit);
-            Assert.Contains("answered: KleMessage<Ack>(Ack)", openOutput);
+            Assert.Equal(0, exit);
+            Assert.Contains("answered: KleMessage<Ack>(Ack)", open);
             var received = consumer.WaitFor("active/1:avs");
             Assert.Matches(@"ElmMessage[^""]*"",""SourceId"":""active/1:avs"",""TargetId"":""Kle"",""Payload"":""<ElmResult .*receiver=\\""avs\\"".*<Root>SalaryDeclaration</Root>", received);
         }
+    }
 
-        private static SwissdecProcess Start(PivStandInProcess standIn)
+    /// <summary>
+    /// Polling against a distributor whose results never come: the timeout pauses or fails.
+    /// </summary>
+    public class ElmPollingTimeoutTests : IClassFixture<ElmServer.NeverFinishing>
+    {
+        private readonly ElmServer server;
+
+        public ElmPollingTimeoutTests(ElmServer.NeverFinishing server) => this.server = server;
+
+        [Fact]
+        public void APausedReceiverIsResumedByNotify()
         {
-            var swissdec = new SwissdecProcess();
-            var path = Path.Combine(swissdec.Home, "swissdec.settings.json");
+            server.Open("pause");
+
+            var (exit, pause) = server.Run("pause", "create", "decl.xml", "-r", "avs", "-p", "pause", "-k", "fast", "-w");
+            var (_, resume) = server.Run("pause", "notify", @"--rsm=active\1:avs");
+
+            Assert.Equal(0, exit);
+            Assert.Contains("active/1:avs Paused", pause);
+            Assert.Contains("active/1:avs Declared", resume);
+        }
+
+        [Fact]
+        public void ErrorOnTimeoutFailsTheReceiverWithAnError()
+        {
+            server.Open("error");
+
+            var (exit, error) = server.Run("error", "create", "decl.xml", "-r", "uvg", "-p", "error", "-k", "fast", "-w");
+
+            Assert.Equal(255, exit);
+            Assert.Contains("active/1:uvg Failed", error);
+            Assert.Contains("TimeoutException: Polling timeout: active/1:uvg", error);
+        }
+    }
+
+    /// <summary>
+    /// One server of the program with its settings pointing ELM at a PIV stand-in whose results
+    /// come after 2 status calls, polling every 0.1 s and timing out after 1.5 s (fast) or 10 s
+    /// (standard); two declarations in its folder. Cabinet x lives in folder DIR-x.
+    /// </summary>
+    public class ElmServer : IDisposable
+    {
+        private readonly PivStandInProcess standIn;
+
+        public ElmServer() : this("--elm-results-after=2") { }
+
+        private ElmServer(string resultsAfter)
+        {
+            standIn = new PivStandInProcess(resultsAfter);
+            Swissdec = new SwissdecProcess();
+            var path = Path.Combine(Swissdec.Home, "swissdec.settings.json");
             File.WriteAllText(path, $@"{{ ""ElmPolling"": {{ ""Fast"": {{ ""Interval"": 0.1, ""Timeout"": 1.5 }}, ""Standard"": {{ ""Interval"": 0.1, ""Timeout"": 10 }} }},
   ""Services"": {{ ""Elm"": {{ ""Uri"": ""http://127.0.0.1:{standIn.Port}/piv/elm"", ""Version"": 4 }} }} }}");
-            swissdec.Environment["SWISSDEC_SETTINGS"] = path;
-            File.WriteAllText(Path.Combine(swissdec.WorkingDirectory, "decl.xml"), "<SalaryDeclaration xmlns=\"urn:example:sd\"><Company><Name>ACME</Name></Company></SalaryDeclaration>");
-            File.WriteAllText(Path.Combine(swissdec.WorkingDirectory, "decl2.xml"), "<TaxDeclaration><Person/></TaxDeclaration>");
-            swissdec.StartServer();
-            return swissdec;
+            Swissdec.Environment["SWISSDEC_SETTINGS"] = path;
+            File.WriteAllText(Path.Combine(Swissdec.WorkingDirectory, "decl.xml"), "<SalaryDeclaration xmlns=\"urn:example:sd\"><Company><Name>ACME</Name></Company></SalaryDeclaration>");
+            File.WriteAllText(Path.Combine(Swissdec.WorkingDirectory, "decl2.xml"), "<TaxDeclaration><Person/></TaxDeclaration>");
+            Swissdec.StartServer();
+        }
+
+        /// <summary>
+        /// The server against a distributor whose results never come.
+        /// </summary>
+        public sealed class NeverFinishing : ElmServer
+        {
+            public NeverFinishing() : base("--elm-results-after=1000000") { }
+        }
+
+        public SwissdecProcess Swissdec { get; }
+
+        public (int ExitCode, string Output) Open(string cab, params string[] options) =>
+            Run(cab, options.Prepend("DIR-" + cab).Prepend("open").ToArray());
+
+        /// <summary>
+        /// Runs `elm VERB ARGS --cab=cab`.
+        /// </summary>
+        public (int ExitCode, string Output) Run(string cab, params string[] args) =>
+            Swissdec.Run(args.Prepend("elm").Append("--cab=" + cab).ToArray());
+
+        public string PathIn(string cab, params string[] parts) =>
+            Path.Combine(parts.Prepend("DIR-" + cab).Prepend(Swissdec.WorkingDirectory).ToArray());
+
+        public void Dispose()
+        {
+            Swissdec.Dispose();
+            standIn.Dispose();
         }
     }
 }
