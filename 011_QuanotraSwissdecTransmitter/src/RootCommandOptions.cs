@@ -59,9 +59,22 @@ namespace Quanotra.Swissdec.Transmitter
 		public ICommandOptions						SubcommandOptions => this.subcommandOptions ??= this.CreateSubcommandOptions ();
 
 
+		/// <summary>
+		/// A subcommand that cannot make its command (e.g. its cabinet is not open) reports it with
+		/// its own name and usage.
+		/// </summary>
 		public override ICommand					CreateCommand()
 		{
-			return (this.SubcommandOptions ?? throw new CommandLineException (this, "missing command")).CreateCommand ();
+			var options = this.SubcommandOptions ?? throw new CommandLineException (this, "missing command");
+
+			try
+			{
+				return options.CreateCommand ();
+			}
+			catch (Exception e) when (!(e is CommandLineException))
+			{
+				throw new CommandLineException (options, e);
+			}
 		}
 
 

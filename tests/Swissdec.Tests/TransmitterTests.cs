@@ -46,6 +46,7 @@ namespace Swissdec.Tests
             var (openExit, openOutput) = swissdec.Run("elm", "open", "cab");
             var (closeExit, closeOutput) = swissdec.Run("elm", "close");
             var (againExit, againOutput) = swissdec.Run("elm", "close");
+            var (logExit, logOutput) = swissdec.Run("elm", "log");
 
             Assert.Equal(0, openExit);
             Assert.Contains("ELM cabinet 'default' opened: " + Path.Combine(swissdec.WorkingDirectory, "cab"), openOutput);
@@ -55,6 +56,9 @@ namespace Swissdec.Tests
             Assert.Contains("swissdec elm close -- Completed.", closeOutput);
             Assert.Equal(255, againExit);
             Assert.Contains("ERROR: InvalidOperationException: ELM cabinet 'default' is not open", againOutput);
+            Assert.Equal(255, logExit);
+            Assert.Contains("log -- ERROR: ELM cabinet 'default' is not open", logOutput);
+            Assert.Contains("swissdec elm log [OPTIONS]*", logOutput);
         }
 
         [Fact]
