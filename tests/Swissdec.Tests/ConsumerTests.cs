@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Security.Cryptography.X509Certificates;
 using Mibelio.Messages;
 using Mibelio.Views;
 using Mibelio.Views.Lanralin;
@@ -49,23 +47,13 @@ namespace Swissdec.Tests
         }
 
         /// <summary>
-        /// A transmitter whose settings let a KLE cabinet open (certificates) and name the KLE UI
-        /// stand-in.
+        /// A transmitter whose settings let a KLE cabinet open and name the KLE UI stand-in; no
+        /// KLE service listens.
         /// </summary>
         private static SwissdecProcess KleSwissdec()
         {
             var swissdec = new SwissdecProcess();
-            File.WriteAllBytes(Path.Combine(swissdec.Home, "client.pfx"), XmlSecurityTests.CreateCertificate("client").Export(X509ContentType.Pfx));
-            File.WriteAllBytes(Path.Combine(swissdec.Home, "insurer.cer"), XmlSecurityTests.CreateCertificate("insurer").Export(X509ContentType.Cert));
-            var settings = Path.Combine(swissdec.Home, "swissdec.settings.json");
-            File.WriteAllText(settings, JsonConvert.SerializeObject(new
-            {
-                KleUiPath = StandIn.PathOf("KleUi"),
-                ClientCertificate = "client.pfx",
-                Services = new { Kle = new { Uri = "http://127.0.0.1:9/piv/kle", Version = 1, ServerCertificate = "insurer.cer" } },
-            }));
-            swissdec.Environment["SWISSDEC_SETTINGS"] = settings;
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "Kle", "company.json"), Path.Combine(swissdec.WorkingDirectory, "company.json"));
+            PivStandInProcess.PointKleSettingsAt(swissdec, StandIn.FreePort(), StandIn.PathOf("KleUi"));
             return swissdec;
         }
 

@@ -1,7 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
@@ -9,34 +10,64 @@ using Xunit;
 namespace Swissdec.Tests
 {
     /// <summary>
-    /// kle SUBCOMMAND in one KLE cabinet, with the insurer stand-in answering the signed and
-    /// encrypted KLE requests.
+    /// One transmitter and one insurer stand-in shared by the tests of a class, each test in a KLE
+    /// cabinet of its own.
     /// </summary>
-    public class KleTests
+    public sealed class KleFixture : IDisposable
     {
-        private const string CaseId = "3f2b6c1e-0000-4000-8000-000000000001";
-
-        private static (PivStandInProcess StandIn, SwissdecProcess Swissdec) Start()
+        public KleFixture()
         {
-            var swissdec = new SwissdecProcess();
-            File.WriteAllBytes(Path.Combine(swissdec.Home, "client.pfx"), XmlSecurityTests.CreateCertificate("client").Export(X509ContentType.Pfx));
-            var insurer = XmlSecurityTests.CreateCertificate("insurer");
-            File.WriteAllBytes(Path.Combine(swissdec.Home, "insurer.pfx"), insurer.Export(X509ContentType.Pfx));
-            File.WriteAllBytes(Path.Combine(swissdec.Home, "insurer.cer"), insurer.Export(X509ContentType.Cert));
-            Environment.SetEnvironmentVariable("KLE_INSURER_CERTIFICATE", Path.Combine(swissdec.Home, "insurer.pfx"));
-            var standIn = new PivStandInProcess();
-            var settings = Path.Combine(swissdec.Home, "swissdec.settings.json");
-            File.WriteAllText(settings, $@"{{ ""ClientCertificate"": ""client.pfx"", ""Services"": {{
-  ""Kle"": {{ ""Uri"": ""http://127.0.0.1:{standIn.Port}/piv/kle"", ""Version"": 1, ""ServerCertificate"": ""insurer.cer"" }} }} }}");
-            swissdec.Environment["SWISSDEC_SETTINGS"] = settings;
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "Kle", "company.json"), Path.Combine(swissdec.WorkingDirectory, "company.json"));
-            Assert.Equal(0, swissdec.Run("kle", "open", "cab").ExitCode);
-            return (standIn, swissdec);
+            Swissdec = new SwissdecProcess();
+            StandIn = new PivStandInProcess(new Dictionary<string, string> { ["KLE_INSURER_CERTIFICATE"] = Path.Combine(Swissdec.Home, "insurer.pfx") });
+            PivStandInProcess.PointKleSettingsAt(Swissdec, StandIn.Port);
         }
 
-        private static string Ok(SwissdecProcess swissdec, params string[] args)
+        public SwissdecProcess Swissdec { get; }
+
+        public PivStandInProcess StandIn { get; }
+
+        public void Dispose()
         {
-            var (exitCode, output) = swissdec.Run(args);
+            Swissdec.Dispose();
+            StandIn.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// kle SUBCOMMAND in a KLE cabinet of the test (its files in a folder of the same name), with
+    /// the insurer stand-in answering the signed and encrypted KLE requests. A subcommand's
+    /// earlier steps run through the same command path.
+    /// </summary>
+    public abstract class KleTests
+    {
+        private readonly SwissdecProcess swissdec;
+        private readonly string cab = Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        protected KleTests(KleFixture fixture)
+        {
+            swissdec = fixture.Swissdec;
+            Directory.CreateDirectory(Path.Combine(swissdec.WorkingDirectory, cab));
+            Assert.Contains($"KLE cabinet '{cab}' opened", Ok("open", "DIR-" + cab));
+        }
+
+        protected string CaseId { get; } = Guid.NewGuid().ToString();
+
+        /// <summary>
+        /// A file of the test, as the client names it.
+        /// </summary>
+        protected string WriteFile(string name, string content)
+        {
+            File.WriteAllText(Path.Combine(swissdec.WorkingDirectory, cab, name), content);
+            return Path.Combine(cab, name);
+        }
+
+        protected string FullPath(string file) => Path.Combine(swissdec.WorkingDirectory, file);
+
+        protected (int ExitCode, string Output) Kle(params string[] args) => swissdec.Run(args.Prepend("kle").Append("--cab=" + cab).ToArray());
+
+        protected string Ok(params string[] args)
+        {
+            var (exitCode, output) = Kle(args);
             Assert.True(exitCode == 0, output);
             return output;
         }
@@ -44,102 +75,262 @@ namespace Swissdec.Tests
         /// <summary>
         /// The reply of the insurer arrives after the command: the query is repeated until it shows.
         /// </summary>
-        private static string Await(SwissdecProcess swissdec, string pattern, params string[] args)
+        protected string Await(string pattern, params string[] args)
         {
             var output = "";
-            for (var i = 0; i < 20 && !Regex.IsMatch(output, pattern); i++, Thread.Sleep(500))
-                output = Ok(swissdec, args);
+            for (var i = 0; i < 40 && !Regex.IsMatch(output, pattern); i++, Thread.Sleep(250))
+                output = Ok(args);
             Assert.Matches(pattern, output);
             return output;
         }
 
-        private static string Declaration(string personId) => $@"{{ ""PersonId"": ""{personId}"", ""CompanyCaseID"": ""{CaseId}"",
+        protected string Declaration(string personId) => $@"{{ ""PersonId"": ""{personId}"", ""CompanyCaseID"": ""{CaseId}"",
   ""Data"": {{ ""DeclarationType"": ""Incident"", ""DateOfBirth"": ""1980-05-01"", ""CaseOfIncapacitiesToWork"": true,
             ""IncidentDate"": {{ ""DateType"": ""AccidentDate"", ""Date"": ""2024-03-04"" }}, ""IncidentType"": ""Accident"",
             ""TransmissionDate"": ""2024-03-05T10:00:00"", ""RequestID"": ""REQ-1"", ""TestCase"": true }} }}";
 
-        private static string Stories(string storyId, string attachment) => $@"{{ ""CompanyCaseID"": ""{CaseId}"", ""TestCase"": true,
-  ""Stories"": {{ ""IncapacitiesToWork"": {{ ""StoryId"": ""{storyId}"", ""Creation"": ""2024-03-06T08:00:00"",
+        protected string Stories(string attachment) => $@"{{ ""CompanyCaseID"": ""{CaseId}"", ""TestCase"": true,
+  ""Stories"": {{ ""IncapacitiesToWork"": {{ ""StoryId"": ""{Guid.NewGuid()}"", ""Creation"": ""2024-03-06T08:00:00"",
       ""IncapacitiesToWork"": [ {{ ""EffectiveFrom"": ""2024-03-04"", ""Percentage"": 100, ""Valid"": {{ ""Unknown"": true }} }} ] }},
     ""Attachments"": [ {{ ""StoryId"": ""{Guid.NewGuid()}"", ""Creation"": ""2024-03-06T08:00:00"", ""FilePath"": ""{attachment}"", ""ContentType"": ""applicationpdf"" }} ] }} }}";
 
-        private const string Salary = @"{ ""PartoutNr"": 1, ""Salary"": { ""AnnualSalaryTotal"": 78000, ""ContractValidAsOf"": ""2024-01-01"", ""IncidentMonth"": ""2024-03"",
+        protected const string Salary = @"{ ""PartoutNr"": 1, ""Salary"": { ""AnnualSalaryTotal"": 78000, ""ContractValidAsOf"": ""2024-01-01"", ""IncidentMonth"": ""2024-03"",
   ""Present"": { ""HourlyPay"": { ""HourlySalary"": 37.5 }, ""Details"": [] }, ""ManualAdditions"": [] } }";
 
-        private static string StoryIds(params string[] ids) => $@"{{ ""CompanyCaseID"": ""{CaseId}"", ""StoryIds"": [ ""{string.Join(@""", """, ids)}"" ] }}";
+        protected string StoryIds(params string[] ids) => $@"{{ ""CompanyCaseID"": ""{CaseId}"", ""StoryIds"": [ ""{string.Join(@""", """, ids)}"" ] }}";
 
-        private static string PersonId(string persons) => Regex.Match(persons, @"""Id"": ""([^""]+)"",\s*""Firstname"": ""Anna""").Groups[1].Value;
+        protected static string PersonId(string persons) => Regex.Match(persons, @"""Id"": ""([^""]+)"",\s*""Firstname"": ""Anna""").Groups[1].Value;
 
-        private static void Declared(SwissdecProcess swissdec)
+        protected void Saved() => Assert.Contains("Save: executed", Ok("Save", "company.json"));
+
+        /// <summary>
+        /// Anna Muster's accident, prepared; returns the declaration file.
+        /// </summary>
+        protected string Prepared()
         {
-            Assert.Contains("Save: executed", Ok(swissdec, "kle", "Save", "company.json"));
-            var persons = Ok(swissdec, "kle", "GetPersonSummaries");
-            Assert.Contains("\"Lastname\": \"Beispiel\"", persons);
-            File.WriteAllText(Path.Combine(swissdec.WorkingDirectory, "decl.json"), Declaration(PersonId(persons)));
-            Assert.Contains("PrepareIncidentCase: executed", Ok(swissdec, "kle", "PrepareIncidentCase", "decl.json"));
+            Saved();
+            var declaration = WriteFile("decl.json", Declaration(PersonId(Ok("GetPersonSummaries"))));
+            Assert.Contains("PrepareIncidentCase: executed", Ok("PrepareIncidentCase", declaration));
+            return declaration;
+        }
+
+        /// <summary>
+        /// The prepared accident declared to its insurers: each one's case id is stored.
+        /// </summary>
+        protected void Sent(string declaration)
+        {
+            Assert.Contains("SendPreparedIncidentCase: executed", Ok("SendPreparedIncidentCase", declaration));
+            Await(@"""InsuranceCaseIds"": {\s*""UVG-LAA"": ""I1-\d+"",\s*""UVGZ-LAAC"": ""I2-\d+"",\s*""KU-AC"": ""I4-\d+""\s*}", "GetIncidentCase", CaseId);
+        }
+
+        protected const string Report = "%PDF-1.4 report";
+
+        /// <summary>
+        /// Stories with an attachment (report.pdf) sent on the declared case; returns the case once
+        /// the insurer's settlement arrived.
+        /// </summary>
+        protected string StoriesSent()
+        {
+            Sent(Prepared());
+            Assert.Contains("PrepareAndSendStories: executed", Ok("PrepareAndSendStories", "-j", Stories(FullPath(WriteFile("report.pdf", Report)))));
+            return Await(@"""SettlementID"": ""I1-\d+-S", "GetIncidentCase", CaseId);
+        }
+    }
+
+    /// <summary>
+    /// The company, its persons and their salary; a bad file and a rollback.
+    /// </summary>
+    public class KleCompanyTests : KleTests, IClassFixture<KleFixture>
+    {
+        public KleCompanyTests(KleFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void SaveStoresTheCompanyAndItsPersons()
+        {
+            Saved();
+
+            Assert.Contains("\"Lastname\": \"Beispiel\"", Ok("GetPersonSummaries"));
         }
 
         [Fact]
-        public void DeclarationStoriesAndSettlementGoThroughTheInsurer()
+        public void GetPersonSummariesListsTheSavedPersonsWithTheirIds()
         {
-            var (standIn, swissdec) = Start();
-            using var _ = standIn;
-            using var __ = swissdec;
-            Declared(swissdec);
+            Assert.Contains("[]", Ok("GetPersonSummaries"));
 
-            Assert.Contains("SendPreparedIncidentCase: executed", Ok(swissdec, "kle", "SendPreparedIncidentCase", "decl.json"));
-            Await(swissdec, @"""UVG-LAA"": ""I1-\d+""", "kle", "GetIncidentCase", CaseId);
+            Saved();
+            var persons = Ok("GetPersonSummaries");
 
-            var attachment = Path.Combine(swissdec.WorkingDirectory, "report.pdf");
-            File.WriteAllText(attachment, "%PDF-1.4 report");
-            Assert.Contains("PrepareAndSendStories: executed", Ok(swissdec, "kle", "PrepareAndSendStories", "-j", Stories(Guid.NewGuid().ToString(), attachment)));
-            var incident = Await(swissdec, @"""SettlementID"": ""I1-\d+-S", "kle", "GetIncidentCase", CaseId);
-            Assert.Matches(@"""Payment"": [1-9]", incident);
-
-            // The attachment is stored as a document; the received stories are read.
-            var document = Ok(swissdec, "kle", "GetDocument", Regex.Match(incident, @"""DocumentId"": ""([^""]+)""").Groups[1].Value);
-            Assert.Contains("\"FileName\": \"report.pdf\"", document);
-            Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(attachment)), document);
-            var received = Regex.Matches(incident.Substring(incident.IndexOf("\"ReceivedStoriesStatus\"")), @"\n    ""([0-9a-f-]{36})""").Select(m => m.Groups[1].Value).ToArray();
-            Assert.NotEmpty(received);
-            Assert.Contains("SetStoriesAsRead: executed", Ok(swissdec, "kle", "SetStoriesAsRead", "-j", StoryIds(received)));
-            Assert.Equal(received.Length, Regex.Matches(Ok(swissdec, "kle", "GetIncidentCase", CaseId), @"""GlobalStatus"": ""Read""").Count);
-            Assert.Contains(CaseId, Ok(swissdec, "kle", "GetIncidentCaseSummaries", "Open"));
-
-            // A new salary is a new version of the person and a prepared story of the open case,
-            // which SendPreparedStories sends.
-            var before = Ok(swissdec, "kle", "GetPersonSummaries");
-            Assert.Contains("ParseAnnualSalary: executed", Ok(swissdec, "kle", "ParseAnnualSalary", "-j", Salary));
-            Assert.DoesNotContain(PersonId(Ok(swissdec, "kle", "GetPersonSummaries")), before);
-            incident = Ok(swissdec, "kle", "GetIncidentCase", CaseId);
-            Assert.Contains("\"AnnualSalaryTotal\": 78000", incident);
-            var salaryStory = Regex.Match(incident, @"""StoryID"": ""([^""]+)"",\s*""Creation"": ""[^""]+"",\s*""StoryType"": ""AnnualSalary""").Groups[1].Value;
-            Assert.Contains("SendPreparedStories: executed", Ok(swissdec, "kle", "SendPreparedStories", "-j", StoryIds(salaryStory)));
-            Await(swissdec, $@"""{salaryStory}"": {{\s*""GlobalStatus"": ""ReceivedByInsurance""", "kle", "GetIncidentCase", CaseId);
+            Assert.Matches(@"""Id"": ""[0-9a-f-]{36}"",\s*""Firstname"": ""Anna"",\s*""Lastname"": ""Muster""", persons);
+            Assert.Matches(@"""Id"": ""[0-9a-f-]{36}"",\s*""Firstname"": ""Beat"",\s*""Lastname"": ""Beispiel""", persons);
         }
 
         [Fact]
-        public void PreparedCaseIsCancelledAndABadFileIsAnErrorEvent()
+        public void ParseCompanySummaryStoresTheChangedPersons()
         {
-            var (standIn, swissdec) = Start();
-            using var _ = standIn;
-            using var __ = swissdec;
-            Declared(swissdec);
+            Saved();
+            var company = File.ReadAllText(FullPath("company.json")).Replace("\"Beispiel\"", "\"Neumann\"");
 
-            Assert.Contains("CancelPreparedIncidentCase: executed", Ok(swissdec, "kle", "CancelPreparedIncidentCase", "decl.json"));
-            Assert.DoesNotContain(CaseId, Ok(swissdec, "kle", "GetIncidentCaseSummaries", "Open"));
+            Assert.Contains("ParseCompanySummary: executed", Ok("ParseCompanySummary", "-j", company));
 
-            var company = File.ReadAllText(Path.Combine(swissdec.WorkingDirectory, "company.json")).Replace("\"Beispiel\"", "\"Neumann\"");
-            Assert.Contains("ParseCompanySummary: executed", Ok(swissdec, "kle", "ParseCompanySummary", "-j", company));
-            Assert.Contains("\"Lastname\": \"Neumann\"", Ok(swissdec, "kle", "GetPersonSummaries"));
+            Assert.Contains("\"Lastname\": \"Neumann\"", Ok("GetPersonSummaries"));
+        }
 
-            File.WriteAllText(Path.Combine(swissdec.WorkingDirectory, "bad.json"), "{ not json");
-            var (exitCode, output) = swissdec.Run("kle", "Save", "bad.json");
+        /// <summary>
+        /// A new salary is a new version of the person and a prepared story of the open case.
+        /// </summary>
+        [Fact]
+        public void ParseAnnualSalaryVersionsThePersonAndAddsTheSalaryToTheOpenCase()
+        {
+            Prepared();
+            var before = Ok("GetPersonSummaries");
+
+            Assert.Contains("ParseAnnualSalary: executed", Ok("ParseAnnualSalary", "-j", Salary));
+
+            Assert.DoesNotContain(PersonId(Ok("GetPersonSummaries")), before);
+            Assert.Matches(@"""AnnualSalaryTotal"": 78000(?s).*""StoryType"": ""AnnualSalary""", Ok("GetIncidentCase", CaseId));
+        }
+
+        [Fact]
+        public void AFileThatDoesNotParseIsAnErrorEvent()
+        {
+            var (exitCode, output) = Kle("Save", WriteFile("bad.json", "{ not json"));
+
             Assert.NotEqual(0, exitCode);
             Assert.Contains("ERROR: JsonReaderException", output);
-            var (rollbackExit, rollbackOutput) = swissdec.Run("kle", "ParseAnnualSalary", "-j", "{ \"PartoutNr\": 99 }");
-            Assert.NotEqual(0, rollbackExit);
-            Assert.Contains("ParseAnnualSalary: rolled back", rollbackOutput);
+        }
+
+        [Fact]
+        public void ACommandThatRollsBackIsAnErrorEvent()
+        {
+            var (exitCode, output) = Kle("ParseAnnualSalary", "-j", "{ \"PartoutNr\": 99 }");
+
+            Assert.NotEqual(0, exitCode);
+            Assert.Contains("ParseAnnualSalary: rolled back", output);
+        }
+    }
+
+    /// <summary>
+    /// An incident case prepared, sent or cancelled, and the queries that show it.
+    /// </summary>
+    public class KleIncidentTests : KleTests, IClassFixture<KleFixture>
+    {
+        public KleIncidentTests(KleFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void PrepareIncidentCasePreparesTheDeclarationWithoutSendingIt()
+        {
+            Prepared();
+
+            var incident = Ok("GetIncidentCase", CaseId);
+            Assert.Matches(@"""StoryType"": ""Declaration"",\s*""Status"": ""Prepared""", incident);
+            Assert.Contains("\"InsuranceCaseIds\": {}", incident);
+        }
+
+        /// <summary>
+        /// An accident goes to the company's accident insurers (not the daily allowance one).
+        /// </summary>
+        [Fact]
+        public void SendPreparedIncidentCaseStoresTheInsurersCaseIds()
+        {
+            var declaration = Prepared();
+
+            Sent(declaration);
+        }
+
+        [Fact]
+        public void CancelPreparedIncidentCaseClosesTheCase()
+        {
+            var declaration = Prepared();
+
+            Assert.Contains("CancelPreparedIncidentCase: executed", Ok("CancelPreparedIncidentCase", declaration));
+
+            Assert.DoesNotContain(CaseId, Ok("GetIncidentCaseSummaries", "Open"));
+        }
+
+        [Fact]
+        public void GetIncidentCaseShowsTheCaseAndAnUnknownIdIsAnError()
+        {
+            Prepared();
+
+            Assert.Matches($@"""CompanyCaseID"": ""{CaseId}""(?s).*""Firstname"": ""Anna""", Ok("GetIncidentCase", CaseId));
+            var (exitCode, output) = Kle("GetIncidentCase", Guid.NewGuid().ToString());
+            Assert.Equal(255, exitCode);
+            Assert.Contains("ERROR: ArgumentException: Element not found for id", output);
+        }
+
+        [Fact]
+        public void GetIncidentCaseSummariesListsTheOpenCases()
+        {
+            Assert.Contains("{}", Ok("GetIncidentCaseSummaries", "Open"));
+            Prepared();
+
+            Assert.Matches($@"""{CaseId}"": {{\s*""CompanyCaseID"": ""{CaseId}""(?s).*""Firstname"": ""Anna""", Ok("GetIncidentCaseSummaries", "Open"));
+        }
+    }
+
+    /// <summary>
+    /// Stories sent on a declared case.
+    /// </summary>
+    public class KleStoryTests : KleTests, IClassFixture<KleFixture>
+    {
+        public KleStoryTests(KleFixture fixture) : base(fixture) { }
+
+        /// <summary>
+        /// The stories are sent and the insurer's settlement on the case is stored.
+        /// </summary>
+        [Fact]
+        public void PrepareAndSendStoriesBringsTheInsurersSettlement()
+        {
+            var incident = StoriesSent();
+
+            Assert.Matches(@"""Payment"": [1-9]", incident);
+        }
+
+        /// <summary>
+        /// A new salary is a prepared story of the open case, which SendPreparedStories sends.
+        /// </summary>
+        [Fact]
+        public void SendPreparedStoriesSendsThePreparedSalaryStory()
+        {
+            Sent(Prepared());
+            Assert.Contains("ParseAnnualSalary: executed", Ok("ParseAnnualSalary", "-j", Salary));
+            var salaryStory = Regex.Match(Ok("GetIncidentCase", CaseId), @"""StoryID"": ""([^""]+)"",\s*""Creation"": ""[^""]+"",\s*""StoryType"": ""AnnualSalary""").Groups[1].Value;
+
+            Assert.Contains("SendPreparedStories: executed", Ok("SendPreparedStories", "-j", StoryIds(salaryStory)));
+
+            Await($@"""{salaryStory}"": {{\s*""GlobalStatus"": ""ReceivedByInsurance""", "GetIncidentCase", CaseId);
+        }
+    }
+
+    /// <summary>
+    /// The case once stories went to the insurer: the stored attachment and the stories it sent
+    /// back.
+    /// </summary>
+    public class KleStoryResultTests : KleTests, IClassFixture<KleFixture>
+    {
+        public KleStoryResultTests(KleFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void GetDocumentReturnsTheSentAttachment()
+        {
+            var incident = StoriesSent();
+
+            var document = Ok("GetDocument", Regex.Match(incident, @"""DocumentId"": ""([^""]+)""").Groups[1].Value);
+
+            Assert.Contains("\"FileName\": \"report.pdf\"", document);
+            Assert.Contains(Convert.ToBase64String(Encoding.ASCII.GetBytes(Report)), document);
+        }
+
+        [Fact]
+        public void SetStoriesAsReadMarksTheReceivedStoriesRead()
+        {
+            var incident = StoriesSent();
+            var received = Regex.Matches(incident.Substring(incident.IndexOf("\"ReceivedStoriesStatus\"")), @"\n    ""([0-9a-f-]{36})""").Select(m => m.Groups[1].Value).ToArray();
+            Assert.NotEmpty(received);
+
+            Assert.Contains("SetStoriesAsRead: executed", Ok("SetStoriesAsRead", "-j", StoryIds(received)));
+
+            Assert.Equal(received.Length, Regex.Matches(Ok("GetIncidentCase", CaseId), @"""GlobalStatus"": ""Read""").Count);
         }
     }
 }

@@ -23,22 +23,9 @@ namespace Swissdec.Tests
             Assert.Contains("swissdec elm ping -- Completed.", output);
         }
 
-        [Fact]
-        public void KlePingWithTheClockThirtyMinutesAheadPrintsATimeMismatch()
-        {
-            using var standIn = new PivStandInProcess();
-            using var swissdec = new SwissdecProcess();
-            PivStandInProcess.PointSettingsAt(swissdec, standIn.Port);
-
-            var (exitCode, output) = swissdec.Run("kle", "ping", "-d", "30");
-
-            Assert.Equal(0, exitCode);
-            Assert.Matches(@"(?m)^TimeMismatch, Time mismatch: .+ = 0:29:\d\d\.\d+ \(tolerance 0:05:00\), Latency: \d+ ms", output);
-            Assert.Contains("swissdec kle ping -- Completed.", output);
-        }
-
         /// <summary>
-        /// The clocks may differ by up to five minutes either way.
+        /// The clocks may differ by up to five minutes either way; beyond, ping prints a time
+        /// mismatch.
         /// </summary>
         [Fact]
         public void PingIsOnlineWithinFiveMinutesOfTheServerClockAndAMismatchBeyond()
@@ -48,19 +35,23 @@ namespace Swissdec.Tests
             PivStandInProcess.PointSettingsAt(swissdec, standIn.Port);
 
             var (withinExit, within) = swissdec.Run("elm", "ping", "-d", "4.5");
-            var (beyondExit, beyond) = swissdec.Run("elm", "ping", "-d", "-5.5");
+            var (beforeExit, before) = swissdec.Run("elm", "ping", "-d", "-5.5");
+            var (aheadExit, ahead) = swissdec.Run("kle", "ping", "-d", "30");
 
             Assert.Equal(0, withinExit);
             Assert.Matches(@"(?m)^Online, ", within);
-            Assert.Equal(0, beyondExit);
-            Assert.Matches(@"(?m)^TimeMismatch, .+ = -0:05:[23]\d", beyond);
+            Assert.Equal(0, beforeExit);
+            Assert.Matches(@"(?m)^TimeMismatch, .+ = -0:05:[23]\d", before);
+            Assert.Equal(0, aheadExit);
+            Assert.Matches(@"(?m)^TimeMismatch, Time mismatch: .+ = 0:29:\d\d\.\d+ \(tolerance 0:05:00\), Latency: \d+ ms", ahead);
+            Assert.Contains("swissdec kle ping -- Completed.", ahead);
         }
 
         [Fact]
         public void PingOfAServerThatIsNotThereEndsWithAnOfflineState()
         {
             using var swissdec = new SwissdecProcess();
-            PivStandInProcess.PointSettingsAt(swissdec, PivStandInProcess.FreePort());
+            PivStandInProcess.PointSettingsAt(swissdec, StandIn.FreePort());
 
             var (exitCode, output) = swissdec.Run("elm", "ping");
 

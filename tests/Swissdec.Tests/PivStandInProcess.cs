@@ -1,10 +1,9 @@
 using System;
-using System.Diagnostics;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
+using System.Security.Cryptography.X509Certificates;
+using Newtonsoft.Json;
 
 namespace Swissdec.Tests
 {
@@ -13,20 +12,24 @@ namespace Swissdec.Tests
     /// </summary>
     public sealed class PivStandInProcess : IDisposable
     {
-        private readonly Process process;
+        private readonly StandIn standIn;
 
         /// <summary>
         /// Extra arguments follow the port, e.g. --elm-results-after=N.
         /// </summary>
         public PivStandInProcess(params string[] args)
+            : this(new Dictionary<string, string>(), args)
+        {
+        }
+
+        /// <summary>
+        /// The environment holds extra variables of the stand-in's process, e.g. KLE_INSURER_CERTIFICATE.
+        /// </summary>
+        public PivStandInProcess(IDictionary<string, string> environment, params string[] args)
         {
             Port = FreePort();
-            using var listening = new ManualResetEventSlim();
-            process = new Process { StartInfo = new ProcessStartInfo(FindStandIn(), string.Join(" ", args.Prepend(Port.ToString()))) { RedirectStandardOutput = true, UseShellExecute = false } };
-            process.OutputDataReceived += (s, e) => { if (e.Data?.Contains("listening") == true) listening.Set(); };
-            process.Start();
-            process.BeginOutputReadLine();
-            if (!listening.Wait(30_000))
+            standIn = new StandIn(StandIn.PathOf("PivStandIn", "piv-standin"), environment, args.Prepend(Port.ToString()).ToArray());
+            if (!standIn.WaitFor("listening").Contains("listening"))
                 throw new InvalidOperationException("piv-standin did not start");
         }
 
@@ -45,30 +48,31 @@ namespace Swissdec.Tests
             swissdec.Environment["SWISSDEC_SETTINGS"] = path;
         }
 
-        public static int FreePort()
+        /// <summary>
+        /// Gives the program what a KLE cabinet needs to open: a client certificate, the insurer's
+        /// certificate (its key in Home/insurer.pfx, for the insurer stand-in, which reads it at its
+        /// first request), settings pointing KLE at 127.0.0.1:port (and naming the KLE UI), and
+        /// company.json in its working directory.
+        /// </summary>
+        public static void PointKleSettingsAt(SwissdecProcess swissdec, int port, string kleUiPath = null)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
-        public void Dispose()
-        {
-            try { process.Kill(true); } catch (InvalidOperationException) { }
-            process.Dispose();
-        }
-
-        private static string FindStandIn()
-        {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            File.WriteAllBytes(Path.Combine(swissdec.Home, "client.pfx"), XmlSecurityTests.CreateCertificate("client").Export(X509ContentType.Pfx));
+            var insurer = XmlSecurityTests.CreateCertificate("insurer");
+            File.WriteAllBytes(Path.Combine(swissdec.Home, "insurer.pfx"), insurer.Export(X509ContentType.Pfx));
+            File.WriteAllBytes(Path.Combine(swissdec.Home, "insurer.cer"), insurer.Export(X509ContentType.Cert));
+            var settings = Path.Combine(swissdec.Home, "swissdec.settings.json");
+            File.WriteAllText(settings, JsonConvert.SerializeObject(new
             {
-                var candidate = Path.Combine(dir.FullName, "stubs", "PivStandIn", "bin", "Debug", "net10.0", "piv-standin");
-                if (File.Exists(Path.Combine(dir.FullName, "swissdec.csproj")) && File.Exists(candidate))
-                    return candidate;
-            }
-            throw new FileNotFoundException("piv-standin");
+                KleUiPath = kleUiPath,
+                ClientCertificate = "client.pfx",
+                Services = new { Kle = new { Uri = $"http://127.0.0.1:{port}/piv/kle", Version = 1, ServerCertificate = "insurer.cer" } },
+            }));
+            swissdec.Environment["SWISSDEC_SETTINGS"] = settings;
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "Kle", "company.json"), Path.Combine(swissdec.WorkingDirectory, "company.json"));
         }
+
+        public static int FreePort() => StandIn.FreePort();
+
+        public void Dispose() => standIn.Dispose();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -13,12 +14,15 @@ namespace Swissdec.Tests
     /// </summary>
     public sealed class StandIn : IDisposable
     {
-        public static string PathOf(string name)
+        /// <summary>
+        /// The program built in stubs/NAME: bin/Debug/net10.0/PROGRAM, by default linux-x64/NAME.
+        /// </summary>
+        public static string PathOf(string name, string program = null)
         {
             for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
             {
                 if (File.Exists(Path.Combine(dir.FullName, "swissdec.csproj")))
-                    return Path.Combine(dir.FullName, "stubs", name, "bin", "Debug", "net10.0", "linux-x64", name);
+                    return Path.Combine(dir.FullName, "stubs", name, "bin", "Debug", "net10.0", program ?? Path.Combine("linux-x64", name));
             }
             throw new FileNotFoundException(name);
         }
@@ -33,10 +37,20 @@ namespace Swissdec.Tests
         }
 
         public StandIn(string name, params string[] args)
+            : this(PathOf(name), new Dictionary<string, string>(), args)
         {
-            var startInfo = new ProcessStartInfo(PathOf(name)) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+        }
+
+        /// <summary>
+        /// The program at path, with extra variables in its environment.
+        /// </summary>
+        public StandIn(string path, IDictionary<string, string> environment, params string[] args)
+        {
+            var startInfo = new ProcessStartInfo(path) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             foreach (var arg in args)
                 startInfo.ArgumentList.Add(arg);
+            foreach (var variable in environment)
+                startInfo.Environment[variable.Key] = variable.Value;
             process = Process.Start(startInfo);
             process.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
             process.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
