@@ -15,7 +15,6 @@ namespace Quanotra.Swissdec.Transmitter
   /// </summary>
   public class ElmDistributor
   {
-    public static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
     public static readonly XNamespace Ns = "urn:quanotra:swissdec:elm-distributor";
 
     public ElmDistributor(Configuration configuration)
@@ -60,22 +59,20 @@ namespace Quanotra.Swissdec.Transmitter
 
     private XElement Call(string operation, params object[] content)
     {
-      var envelope = new XElement(Soap + "Envelope", new XElement(Soap + "Body", new XElement(Ns + operation, content)));
       TraceMT.WriteLine($"#### ElmDistributor.{operation} -> {this.uri}");
 
       var request = new HttpRequestMessage(HttpMethod.Post, this.uri)
       {
-        Content = new StringContent(envelope.ToString(SaveOptions.DisableFormatting), Encoding.UTF8, "text/xml"),
+        Content = new StringContent(PivEndpoint.ToEnvelope(new XElement(Ns + operation, content)), Encoding.UTF8, "text/xml"),
       };
       request.Headers.Add("SOAPAction", operation);
       using var response = Client.Send(request);
-      var body = XDocument.Load(response.Content.ReadAsStream()).Root.Element(Soap + "Body");
-      var fault = body.Element(Soap + "Fault");
-      if (fault != null)
+      var body = PivEndpoint.FromEnvelope(response.Content.ReadAsStringAsync().Result);
+      if (body.Name == PivEndpoint.Soap + "Fault")
       {
-        throw new InvalidOperationException($"{operation}: {(string)fault.Element("faultstring")}");
+        throw new InvalidOperationException($"{operation}: {(string)body.Element("faultstring")}");
       }
-      return body.Element(Ns + operation + "Response");
+      return body;
     }
 
     private static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };

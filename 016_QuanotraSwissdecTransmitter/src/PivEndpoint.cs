@@ -16,7 +16,7 @@ namespace Quanotra.Swissdec.Transmitter
   /// </summary>
   public abstract class PivEndpoint : IEndpoint
   {
-    private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
+    internal static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
 
     public static PivEndpoint Create(Configuration configuration)
     {
@@ -67,9 +67,9 @@ namespace Quanotra.Swissdec.Transmitter
 
     protected abstract (decimal Result, DateTimeOffset ServerTime) ReadCheckInteroperabilityResponse(XElement body);
 
-    private static string ToEnvelope(XElement body) => new XElement(Soap + "Envelope", new XElement(Soap + "Body", body)).ToString(SaveOptions.DisableFormatting);
+    internal static string ToEnvelope(XElement body) => new XElement(Soap + "Envelope", new XElement(Soap + "Body", body)).ToString(SaveOptions.DisableFormatting);
 
-    private static XElement FromEnvelope(string data) => XDocument.Parse(data).Root.Element(Soap + "Body").Elements().First();
+    internal static XElement FromEnvelope(string data) => XDocument.Parse(data).Root.Element(Soap + "Body").Elements().First();
 
     private static string TryReadFault(string data)
     {
