@@ -50,16 +50,17 @@ namespace Mibelio.Api
         }
 
         /// <summary>
-        /// Builds the relapse declaration request. Before returning, it marks the parent
-        /// declaration as waiting for a response, which keeps the polling in IncidentsLifetime held
-        /// back for that incident.
+        /// Builds the request of the relapse declaration stored under the relapse's own case id.
+        /// Before returning, it marks that declaration as sending, which keeps the polling in
+        /// IncidentsLifetime held back for the relapse until its answer; the main case is left as
+        /// it is.
         /// </summary>
         public static IEnumerable<XmlData> GenerateRelapse(this Guid companyCaseId, Guid relapseCompanyCaseId, string monitoringId, Accessors accessors)
         {
             var (declaration, company, workplaces, person, institutions, otherInstitutions) =
-                Request.GetDeclarationInfo(companyCaseId, accessors);
+                Request.GetDeclarationInfo(relapseCompanyCaseId, accessors);
 
-            Incident incident = accessors.Incidents.Get(companyCaseId);
+            Incident incident = accessors.Incidents.Get(relapseCompanyCaseId);
             incident.History.DeclarationStory.Status = StoryStatus.Sending;
             accessors.Incidents.AddOrUpdate(incident);
 

@@ -76,9 +76,9 @@ namespace Mibelio.Storage
             var query = $"SELECT * from {Quote(table)}";
             using (var command = new SQLiteCommand(query, connection))
             {
-                // The enumerator is lazy: the query runs only when iterated, and the reader stays
-                // open until iteration completes.
-                var reader = command.ExecuteReader();
+                // The enumerator is lazy: the query runs only when iterated, and the reader is
+                // disposed when iteration completes or the caller stops early.
+                using var reader = command.ExecuteReader();
                 while (reader.Read())
                 {
                     yield return Deserialize<T>(reader[JsonFieldName].ToString(), converters);
@@ -146,7 +146,7 @@ namespace Mibelio.Storage
             using (var command = new SQLiteCommand(query, connection))
             {
                 AddParameters(command, parameters);
-                var reader = command.ExecuteReader();
+                using var reader = command.ExecuteReader();
                 while (reader.Read())
                 {
                     yield return Deserialize<T>(reader[JsonFieldName].ToString(), converters);

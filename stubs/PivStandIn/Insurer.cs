@@ -2,9 +2,10 @@
 // Requests arrive signed and encrypted (WS-Security): the stand-in decrypts them with its own
 // certificate (the PKCS#12 file named by KLE_INSURER_CERTIFICATE), checks the signature against
 // the certificate the request carries, and answers as an insurer would: an insurance case id per
-// registration it receives, the ids of every story it received on the case and, when stories came,
-// a settlement on the case. What it cannot accept gets a SOAP fault. Its replies are signed with its
-// own certificate and encrypted for the sender's.
+// registration it receives (a relapse goes on under the insurance case it names), the ids of every
+// story it received on the case and, when stories came, a settlement on the case. What it cannot
+// accept gets a SOAP fault. Its replies are signed with its own certificate and encrypted for the
+// sender's.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -82,9 +83,9 @@ namespace PivStandIn
         {
             var staff = request.IncidentDeclaration?.Company?.Staff ?? Array.Empty<PersonIncidentType>();
             var accidents = new Func<PersonIncidentType, AccidentRegistrationType[]>[] { p => p.UVGLAARegistration, p => p.UVGZLAACRegistration, p => p.KUACRegistration }
-                .Select(domain => staff.SelectMany(p => domain(p) ?? Array.Empty<AccidentRegistrationType>()).Select(r => (r.institutionIDRef, r.CompanyCaseID)).ToArray())
+                .Select(domain => staff.SelectMany(p => domain(p) ?? Array.Empty<AccidentRegistrationType>()).Select(r => (r.institutionIDRef, r.CompanyCaseID, (r.Item as RelapseAccidentRegistrationType)?.InsuranceCaseID)).ToArray())
                 .ToArray();
-            var illnesses = staff.SelectMany(p => p.KTGAMCRegistration ?? Array.Empty<IllnessRegistrationType>()).Select(r => (r.institutionIDRef, r.CompanyCaseID)).ToArray();
+            var illnesses = staff.SelectMany(p => p.KTGAMCRegistration ?? Array.Empty<IllnessRegistrationType>()).Select(r => (r.institutionIDRef, r.CompanyCaseID, (string)null)).ToArray();
 
             if (accidents.All(a => a.Length == 0) && illnesses.Length == 0)
                 throw new Fault("soap:Client", "The declaration registers no person with an insurer");
@@ -107,7 +108,7 @@ namespace PivStandIn
         /// <summary>
         /// One working state per institution, with a registration answer per registration.
         /// </summary>
-        private static T[] WorkingStates<T>((string Institution, string CompanyCase)[] registrations, string coverage, Func<StaffResponseType[], T> create, Action<T, string> setInstitution)
+        private static T[] WorkingStates<T>((string Institution, string CompanyCase, string RelapseOf)[] registrations, string coverage, Func<StaffResponseType[], T> create, Action<T, string> setInstitution)
         {
             var states = registrations.GroupBy(r => r.Institution).Select(institution =>
             {
@@ -118,7 +119,7 @@ namespace PivStandIn
                         Registration = institution.Select(r => new RegistrationResponseType
                         {
                             CompanyCaseID = r.CompanyCase,
-                            InsuranceCaseID = Covered(Cases.GetOrAdd((r.CompanyCase, r.Institution), key => $"{key.Institution}-{Cases.Count + 1001}"), coverage),
+                            InsuranceCaseID = Covered(Cases.GetOrAdd((r.CompanyCase, r.Institution), key => r.RelapseOf ?? $"{key.Institution}-{Cases.Count + 1001}"), coverage),
                             IncidentCaseID = r.CompanyCase
                         }).ToArray()
                     }

@@ -41,7 +41,7 @@ namespace Swissdec.Tests
     public abstract class KleTests
     {
         private readonly SwissdecProcess swissdec;
-        private readonly string cab = Guid.NewGuid().ToString("N").Substring(0, 8);
+        protected readonly string cab = Guid.NewGuid().ToString("N").Substring(0, 8);
 
         protected KleTests(KleFixture fixture)
         {
@@ -190,6 +190,23 @@ namespace Swissdec.Tests
             Assert.Matches(@"""AnnualSalaryTotal"": 78000(?s).*""StoryType"": ""AnnualSalary""", Ok("GetIncidentCase", CaseId));
         }
 
+        /// <summary>
+        /// A closed cabinet leaves no lock behind: opened again in the same server, it keeps its
+        /// data and takes new writes.
+        /// </summary>
+        [Fact]
+        public void ACabinetOpenedAgainKeepsItsDataAndTakesNewWrites()
+        {
+            Prepared();
+            Assert.Contains($"KLE cabinet '{cab}' closed", Ok("close"));
+            Assert.Contains($"KLE cabinet '{cab}' opened", Ok("open", "DIR-" + cab));
+
+            Assert.Contains("Save: executed", Ok("Save", "-j", File.ReadAllText(FullPath("company.json")).Replace("\"Beispiel\"", "\"Neumann\"")));
+
+            Assert.Contains("\"Lastname\": \"Neumann\"", Ok("GetPersonSummaries"));
+            Assert.Contains("\"Firstname\": \"Anna\"", Ok("GetIncidentCase", CaseId));
+        }
+
         [Fact]
         public void AFileThatDoesNotParseIsAnErrorEvent()
         {
@@ -237,6 +254,27 @@ namespace Swissdec.Tests
             Sent(declaration);
         }
 
+        /// <summary>
+        /// A relapse of a declared accident goes out as a relapse of the accident's insurance
+        /// cases, which the insurer goes on with; the accident stays sent, so it is still polled.
+        /// </summary>
+        [Fact]
+        public void SendPreparedIncidentCaseOfARelapseDeclaresItUnderTheMainCase()
+        {
+            Sent(Prepared());
+            var insuranceCaseIds = Regex.Match(Ok("GetIncidentCase", CaseId), @"""InsuranceCaseIds"": {[^}]+}").Value;
+            var relapseId = Guid.NewGuid().ToString();
+            var relapse = WriteFile("relapse.json", Declaration(PersonId(Ok("GetPersonSummaries")))
+                .Replace($@"""CompanyCaseID"": ""{CaseId}""", $@"""CompanyCaseID"": ""{relapseId}"", ""MainCompanyCaseID"": ""{CaseId}""")
+                .Replace(@"""DeclarationType"": ""Incident""", @"""DeclarationType"": ""Relapse"", ""RelapseDate"": ""2024-06-10"""));
+
+            Assert.Contains("PrepareIncidentCase: executed", Ok("PrepareIncidentCase", relapse));
+            Assert.Contains("SendPreparedIncidentCase: executed", Ok("SendPreparedIncidentCase", relapse));
+
+            Await(Regex.Escape(insuranceCaseIds), "GetIncidentCase", relapseId);
+            Assert.Matches(@"""StoryType"": ""Declaration"",\s*""Status"": ""Sent""", Ok("GetIncidentCase", CaseId));
+        }
+
         [Fact]
         public void CancelPreparedIncidentCaseClosesTheCase()
         {
@@ -263,8 +301,15 @@ namespace Swissdec.Tests
         {
             Assert.Contains("{}", Ok("GetIncidentCaseSummaries", "Open"));
             Prepared();
+            // An illness declared without an incident date: its row takes the begin of the
+            // incapacities to work.
+            var illnessId = Guid.NewGuid().ToString();
+            Assert.Contains("PrepareIncidentCase: executed", Ok("PrepareIncidentCase", "-j", Declaration(PersonId(Ok("GetPersonSummaries"))).Replace(CaseId, illnessId)
+                .Replace(@"""IncidentDate"": { ""DateType"": ""AccidentDate"", ""Date"": ""2024-03-04"" }, ""IncidentType"": ""Accident""", @"""BeginIncapacitiesToWork"": ""2024-04-02"", ""IncidentType"": ""Disease""")));
 
-            Assert.Matches($@"""{CaseId}"": {{\s*""CompanyCaseID"": ""{CaseId}""(?s).*""Firstname"": ""Anna""", Ok("GetIncidentCaseSummaries", "Open"));
+            var summaries = Ok("GetIncidentCaseSummaries", "Open");
+            Assert.Matches($@"""{CaseId}"": {{\s*""CompanyCaseID"": ""{CaseId}""(?s).*""Firstname"": ""Anna""", summaries);
+            Assert.Matches($@"""{illnessId}"": {{[^}}]*""IncidentDate"": ""2024-04-02T00:00:00"",\s*""IncidentType"": ""Disease""", summaries);
         }
     }
 

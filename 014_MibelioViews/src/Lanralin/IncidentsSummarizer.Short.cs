@@ -8,7 +8,8 @@ namespace Mibelio.Views.Lanralin
 	public static partial class IncidentsSummarizer
 	{
 		/// <summary>
-		/// The list row of an incident: the person, the incident, the incapacity of the latest
+		/// The list row of an incident: the person, the incident (its date, or the begin of the
+		/// incapacities to work of an illness declared without one), the incapacity of the latest
 		/// incapacities story (0 without one) and the counts of stories being prepared, awaited and
 		/// received (each story counted once, whatever the number of institutions).
 		/// </summary>
@@ -32,7 +33,7 @@ namespace Mibelio.Views.Lanralin
 
 			return new IncidentShortSummary(incident.CompanyCaseID, incapacityPercentage,
 			                                person.Particulars.Firstname, person.Particulars.Lastname,
-			                                incident.IncidentDate.Date, incident.IncidentType,
+			                                incident.IncidentDate?.Date ?? declaration.Data.BeginIncapacitiesToWork, incident.IncidentType,
 			                                declaration.Data.DeclarationType, preparing, awaiting, received);
 		}
 	}
