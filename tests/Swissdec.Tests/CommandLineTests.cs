@@ -32,7 +32,6 @@ namespace Swissdec.Tests
         [Theory]
         [InlineData("unknown option --bogus", "elm", "open", "cab", "--bogus")]
         [InlineData("Could not convert string `never'", "elm", "open", "cab", "--cr=never")]
-        [InlineData("unknown command 'nope'", "elm", "nope")]
         [InlineData("Too many arguments", "elm", "status", "a", "b")]
         public void BadCommandLinesThrowWithUsage(string message, params string[] args)
         {

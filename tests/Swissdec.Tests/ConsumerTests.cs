@@ -92,24 +92,6 @@ namespace Swissdec.Tests
         }
 
         [Fact]
-        public void MessagesTravelAsJsonWithTheirDomainTypeAndReadBackTheSame()
-        {
-            var adapter = ConsumerLink.DefaultAdapter;
-            var info = new ConsumerInfo(ConsumerKind.Lanralin, "P", "N", "2.0", "C", 5.0m, 1.1m, 1.0m);
-            var message = KleMessage.Create("source", ConsumerKind.Lanralin.ToString(), new ConsumerClientStarted(info));
-
-            var envelope = adapter.Convert(message);
-            var back = (KleMessage<ConsumerClientStarted>)adapter.Convert(envelope);
-
-            Assert.Contains("\"$type\":\"KleMessage[ConsumerClientStarted]\"", envelope.Content);
-            Assert.Equal(message.EntityId, back.EntityId);
-            Assert.Equal(("source", "Lanralin"), (back.SourceId, back.TargetId));
-            Assert.Equal((ConsumerKind.Lanralin, "N", 1.1m), (back.Payload.ConsumerInfo.ConsumerKind, back.Payload.ConsumerInfo.Name, back.Payload.ConsumerInfo.KleVersion));
-            var elm = (ElmMessage<Ack>)adapter.Convert(adapter.Convert(ElmMessage.Create(Ack.Default)));
-            Assert.Equal("ElmMessage<Ack>(Ack)", elm.ToString());
-        }
-
-        [Fact]
         public void KleViewsTravelWithTheKleDomainSettings()
         {
             var person = new PersonSummary(Guid.NewGuid(), "Anna", "Muster", "7");

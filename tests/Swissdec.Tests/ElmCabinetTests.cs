@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Quanotra.Swissdec.Transmitter;
 using Xunit;
 
 namespace Swissdec.Tests
@@ -91,11 +93,13 @@ namespace Swissdec.Tests
         public void ReleaseCompletesTheCompletionReleaseOfAManualCabinet()
         {
             server.Open("release", "--cr", "manual", "--ri", "manual");
-            server.Run("release", "create", "decl.xml", "-r", "avs", "-w");
+            server.Run("release", "create", "decl.xml", "-r", "avs", "-r", "uvg", "-w");
 
-            var (_, release) = server.Run("release", "release", "-r", @"active\1:avs");
+            // A spec without a receiver names every receiver of the case.
+            var (_, release) = server.Run("release", "release", "-r", @"active\1");
 
             Assert.Contains("active/1:avs CompletionReleaseCompleted", release);
+            Assert.Contains("active/1:uvg CompletionReleaseCompleted", release);
         }
 
         [Fact]
@@ -218,10 +222,15 @@ namespace Swissdec.Tests
         {
             standIn = new PivStandInProcess(resultsAfter);
             Swissdec = new SwissdecProcess();
-            var path = Path.Combine(Swissdec.Home, "swissdec.settings.json");
-            File.WriteAllText(path, $@"{{ ""ElmPolling"": {{ ""Fast"": {{ ""Interval"": 0.1, ""Timeout"": 1.5 }}, ""Standard"": {{ ""Interval"": 0.1, ""Timeout"": 10 }} }},
-  ""Services"": {{ ""Elm"": {{ ""Uri"": ""http://127.0.0.1:{standIn.Port}/piv/elm"", ""Version"": 4 }} }} }}");
-            Swissdec.Environment["SWISSDEC_SETTINGS"] = path;
+            Swissdec.UseSettings(new SwissdecSettings
+            {
+                ElmPolling = new Dictionary<PollingRateKind, SwissdecSettings.Polling>
+                {
+                    [PollingRateKind.Fast] = new SwissdecSettings.Polling { Interval = 0.1, Timeout = 1.5 },
+                    [PollingRateKind.Standard] = new SwissdecSettings.Polling { Interval = 0.1, Timeout = 10 },
+                },
+                Services = { ["Elm"] = PivStandInProcess.Service(standIn.Port, "elm", 4) },
+            });
             File.WriteAllText(Path.Combine(Swissdec.WorkingDirectory, "decl.xml"), "<SalaryDeclaration xmlns=\"urn:example:sd\"><Company><Name>ACME</Name></Company></SalaryDeclaration>");
             File.WriteAllText(Path.Combine(Swissdec.WorkingDirectory, "decl2.xml"), "<TaxDeclaration><Person/></TaxDeclaration>");
             Swissdec.StartServer();

@@ -6,23 +6,11 @@ using Xunit;
 namespace Swissdec.Tests
 {
     /// <summary>
-    /// The rules the ELM cabinet verbs rest on: case receiver specs, and the steps the cabinet
-    /// takes by itself per CompletionKind and ResultIntegrationServiceKind.
+    /// The rules the ELM cabinet verbs rest on: the steps the cabinet takes by itself per
+    /// CompletionKind and ResultIntegrationServiceKind.
     /// </summary>
     public class ElmRulesTests
     {
-        [Theory]
-        [InlineData(@"active\1:avs", "active/1", "avs")]
-        [InlineData("active/1:uvg", "active/1", "uvg")]
-        [InlineData(@"active\12", "active/12", null)]
-        public void SpecsNameACaseFolderWithEitherSlashAndOptionallyAReceiver(string spec, string casePath, string receiver)
-        {
-            var parsed = new CaseReceiverSpec(spec);
-
-            Assert.Equal(casePath, parsed.CasePath);
-            Assert.Equal(receiver, parsed.Receiver);
-        }
-
         [Theory]
         [InlineData(ElmReceiverState.ResultAvailable, CompletionKind.Auto, ResultIntegrationServiceKind.Manual, ElmReceiverState.CompletionReleaseStarted)]
         [InlineData(ElmReceiverState.ResultAvailable, CompletionKind.Manual, ResultIntegrationServiceKind.Auto, null)]

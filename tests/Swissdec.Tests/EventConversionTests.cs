@@ -38,7 +38,7 @@ namespace Swissdec.Tests
         }
 
         [Fact]
-        public void ErrorEventsKeepTheirErrorAndShowCommandLineErrorsShort()
+        public void ErrorEventsKeepTheirErrorAndCommandAndOnlyKleUiClosedIsBroadcast()
         {
             var error = new CommandErrorEvent(new CommandException(Context, new InvalidOperationException("ELM cabinet 'x' is not open")));
 

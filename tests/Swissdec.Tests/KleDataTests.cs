@@ -70,17 +70,6 @@ namespace Swissdec.Tests
   }
 }");
 
-        /// <summary>
-        /// What Save does with a company summary (005 CompanySummaryMixins.Persist), minus the company
-        /// row.
-        /// </summary>
-        private static void Save(Accessors accessors, CompanySummary summary)
-        {
-            accessors.Institutions.AddRange(summary.Institutions.Select(institution => institution.SetAsCompanyInstitution()));
-            accessors.Workplaces.AddRange(summary.CompanyDescription.Workplace);
-            accessors.Persons.AddOrUpdateRange(summary.CompanyDescription.Staff.Select(staff => staff.Person));
-        }
-
         private static Incident NewIncident(Guid personId, IncidentStatus status) =>
             new Incident(Guid.NewGuid(), personId, Guid.Empty, null, null, null,
                          new History(new DeclarationStoryStatus(Guid.NewGuid(), "REQ", StoryStatus.Sent)),
@@ -92,7 +81,7 @@ namespace Swissdec.Tests
         public void SavedPersonsComeBackAndAChangedPersonIsANewVersion(string storage)
         {
             using var accessors = Create(storage);
-            Save(accessors, Summary("Muster"));
+            accessors.Persist(Summary("Muster"));
 
             var first = accessors.Persons.GetByPartoutNr(1);
             Assert.Equal("Muster", first.Particulars.Lastname);
@@ -101,9 +90,9 @@ namespace Swissdec.Tests
             Assert.Equal(2, accessors.Persons.Count());
 
             // Saving the same summary again changes nothing; a changed person gets a new row.
-            Save(accessors, Summary("Muster"));
+            accessors.Persist(Summary("Muster"));
             Assert.Equal(2, accessors.Persons.Count());
-            Save(accessors, Summary("Neumann"));
+            accessors.Persist(Summary("Neumann"));
 
             var current = accessors.Persons.GetByPartoutNr(1);
             Assert.Equal("Neumann", current.Particulars.Lastname);
@@ -114,7 +103,7 @@ namespace Swissdec.Tests
             Assert.False(accessors.Persons.NeedsUpdate(current.Id));
 
             // A second change versions the newest row, not the first one.
-            Save(accessors, Summary("Meier"));
+            accessors.Persist(Summary("Meier"));
             Assert.Equal(accessors.Persons.GetByPartoutNr(1).Id, accessors.Persons.Get(current.Id).NewId);
             Assert.Equal(current.Id, accessors.Persons.Get(first.Id).NewId);
         }
@@ -140,7 +129,7 @@ namespace Swissdec.Tests
         public void EnumFieldsAreQueriedByNameAndADeleteRemovesTheRow(string storage)
         {
             using var accessors = Create(storage);
-            Save(accessors, Summary("Muster"));
+            accessors.Persist(Summary("Muster"));
 
             var institution = accessors.Institutions.GetAll().Single();
             Assert.Equal(institution.Id, accessors.Institutions.GetByInsuranceIDAndDomain("S1", DomainType.UVGLAA));
@@ -171,12 +160,10 @@ namespace Swissdec.Tests
         {
             using var accessors = AccessorsFactory.CreateMemory();
             var summary = Summary("Muster");
-            Save(accessors, summary);
+            accessors.Persist(summary);
             var person = accessors.Persons.GetByPartoutNr(1);
             var institutions = accessors.Institutions.GetAll().ToList();
-            var description = summary.CompanyDescription;
-            var company = new Company { Name = description.Name, Owner = description.Owner, Address = description.Address,
-                                        CompanyDelegate = description.CompanyDelegate, Payments = description.Payments, UID_BFS = description.UID_BFS };
+            var company = summary.CompanyDescription.ToCompany();
             var incidentDate = new IncidentDate(ItemChoiceType.AccidentDate, new DateTime(2024, 3, 4));
             var data = new DeclarationData(Mibelio.Data.KLE.DeclarationType.Incident, default, person.Particulars.DateOfBirth, true, incidentDate,
                                            default, IncidentType.Accident, new DateTime(2024, 3, 5, 10, 0, 0), "REQ-1", true);

@@ -145,15 +145,7 @@ namespace Swissdec.Tests
         public KleCompanyTests(KleFixture fixture) : base(fixture) { }
 
         [Fact]
-        public void SaveStoresTheCompanyAndItsPersons()
-        {
-            Saved();
-
-            Assert.Contains("\"Lastname\": \"Beispiel\"", Ok("GetPersonSummaries"));
-        }
-
-        [Fact]
-        public void GetPersonSummariesListsTheSavedPersonsWithTheirIds()
+        public void SaveStoresThePersonsThatGetPersonSummariesListsWithTheirIds()
         {
             Assert.Contains("[]", Ok("GetPersonSummaries"));
 

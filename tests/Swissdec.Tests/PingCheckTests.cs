@@ -18,7 +18,7 @@ namespace Swissdec.Tests
             var (exitCode, output) = swissdec.Run("elm", "ping", "-n", "3", "-t", "0.5");
 
             Assert.Equal(0, exitCode);
-            Assert.Contains($"Elm.Debug target: http://127.0.0.1:{standIn.Port}/piv/elm (protocol 4)", output);
+            Assert.Contains($"Elm.Debug target: http://127.0.0.1:{standIn.Port}/piv/elm (protocol 4.0)", output);
             Assert.Equal(3, Regex.Matches(output, @"(?m)^Online, Local: .+, Server: .+, Latency: \d+ ms").Count);
             Assert.Contains("swissdec elm ping -- Completed.", output);
         }

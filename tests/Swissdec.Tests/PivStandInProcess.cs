@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
-using Newtonsoft.Json;
+using Quanotra.Swissdec.Transmitter;
 
 namespace Swissdec.Tests
 {
@@ -36,17 +36,19 @@ namespace Swissdec.Tests
         public int Port { get; }
 
         /// <summary>
-        /// Writes a settings file pointing ELM and KLE at 127.0.0.1:port and gives it to the
-        /// program through SWISSDEC_SETTINGS.
+        /// A service of the PIV stand-in at 127.0.0.1:port.
         /// </summary>
-        public static void PointSettingsAt(SwissdecProcess swissdec, int port)
+        public static SwissdecSettings.Service Service(int port, string kind, decimal version) =>
+            new SwissdecSettings.Service { Uri = new Uri($"http://127.0.0.1:{port}/piv/{kind}"), Version = version };
+
+        /// <summary>
+        /// Settings pointing ELM and KLE at 127.0.0.1:port.
+        /// </summary>
+        public static void PointSettingsAt(SwissdecProcess swissdec, int port) => swissdec.UseSettings(new SwissdecSettings
         {
-            var path = Path.Combine(swissdec.Home, "swissdec.settings.json");
-            File.WriteAllText(path, $@"{{ ""Proxy"": """", ""Services"": {{
-  ""Elm"": {{ ""Uri"": ""http://127.0.0.1:{port}/piv/elm"", ""Version"": 4 }},
-  ""Kle"": {{ ""Uri"": ""http://127.0.0.1:{port}/piv/kle"", ""Version"": 1 }} }} }}");
-            swissdec.Environment["SWISSDEC_SETTINGS"] = path;
-        }
+            Proxy = "",
+            Services = { ["Elm"] = Service(port, "elm", 4), ["Kle"] = Service(port, "kle", 1) },
+        });
 
         /// <summary>
         /// Gives the program what a KLE cabinet needs to open: a client certificate, the insurer's
@@ -60,14 +62,9 @@ namespace Swissdec.Tests
             var insurer = XmlSecurityTests.CreateCertificate("insurer");
             File.WriteAllBytes(Path.Combine(swissdec.Home, "insurer.pfx"), insurer.Export(X509ContentType.Pfx));
             File.WriteAllBytes(Path.Combine(swissdec.Home, "insurer.cer"), insurer.Export(X509ContentType.Cert));
-            var settings = Path.Combine(swissdec.Home, "swissdec.settings.json");
-            File.WriteAllText(settings, JsonConvert.SerializeObject(new
-            {
-                KleUiPath = kleUiPath,
-                ClientCertificate = "client.pfx",
-                Services = new { Kle = new { Uri = $"http://127.0.0.1:{port}/piv/kle", Version = 1, ServerCertificate = "insurer.cer" } },
-            }));
-            swissdec.Environment["SWISSDEC_SETTINGS"] = settings;
+            var kle = Service(port, "kle", 1);
+            kle.ServerCertificate = "insurer.cer";
+            swissdec.UseSettings(new SwissdecSettings { KleUiPath = kleUiPath, ClientCertificate = "client.pfx", Services = { ["Kle"] = kle } });
             File.Copy(Path.Combine(AppContext.BaseDirectory, "Kle", "company.json"), Path.Combine(swissdec.WorkingDirectory, "company.json"));
         }
 

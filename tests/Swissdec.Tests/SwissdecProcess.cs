@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json;
+using Quanotra.Swissdec.Transmitter;
 
 namespace Swissdec.Tests
 {
@@ -49,6 +51,17 @@ namespace Swissdec.Tests
                 throw new TimeoutException("swissdec " + string.Join(" ", args) + System.Environment.NewLine + File.ReadAllText(outputPath));
             }
             return (process.ExitCode, File.ReadAllText(outputPath));
+        }
+
+        /// <summary>
+        /// Writes the program's settings file in Home and gives it to the program through
+        /// SWISSDEC_SETTINGS.
+        /// </summary>
+        public void UseSettings(SwissdecSettings settings)
+        {
+            var path = Path.Combine(Home, "swissdec.settings.json");
+            File.WriteAllText(path, JsonConvert.SerializeObject(settings));
+            Environment["SWISSDEC_SETTINGS"] = path;
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace Swissdec.Tests
         }
 
         [Fact]
-        public void ElmOpenThenCloseReportTheServersSuccess()
+        public void ElmAndKleOpenThenCloseReportTheServersSuccess()
         {
             using var swissdec = new SwissdecProcess();
             swissdec.StartServer();
@@ -47,6 +47,9 @@ namespace Swissdec.Tests
             var (closeExit, closeOutput) = swissdec.Run("elm", "close");
             var (againExit, againOutput) = swissdec.Run("elm", "close");
             var (logExit, logOutput) = swissdec.Run("elm", "log");
+            var (kleOpenExit, _) = swissdec.Run("kle", "open", "kcab");
+            var (kleCloseExit, kleCloseOutput) = swissdec.Run("kle", "close");
+            var (kleAgainExit, kleAgainOutput) = swissdec.Run("kle", "close");
 
             Assert.Equal(0, openExit);
             Assert.Contains("ELM cabinet 'default' opened: " + Path.Combine(swissdec.WorkingDirectory, "cab"), openOutput);
@@ -59,6 +62,11 @@ namespace Swissdec.Tests
             Assert.Equal(255, logExit);
             Assert.Contains("log -- ERROR: ELM cabinet 'default' is not open", logOutput);
             Assert.Contains("swissdec elm log [OPTIONS]*", logOutput);
+            Assert.Equal(0, kleOpenExit);
+            Assert.Equal(0, kleCloseExit);
+            Assert.Contains("KLE cabinet 'default' closed: " + Path.Combine(swissdec.WorkingDirectory, "kcab"), kleCloseOutput);
+            Assert.Equal(255, kleAgainExit);
+            Assert.Contains("ERROR: InvalidOperationException: KLE cabinet 'default' is not open", kleAgainOutput);
         }
 
         [Fact]
