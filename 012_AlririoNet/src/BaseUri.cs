@@ -1,4 +1,5 @@
 using System;
+using JetBrains.Annotations;
 
 namespace Alririo.Net
 {
@@ -14,7 +15,7 @@ namespace Alririo.Net
         public BaseUri() : this("localhost:5000", false)
         {}
 
-        public BaseUri(string baseUrl) : this(Parse(baseUrl))
+        public BaseUri([NotNull] string baseUrl) : this(Parse(baseUrl))
         {}
 
         public BaseUri(string authority, bool secure)
@@ -31,9 +32,9 @@ namespace Alririo.Net
 
         public Uri WebSocket { get; }
 
-        public Uri CreateHttpUri(string path) => CreateUri(Http, path);
+        public Uri CreateHttpUri([CanBeNull] string path) => CreateUri(Http, path);
 
-        public Uri CreateWebSocketUri(string path) => CreateUri(WebSocket, path);
+        public Uri CreateWebSocketUri([CanBeNull] string path) => CreateUri(WebSocket, path);
 
         protected string HttpUrl => HttpScheme + "://" + authority;
 
@@ -58,7 +59,7 @@ namespace Alririo.Net
             return !value.EndsWith("/") ? value + "/" : value;
         }
 
-        private static Uri CreateUri(Uri baseUri, string path)
+        private static Uri CreateUri(Uri baseUri, [CanBeNull] string path)
         {
             // Null, empty and "/" all resolve to the base itself.
             if (string.IsNullOrEmpty(path) || path == "/")

@@ -6,19 +6,6 @@ namespace Alririo.Xml.Schemas
 {
 }
 
-namespace JetBrains.Annotations
-{
-    [System.AttributeUsage(System.AttributeTargets.All)]
-    internal sealed class PublicAPIAttribute : System.Attribute
-    {
-    }
-
-    [System.AttributeUsage(System.AttributeTargets.All)]
-    internal sealed class UsedImplicitlyAttribute : System.Attribute
-    {
-    }
-}
-
 // XmlSerializer classes of the SOAP 1.1/1.2, WS-Security 1.0/1.1, XML Encryption and XML Signature
 // elements that 020 builds and reads (the members it uses).
 namespace Alririo.Xml.Security
