@@ -59,7 +59,7 @@ namespace Mibelio.Api
 
 		public static IEnumerable<XmlData> GenerateDeclaration(this Guid companyCaseId, string monitoringId, Accessors accessors)
 		{
-			// Marks the story InProcess and stamps TransmissionDate before the message is built,
+			// Marks the story Sending and stamps TransmissionDate before the message is built,
 			// so both are stored even if building the DTO throws.
 			var declarationMessage = Request.GetDeclarationInfo(companyCaseId, accessors);
 			var declarationStory = declarationMessage.Declaration;
