@@ -79,7 +79,3 @@ namespace Alririo.Core
 		}
 	}
 }
-
-namespace Alririo.Json
-{
-}

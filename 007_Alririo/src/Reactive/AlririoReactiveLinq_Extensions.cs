@@ -7,10 +7,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Alririo.Diagnostics;
 
-namespace Alririo.Reactive
-{
-}
-
 namespace Alririo.Reactive.Linq
 {
 	public static class AlririoReactiveLinq_Extensions
