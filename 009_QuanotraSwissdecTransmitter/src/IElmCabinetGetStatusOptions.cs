@@ -1,0 +1,7 @@
+namespace Quanotra.Swissdec.Transmitter
+{
+    public interface IElmCabinetGetStatusOptions : ICommandOptions
+    {
+        string StatusPath { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Reactive.Concurrency;
+
+namespace Quanotra.Swissdec.Transmitter
+{
+    public interface IEngineOpenCabinetOptions : ICommandOptions
+    {
+        ConsumerKind ConsumerKind { get; }
+        CaseSettings DefaultCaseSettings { get; }
+        Uri ConsumerUri { get; }
+        IScheduler Scheduler { get; }
+    }
+}

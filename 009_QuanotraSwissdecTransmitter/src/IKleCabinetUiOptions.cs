@@ -1,0 +1,9 @@
+using System;
+
+namespace Quanotra.Swissdec.Transmitter
+{
+    public interface IKleCabinetUiOptions : ICommandOptions
+    {
+        Uri TransmitterUri { get; }
+    }
+}

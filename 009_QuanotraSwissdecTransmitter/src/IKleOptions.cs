@@ -1,0 +1,7 @@
+namespace Quanotra.Swissdec.Transmitter
+{
+    public interface IKleOptions : ICommandOptions
+    {
+        bool? Json { get; }
+    }
+}
