@@ -1,0 +1,4 @@
+namespace Quanotra.Swissdec.Transmitter
+{
+    public interface ICommandDeferredEvent : ICommandEvent { }
+}
