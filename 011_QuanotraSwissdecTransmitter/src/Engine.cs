@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reactive.Concurrency;
 
 namespace Quanotra.Swissdec.Transmitter
@@ -82,60 +81,5 @@ namespace Quanotra.Swissdec.Transmitter
 
     private readonly Dictionary<string, ElmCabinet> elmCabinets = new Dictionary<string, ElmCabinet>();
     private readonly Dictionary<string, KleCabinet> kleCabinets = new Dictionary<string, KleCabinet>();
-  }
-
-  /// <summary>
-  /// An open cabinet: a folder whose commands the cabinet runs, registered with the Engine under
-  /// its reference.
-  /// </summary>
-  public abstract class Cabinet : CommandTarget
-  {
-    protected Cabinet(Engine engine, string referenceId, DirectoryInfo folder)
-      : base(engine.CommandBus, engine.CommandScheduler)
-    {
-      this.Engine = engine;
-      this.ReferenceId = referenceId;
-      this.Folder = folder;
-    }
-
-    public Engine Engine { get; }
-
-    public string ReferenceId { get; }
-
-    public DirectoryInfo Folder { get; }
-
-    /// <summary>
-    /// The consumer the cabinet sends its messages to (open --port), or null: send with
-    /// Consumer?.Send(message).
-    /// </summary>
-    public ConsumerLink Consumer { get; set; }
-
-    public override void Dispose()
-    {
-      this.Consumer?.Dispose();
-      base.Dispose();
-    }
-  }
-
-  public partial class ElmCabinet : Cabinet
-  {
-    public ElmCabinet(Engine engine, string referenceId, DirectoryInfo folder, IEngineOpenElmCabinetOptions options)
-      : base(engine, referenceId, folder)
-    {
-      this.Options = options;
-    }
-
-    public IEngineOpenElmCabinetOptions Options { get; }
-  }
-
-  public partial class KleCabinet : Cabinet
-  {
-    public KleCabinet(Engine engine, string referenceId, DirectoryInfo folder, IEngineOpenCabinetOptions options)
-      : base(engine, referenceId, folder)
-    {
-      this.Options = options;
-    }
-
-    public IEngineOpenCabinetOptions Options { get; }
   }
 }
