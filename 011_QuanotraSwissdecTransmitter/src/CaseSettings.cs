@@ -1,21 +1,6 @@
 namespace Quanotra.Swissdec.Transmitter
 {
   /// <summary>
-  /// What a timed-out poll does to a case receiver.
-  /// </summary>
-  public enum PollingStrategyKind
-  {
-    PauseOnTimeout = 1,
-    ErrorOnTimeout = 2,
-  }
-
-  public enum PollingRateKind
-  {
-    Fast = 1,
-    Standard = 2,
-  }
-
-  /// <summary>
   /// How a case is sent: its service configuration and how its results are polled; a polling
   /// kind not given is the standard rate with an error on timeout.
   /// </summary>
