@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Xml;
 using System.Xml.Linq;
-using System.Xml.Serialization;
 using Alririo.Net;
 
 namespace Quanotra.Swissdec.Transmitter
@@ -126,77 +125,6 @@ namespace Quanotra.Swissdec.Transmitter
 
       protected override IPingOp With(Exception error, DateTimeOffset completionTime, bool isOnline) =>
         new PivPingOp(this.endpoint, this.TimeService, this.localTime, this.serverTime, error, completionTime, isOnline);
-    }
-  }
-
-  /// <summary>
-  /// The ELM service: no ELM schema is at hand, so its messages are written with XLinq in the
-  /// SalaryDeclarationServiceTypes namespace.
-  /// </summary>
-  public class ElmPivEndpoint : PivEndpoint
-  {
-    private static readonly XNamespace Sd = "http://www.swissdec.ch/schema/sd/20130514/SalaryDeclarationServiceTypes";
-
-    public ElmPivEndpoint(Configuration configuration) : base(configuration)
-    {
-    }
-
-    protected override XElement CreatePing() => new XElement(Sd + "Ping");
-
-    protected override DateTimeOffset ReadPingResponse(XElement body) => (DateTimeOffset)body.Element(Sd + "SystemDateAndTime");
-
-    protected override XElement CreateCheckInteroperability(DateTimeOffset now, decimal operand1, decimal operand2) =>
-      new XElement(Sd + "CheckInteroperability",
-        new XElement(Sd + "SystemDateAndTime", now),
-        new XElement(Sd + "Operand1", operand1),
-        new XElement(Sd + "Operand2", operand2));
-
-    protected override (decimal Result, DateTimeOffset ServerTime) ReadCheckInteroperabilityResponse(XElement body) =>
-      ((decimal)body.Element(Sd + "Result"), (DateTimeOffset)body.Element(Sd + "SystemDateAndTime"));
-  }
-
-  /// <summary>
-  /// The KLE service: its messages are the Kle.Xsd.V1 types.
-  /// </summary>
-  public class KlePivEndpoint : PivEndpoint
-  {
-    public KlePivEndpoint(Configuration configuration) : base(configuration)
-    {
-    }
-
-    protected override XElement CreatePing() => Serialize(new Kle.Xsd.V1.PingType());
-
-    protected override DateTimeOffset ReadPingResponse(XElement body) => Deserialize<Kle.Xsd.V1.PingResponseType>(body).SystemDateAndTime;
-
-    protected override XElement CreateCheckInteroperability(DateTimeOffset now, decimal operand1, decimal operand2) =>
-      Serialize(new Kle.Xsd.V1.CheckInteroperabilityType { SystemDateAndTime = now.LocalDateTime, Operand1 = operand1, Operand2 = operand2 });
-
-    protected override (decimal Result, DateTimeOffset ServerTime) ReadCheckInteroperabilityResponse(XElement body)
-    {
-      var response = Deserialize<Kle.Xsd.V1.CheckInteroperabilityResponseType>(body);
-      return (response.Result, response.SystemDateAndTime);
-    }
-
-    private static XElement Serialize<T>(T value)
-    {
-      var document = new XDocument();
-      using (var writer = document.CreateWriter())
-      {
-        new XmlSerializer(typeof(T)).Serialize(writer, value);
-      }
-      return document.Root;
-    }
-
-    private static T Deserialize<T>(XElement element) => (T)new XmlSerializer(typeof(T)).Deserialize(element.CreateReader());
-  }
-
-  /// <summary>
-  /// A SOAP fault the service answered with.
-  /// </summary>
-  public class PivFaultException : Exception
-  {
-    public PivFaultException(string message, Exception innerException) : base(message, innerException)
-    {
     }
   }
 }
