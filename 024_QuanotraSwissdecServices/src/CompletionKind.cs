@@ -9,14 +9,4 @@ namespace Quanotra.Swissdec.Services
         Manual,
         Auto,
     }
-
-    /// <summary>
-    /// When an ELM result counts as integrated: once its completion is released, or when the
-    /// consumer says so (elm notify --ri).
-    /// </summary>
-    public enum ResultIntegrationServiceKind
-    {
-        Auto,
-        Manual,
-    }
 }
