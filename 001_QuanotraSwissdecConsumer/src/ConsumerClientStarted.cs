@@ -1,22 +1,10 @@
-using Quanotra.Swissdec.Transmitter;
-
 namespace Quanotra.Swissdec.Consumer
 {
-    /// <summary>
-    /// The transmitter's announcement to the consumer it connects to, telling who it is.
-    /// </summary>
     public class ConsumerClientStarted
     {
         /// <summary>
-        /// Shared instance, with the default consumer info.
+        /// Shared instance; the class holds no state, so every start notice can reuse it.
         /// </summary>
-        public static readonly ConsumerClientStarted Default = new ConsumerClientStarted(ConsumerInfo.Default);
-
-        public ConsumerClientStarted(ConsumerInfo consumerInfo)
-        {
-            this.ConsumerInfo = consumerInfo;
-        }
-
-        public ConsumerInfo ConsumerInfo { get; }
+        public static readonly ConsumerClientStarted Default = new ConsumerClientStarted();
     }
 }

@@ -6,12 +6,13 @@ namespace Quanotra.Swissdec.Transmitter
   public abstract partial class Command
   {
     /// <summary>
-    /// Connects the link, announcing the consumer info; the consumer's reply is logged and
-    /// completes the command (or runs then), a failure (no consumer there) ends it with an error.
+    /// Connects the link, announcing the transmitter's start to a consumer of that kind; the
+    /// consumer's reply is logged and completes the command (or runs then), a failure (no consumer
+    /// there) ends it with an error.
     /// </summary>
-    protected void ConnectConsumer(ICommandTarget target, ConsumerLink link, ConsumerInfo consumerInfo, Action then = null)
+    protected void ConnectConsumer(ICommandTarget target, ConsumerLink link, ConsumerKind consumerKind, Action then = null)
     {
-      var announcement = KleMessage.Create(consumerInfo.ConsumerKind, new ConsumerClientStarted(consumerInfo));
+      var announcement = KleMessage.Create(consumerKind, ConsumerClientStarted.Default);
 
       this.Disposable.Add(link.Connect(announcement).Subscribe(
         reply =>
@@ -34,9 +35,8 @@ namespace Quanotra.Swissdec.Transmitter
         return;
       }
 
-      var info = ConsumerInfo.Default;
       cabinet.Consumer = new ConsumerLink(options.ConsumerUri, adapter);
-      this.ConnectConsumer(target, cabinet.Consumer, new ConsumerInfo(options.ConsumerKind, info.Producer, info.Name, info.Version, info.Certificate, info.ElmVersion, info.KleVersion, info.IxmevanVersion), then);
+      this.ConnectConsumer(target, cabinet.Consumer, options.ConsumerKind, then);
     }
   }
 }

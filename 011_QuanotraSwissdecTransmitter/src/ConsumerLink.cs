@@ -21,12 +21,13 @@ namespace Quanotra.Swissdec.Transmitter
   public class ConsumerLink : IDisposable
   {
     /// <summary>
-    /// The messages of the consumer namespace (Ack, ConsumerClientStarted, ...).
+    /// The messages of the consumer namespace (Ack, ConsumerClientStarted, ...) and the consumer
+    /// info that connect hands on.
     /// </summary>
     public static readonly ConsumerMessageAdapter DefaultAdapter = new MessageAdapter(
       new JsonDomainSettingsBuilder(
         TypeNameOptions.Default,
-        new TypeFilter().IncludeNamespace(typeof(Ack).Namespace),
+        new TypeFilter().IncludeNamespace(typeof(Ack).Namespace).IncludeNamespace(typeof(ConsumerInfo).Namespace),
         AssemblyCollection.Empty.Include(typeof(Ack).Assembly))
       .Build());
 

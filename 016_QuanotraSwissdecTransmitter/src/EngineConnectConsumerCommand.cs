@@ -1,10 +1,12 @@
 using System;
+using Quanotra.Swissdec.Consumer;
 
 namespace Quanotra.Swissdec.Transmitter
 {
   /// <summary>
   /// Connects the Engine to the consumer at the given port, replacing an earlier link, and
-  /// announces the transmitter with its consumer info; completes with the consumer's Ack.
+  /// announces the transmitter, then hands the consumer its consumer info; completes with the
+  /// consumer's Ack of it.
   /// </summary>
   public class EngineConnectConsumerCommand : Command
   {
@@ -21,7 +23,9 @@ namespace Quanotra.Swissdec.Transmitter
 
       engine.Consumer?.Dispose();
       engine.Consumer = new ConsumerLink(uri, ConsumerLink.DefaultAdapter);
-      this.ConnectConsumer(target, engine.Consumer, options.ConsumerInfo);
+      var info = options.ConsumerInfo;
+      this.ConnectConsumer(target, engine.Consumer, info.ConsumerKind, () => this.Disposable.Add(
+        engine.Consumer.Request(KleMessage.Create(info.ConsumerKind, info)).Subscribe(_ => this.RaiseCompleted(target), e => this.RaiseError(target, e))));
     }
   }
 }

@@ -3,9 +3,9 @@
 // certificate (the PKCS#12 file named by KLE_INSURER_CERTIFICATE), checks the signature against
 // the certificate the request carries, and answers as an insurer would: an insurance case id per
 // registration it receives (a relapse goes on under the insurance case it names), the ids of every
-// story it received on the case and, when stories came, a settlement on the case. What it cannot
-// accept gets a SOAP fault. Its replies are signed with its own certificate and encrypted for the
-// sender's.
+// story it received on the case, the case's state (its process stopped once a TakeWorkUpFully story
+// came in) and, when stories came, a settlement on the case. What it cannot accept gets a SOAP
+// fault. Its replies are signed with its own certificate and encrypted for the sender's.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -43,6 +43,11 @@ namespace PivStandIn
         /// What each insurance case covers: Accident, or Illness for a KTG-AMC case.
         /// </summary>
         private static readonly ConcurrentDictionary<string, string> Coverages = new ConcurrentDictionary<string, string>();
+
+        /// <summary>
+        /// The insurance cases on which a TakeWorkUpFully story came in: their process is stopped.
+        /// </summary>
+        private static readonly ConcurrentDictionary<string, bool> WorkTakenUp = new ConcurrentDictionary<string, bool>();
 
         /// <summary>
         /// An encrypted body: the KLE operations. The reply is a whole signed and encrypted envelope.
@@ -151,10 +156,16 @@ namespace PivStandIn
 
                         var storyIds = StoryIds(stories).ToArray();
                         var received = Received.AddOrUpdate(context.InsuranceCaseID, storyIds, (_, before) => before.Union(storyIds).ToArray());
+                        if (stories.TakeWorkUpFully != null)
+                            WorkTakenUp.TryAdd(context.InsuranceCaseID, true);
                         return new IncidentStoriesResponseType
                         {
                             IncidentContext = new IncidentContextResponseType { CompanyCaseID = context.CompanyCaseID, InsuranceCaseID = context.InsuranceCaseID, ReceivedStoryIDs = received },
-                            State = new StateType { Process = MainStateType.InProcess, Coverage = YesNoUnknownType.Yes },
+                            State = new StateType
+                            {
+                                Process = WorkTakenUp.ContainsKey(context.InsuranceCaseID) ? MainStateType.Stopped : MainStateType.InProcess,
+                                Coverage = Coverages.ContainsKey(context.InsuranceCaseID) ? YesNoUnknownType.Yes : YesNoUnknownType.Unknown
+                            },
                             Settlement = storyIds.Length == 0 ? null : new[] { Settle(context.InsuranceCaseID, stories) }
                         };
                     }).ToArray()

@@ -31,7 +31,7 @@ namespace Swissdec.Tests
             Assert.Equal(0, exitCode);
             Assert.Contains($"Consumer http://127.0.0.1:{port}/Quanotra/Swissdec/Consumer/v1 answered: KleMessage<Ack>(Ack)", output);
             Assert.Contains("swissdec connect -- Completed.", output);
-            Assert.Matches("Received: .*\"KleMessage\\[ConsumerClientStarted\\]\".*\"Name\":\"Payroll 7\"", consumer.WaitFor("Payroll 7"));
+            Assert.Matches("Received: .*\"KleMessage\\[ConsumerClientStarted\\]\"(?s).*Received: .*\"KleMessage\\[ConsumerInfo\\]\".*\"Name\":\"Payroll 7\"", consumer.WaitFor("Payroll 7"));
         }
 
         [Fact]
