@@ -2,6 +2,5 @@ namespace Quanotra.Swissdec.Transmitter
 {
     public interface IElmCabinetGetStatusOptions : ICommandOptions
     {
-        string StatusPath { get; }
     }
 }

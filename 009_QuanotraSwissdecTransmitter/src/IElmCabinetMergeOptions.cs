@@ -2,6 +2,5 @@ namespace Quanotra.Swissdec.Transmitter
 {
     public interface IElmCabinetMergeOptions : ICommandOptions
     {
-        bool DeleteSource { get; }
     }
 }

@@ -1,9 +1,6 @@
-using System.Collections.Generic;
-
 namespace Quanotra.Swissdec.Transmitter
 {
     public interface IElmCabinetReleaseCompletionOptions : ICommandOptions
     {
-        IEnumerable<string> CaseReceiverSpecs { get; }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Reactive.Concurrency;
 
 namespace Quanotra.Swissdec.Transmitter
 {
@@ -8,6 +7,5 @@ namespace Quanotra.Swissdec.Transmitter
         ConsumerKind ConsumerKind { get; }
         CaseSettings DefaultCaseSettings { get; }
         Uri ConsumerUri { get; }
-        IScheduler Scheduler { get; }
     }
 }
