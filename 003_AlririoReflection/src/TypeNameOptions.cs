@@ -174,8 +174,7 @@ namespace Alririo.Reflection
 
         public TypeNameOptions AddTypeNameSelectors(params Func<Type, string>[] selectors)
         {
-            // The existing selectors are not kept. The result holds only the given selectors.
-            return new TypeNameOptions(TypeNameCase, ToRichTypeNameSelectors(selectors), Suffixes,
+            return new TypeNameOptions(TypeNameCase, typeNameSelectors.Concat(ToRichTypeNameSelectors(selectors)), Suffixes,
                 namespaceAliases, typeNamespaceAliases);
         }
 

@@ -54,9 +54,9 @@ namespace Alririo.Reflection
 
         public ITypeResolver Add(IEnumerable<Type> types)
         {
-            // Types are skipped when an existing value has the same Name, not the same identity.
-            // Two types that share a Name across namespaces are treated as already present.
-            types = types.Except(this.types.Values, AnonymousEqualityComparer.Create<Type, string>((type) => type.Name));
+            // Types already present are skipped; a type that only shares a Name with one of them is
+            // added.
+            types = types.Except(this.types.Values);
 
             if (types.Any())
             {
@@ -101,8 +101,8 @@ namespace Alririo.Reflection
         }
 
         /// <summary>
-        /// Registers every name the selectors produce for the type and returns the first as
-        /// typeName.
+        /// Registers every name the selectors produce for the type and returns the first that
+        /// names it as typeName; a name already taken by another type stays with that type.
         /// </summary>
         public ITypeResolver Resolve(Type type, out string typeName)
         {
@@ -115,7 +115,7 @@ namespace Alririo.Reflection
                 var tn = selector.Invoke(type);
                 currentResolver = currentResolver.Add(tn, type);
 
-                if (typeName == null)
+                if (typeName == null && currentResolver[tn] == type)
                 {
                     typeName = tn;
                 }
@@ -192,7 +192,13 @@ namespace Alririo.Reflection
                 typeArgs[i] = typeArg;
             }
 
-            // An argument that could not be resolved is null here, and MakeGenericType throws.
+            // An argument that could not be resolved gives no type, as an unknown name does.
+            if (typeArgs.Contains(null))
+            {
+                type = null;
+                return this;
+            }
+
             type = gtype.MakeGenericType(typeArgs);
             // Caches the closed type under the exact name that was asked for.
             return currentResolver.Add(typeName, type);

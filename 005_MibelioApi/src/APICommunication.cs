@@ -208,10 +208,10 @@ namespace Mibelio.Api
 				try
 				{
 					// Picks the overload by the runtime type of args, for example string JSON
-					// versus a typed parameter object; null args passes a null type array.
-					var methodInfo = this.Commands.GetType ().GetMethod (command, args == null ? null : new Type[] { args.GetType () });
+					// versus a typed parameter object; null args picks the overload without parameters.
+					var methodInfo = this.Commands.GetType ().GetMethod (command, args == null ? Type.EmptyTypes : new Type[] { args.GetType () });
 
-					methodInfo.Invoke (this.Commands, new object[] { args });
+					methodInfo.Invoke (this.Commands, args == null ? null : new object[] { args });
 				}
 				catch (TargetInvocationException ex)
 				{

@@ -5,8 +5,6 @@ using System.Security.Cryptography.X509Certificates;
 
 using Alririo.Diagnostics;
 
-using static System.Net.ServicePointManager;
-
 namespace Alririo.Net
 {
     public class WebEndpointClient : IEndpointClient
@@ -40,16 +38,7 @@ namespace Alririo.Net
                 WebRequest.DefaultWebProxy = null;
             }
 
-            if (settings.SkipSsl)
-            {
-                ServerCertificateValidationCallback += DangerousAcceptAnyServerCertificateValidator;
-            }
-            else
-            {
-                ServerCertificateValidationCallback -= DangerousAcceptAnyServerCertificateValidator;
-            }
-
-            WebClient = new WebClient();
+            WebClient = settings.SkipSsl ? new SkipSslWebClient() : new WebClient();
         }
 
         public virtual IObservable<IResponse> Upload(string url, Func<IRequest> requestFactory, string method = null)
@@ -75,6 +64,24 @@ namespace Alririo.Net
             TraceMT.WriteLine($"#### WebServiceClient.{nameof(DangerousAcceptAnyServerCertificateValidator)}({sslPolicyErrors})");
 
             return true;
+        }
+
+        /// <summary>
+        /// Accepts any server certificate on its own requests only.
+        /// </summary>
+        class SkipSslWebClient : WebClient
+        {
+            protected override WebRequest GetWebRequest(Uri address)
+            {
+                var request = base.GetWebRequest(address);
+
+                if (request is HttpWebRequest httpRequest)
+                {
+                    httpRequest.ServerCertificateValidationCallback = DangerousAcceptAnyServerCertificateValidator;
+                }
+
+                return request;
+            }
         }
     }
 }

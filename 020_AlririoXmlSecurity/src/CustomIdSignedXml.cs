@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Security.Cryptography.Xml;
 using System.Xml;
 
@@ -40,7 +41,7 @@ namespace Alririo.Xml.Security
             // Try our custom ID attributes.
             foreach (var idAttr in IdAttrs)
             {
-                result = document.SelectSingleNode($"//*[@*[local-name()='{idAttr}']=\"{id}\"]") as XmlElement;
+                result = document.SelectNodes("//*").OfType<XmlElement>().FirstOrDefault(element => element.Attributes.OfType<XmlAttribute>().Any(attribute => attribute.LocalName == idAttr && attribute.Value == id));
 
                 if (result != null)
                 {

@@ -32,9 +32,8 @@ namespace Alririo.Xml.Security
                 // Keep encrypted document if specified.
                 if (options.KeepEncryptedDocument)
                 {
-                    // This is the same instance that decryption then changes in place, not a copy
-                    // taken before decryption.
-                    encryptedDocument = Document;
+                    // A copy taken before decryption, which changes Document in place.
+                    encryptedDocument = (XmlDocument)Document.Clone();
                 }
 
                 Decrypt(options, options.DecryptionCertificate);
@@ -149,9 +148,14 @@ namespace Alririo.Xml.Security
                 // Process signature order information.
                 var signatureValueEnumerator = signatureValues.AsEnumerable().GetEnumerator();
 
-                // Confirmations are only checked when values are given. Values left over after all
-                // headers are not rejected.
+                // Confirmations are only checked when values are given. A value left over after all
+                // headers was not confirmed.
                 SecurityHeaders.ForEach(securityHeader => securityHeader.CheckSignatureConfirmations(signatureValueEnumerator));
+
+                if (signatureValueEnumerator.MoveNext())
+                {
+                    throw new SignatureException(SignatureException.Reasons.SignatureConfirmationFailure, "Missing signature confirmation");
+                }
             }
 
             return this;

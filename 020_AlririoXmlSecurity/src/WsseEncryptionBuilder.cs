@@ -42,6 +42,12 @@ namespace Alririo.Xml.Security
         private readonly EncryptedKey encryptedKey;
 
         /// <summary>
+        /// The AES message key, one for every element this builder encrypts, as the one encrypted
+        /// key refers to all of them.
+        /// </summary>
+        private readonly byte[] messageKey = RandomNumberGenerator.GetBytes(32);
+
+        /// <summary>
         /// Initializes an instance of <see cref="WsseEncryptionBuilder"/>.
         /// </summary>
         /// <param name="securityBuilder">The security builder container this builder is to configure.</param>
@@ -53,7 +59,7 @@ namespace Alririo.Xml.Security
             this.encryptedKey = new EncryptedKey
             {
                 Id = SoapBuilder.GenerateId("SK"),
-                EncryptionMethod = new EncryptionMethod("http://www.w3.org/2001/04/xmlenc#rsa-1_5")
+                EncryptionMethod = new EncryptionMethod("http://www.w3.org/2001/04/xmlenc#rsa-oaep-mgf1p")
             };
         }
 
@@ -78,15 +84,15 @@ namespace Alririo.Xml.Security
             // Instantiate the XML encryption object associated with the message.
             var encryptedXml = new EncryptedXml(xmlMessage);
 
-            // Create a random AES message encryption key to encrypt the multiple areas with.
-            using var aesKey = new RijndaelManaged { KeySize = 256 };
+            // The builder's AES message key encrypts the multiple areas.
+            using var aesKey = new RijndaelManaged { KeySize = 256, Key = messageKey };
 
             // Asymmetrically encrypt the AES message encryption key with the encryption certificate's public key.
             this.encryptedKey.CipherData = new CipherData(
                 EncryptedXml.EncryptKey(
                     aesKey.Key,
                     Certificate.GetRSAPublicKey(),
-                    false));
+                    true));
 
             // Update the document by encrypting each of the targeted elements.
             elementAccessors.ForEach(element => this.EncryptData(xmlMessage, encryptedXml, aesKey, element));

@@ -110,7 +110,8 @@ namespace Swissdec.Tests
         {
             var envelope = new Quanotra.Swissdec.Consumer.Proto.Message { Content = "{\"$type\":\"KleMessage[Salary]\",\"EntityId\":\"" + Guid.NewGuid() + "\"}" };
 
-            Assert.ThrowsAny<JsonException>(() => ConsumerLink.DefaultAdapter.Convert(envelope));
+            var error = Assert.ThrowsAny<JsonException>(() => ConsumerLink.DefaultAdapter.Convert(envelope));
+            Assert.Contains("Unknown domain type 'KleMessage[Salary]'", error.InnerException?.Message ?? error.Message);
         }
 
         [Fact]

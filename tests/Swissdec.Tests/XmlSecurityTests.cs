@@ -36,6 +36,7 @@ namespace Swissdec.Tests
             var soap = Request.SignAndEncrypt(client, insurer, DateTimeOffset.Now);
 
             Assert.DoesNotContain("<Job>", soap.Value);
+            Assert.Contains("xmlenc#rsa-oaep-mgf1p", soap.Value);
             var body = soap.DecryptAndUnsign(insurer, client);
             Assert.Equal(Request.Root.ToString(), XDocument.Parse(body.OuterXml).Root.ToString());
             Assert.Throws<EncryptionException>(() => soap.DecryptAndUnsign(other, client));
