@@ -63,7 +63,7 @@ namespace Alririo.Grpc
 				{
 					// When either token is already cancelled, the write is skipped but the request
 					// is still emitted.
-					if (!CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, ct).Token.IsCancellationRequested)
+					if (!cancellationToken.IsCancellationRequested && !ct.IsCancellationRequested)
 					{
 						await writer.WriteAsync(request);
 					}

@@ -26,18 +26,24 @@ namespace Alririo.Grpc
 
         public static GrpcSettings Register(string serviceName, int port)
         {
-            return Load().AddAndSave(serviceName, port);
+            using (new SessionMutex(true, UpdateLockName, false))
+            {
+                return Load().AddAndSave(serviceName, port);
+            }
         }
 
         public static GrpcSettings Unregister(string serviceName)
         {
-            return Load().RemoveAndSave(serviceName);
+            using (new SessionMutex(true, UpdateLockName, false))
+            {
+                return Load().RemoveAndSave(serviceName);
+            }
         }
 
-        public static int GetPort(string serviceName)
+        public static int GetPort(string serviceName, string path = null)
         {
             // 0 means the service is not registered or the file could not be read.
-            return Load().ports.TryGetValue(serviceName, out int port) ? port : 0;
+            return Load(path).ports.TryGetValue(serviceName, out int port) ? port : 0;
         }
 
         public static GrpcSettings Parse(string json)
@@ -97,11 +103,11 @@ namespace Alririo.Grpc
         {
             // Deferred so the current port is read on subscription, not when the observable is
             // built.
-            var first = Observable.Defer(() => Observable.Return(GetPort(serviceName)));
+            var first = Observable.Defer(() => Observable.Return(GetPort(serviceName, path)));
 
             var changed =
-                Changed(path)
-                   .Select(_ => GetPort(serviceName));
+                Changed(path, scheduler)
+                   .Select(_ => GetPort(serviceName, path));
 
             return
                 Observable.Merge(changed, first)
@@ -139,6 +145,11 @@ namespace Alririo.Grpc
         /// processes in the session.
         /// </summary>
         private const string LockName = "66359254B54A46358FADDCA0C5706AC7";
+        /// <summary>
+        /// Held from the read to the write of a registration, so that two services registering at
+        /// once do not overwrite each other.
+        /// </summary>
+        private const string UpdateLockName = LockName + ".update";
 
         [JsonConstructor]
         private GrpcSettings(ImmutableDictionary<string, int> ports)

@@ -212,9 +212,9 @@ namespace Quanotra.Swissdec.Transmitter
 				filePath = self.EnsureDirectoryName (defaultDirectory);
 			}
 
-			// Directory.Exists is checked against the process directory, while the full path is
-			// resolved against CurrentWorkingDirectory, so the two can differ.
-			if (Directory.Exists (filePath))
+			// Both the directory check and the full path are resolved against
+			// CurrentWorkingDirectory.
+			if (Directory.Exists (PathEx.GetFullPath (filePath, self.CurrentWorkingDirectory)))
 			{
 				// An existing directory receives the default name, e.g. verb "export" gives
 				// "export.json" inside it.

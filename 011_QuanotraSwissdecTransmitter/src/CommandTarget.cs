@@ -51,8 +51,8 @@ namespace Quanotra.Swissdec.Transmitter
 
       return commandBus
         .Where(command => command.TargetId == target.EntityId)
+        .ObserveOn(commandScheduler)
         .Do(command => command.Execute(target))
-        .SubscribeOn(commandScheduler)
         .Subscribe();
     }
   }

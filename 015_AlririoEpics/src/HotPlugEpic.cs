@@ -42,10 +42,14 @@ namespace Alririo.Epics
             inputS.Subscribe(
               this.input.OnNext,
               this.input.OnError));
-          // Kept in the composite so Dispose also tears down live subscriptions. It is never
-          // removed when a caller unsubscribes.
+          // Kept in the composite so Dispose also tears down live subscriptions, and removed from
+          // it when the caller unsubscribes.
           this.disposable.Add(subscription);
-          return subscription;
+          return Disposable.Create(() =>
+          {
+            lock (this.gate)
+              this.disposable.Remove(subscription);
+          });
         }
       }));
       // This is assigned after the Epic lambda is built. It is safe only because the lambda runs
@@ -74,12 +78,14 @@ namespace Alririo.Epics
     /// </summary>
     public IObservable<O> Connect(IObservable<O> outputS) => Observable.Create<O>(o =>
     {
-      var globalSubscription = outputS.Subscribe(
+      // The caller listens before the source is subscribed, so it sees what a source emits at
+      // once; the source's notifications go to the output under the gate, as Output's do.
+      var localSubscription = this.output.Subscribe(o);
+
+      var globalSubscription = outputS.Synchronize(gate).Subscribe(
         this.output.OnNext,
         this.output.OnError,
         this.output.OnCompleted);
-
-      var localSubscription = this.output.Subscribe(o);
 
       lock (gate)
       {

@@ -23,12 +23,9 @@ namespace Alririo.Epics
       bool? trace = default(bool?))
     {
       var input = new Subject<I>();
-      // Here the inner epic becomes Data.Inner, and Outer is its shared wrapper.
-      return new SharedInputEpic<I, O>(new Data(input, inner, Share
-        (inner,
-        input,
-        tracePrefix,
-        trace)));
+      // Here the inner epic becomes Data.Inner, and Outer is its shared wrapper on the
+      // synchronized input.
+      return new SharedInputEpic<I, O>(Share(new Data(input, inner), tracePrefix, trace));
     }
 
     public static SharedInputEpic<I, O> Create(

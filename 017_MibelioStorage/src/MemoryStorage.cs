@@ -87,10 +87,9 @@ namespace Mibelio.Storage
                         break;
                     case Operator.Or:
                         // The recursive call starts at the Or term itself and uses its
-                        // Initial-like first-term rule, so later terms are also applied by the
-                        // outer loop.
-                        result = result || ResolveConditions(element, subconditions.Skip(conditionIndex).ToList());
-                        break;
+                        // Initial-like first-term rule, and takes every later term, as AND binds
+                        // tighter than OR.
+                        return result || ResolveConditions(element, subconditions.Skip(conditionIndex).ToList());
                 }
             }
             return result;

@@ -137,7 +137,8 @@ namespace Mibelio.Storage
                 }
                 // Paths and values go in as numbered parameters; only the column name is built
                 // into the SQL text.
-                query += $" json_extract({JsonFieldName}, {pathName}) == {name}";
+                // IS compares as == does and also matches a null value, as the memory storage does.
+                query += $" json_extract({JsonFieldName}, {pathName}) IS {name}";
                 // Condition paths are relative; "a.b" becomes the JSON path "$.a.b".
                 parameters.Add(new Tuple<string, object>(pathName, "$." + condition.Path));
                 parameters.Add(new Tuple<string, object>(name, condition.Value));

@@ -203,7 +203,7 @@ namespace Kle.Xsd.V1
         [XmlElement("Past", typeof(MonthSalaryType))]
         [XmlElement("Present", typeof(KindOfSalariesTimedType))]
         [XmlElement("Statistic", typeof(SalaryBasesType))]
-        [XmlElement("ManualAdditions", typeof(KindOfSalaryType[]))]
+        [XmlElement("ManualAdditions", typeof(KindOfSalaryType))]
         [XmlElement("NoIncapacityToWork", typeof(EmptyType))]
         public object[] Items { get; set; }
         [XmlElement("StoryID")]
@@ -985,7 +985,7 @@ namespace Kle.Xsd.V1
         public string InsuranceID { get; set; }
         [XmlElement("Contract", typeof(string))]
         [XmlElement("CustomerIdentity", typeof(string))]
-        [XmlElement("Domain", typeof(string))]
+        [XmlElement("Domain", typeof(DomainType))]
         [XmlChoiceIdentifier("ItemsElementName")]
         public object[] Items { get; set; }
         [XmlIgnore] public ItemsChoiceType[] ItemsElementName { get; set; }

@@ -64,6 +64,10 @@ namespace Swissdec.Tests
             var status = File.ReadAllText(Path.Combine(server.Swissdec.WorkingDirectory, "out.json"));
             Assert.Single(Regex.Matches(status, "\"State\": \"ResultAvailable\""));
             Assert.Contains(server.PathIn("status", "active", "1", "avs.result.xml"), status);
+
+            // A folder of the client's gets the file named after the verb.
+            Assert.Equal(0, server.Run("status", "status", "DIR-status").ExitCode);
+            Assert.True(File.Exists(server.PathIn("status", "status.json")));
         }
 
         [Fact]

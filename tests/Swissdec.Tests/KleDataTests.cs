@@ -14,6 +14,7 @@ using Mibelio.Data.KLE;
 using Mibelio.Data.Stories;
 using Mibelio.DataAccess;
 using Mibelio.Domains.Salaires;
+using Mibelio.Storage;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -43,7 +44,7 @@ namespace Swissdec.Tests
         private Accessors Create(string storage) =>
             storage == "sqlite" ? AccessorsFactory.CreateSQLite(folder) : AccessorsFactory.CreateMemory();
 
-        private static CompanySummary Summary(string lastname) => JsonConvert.DeserializeObject<CompanySummary>(@"{
+        private static CompanySummary Summary(string lastname, int activityRate = 100) => JsonConvert.DeserializeObject<CompanySummary>(@"{
   'RefCresus': 'R1', 'FilePath': '/data', 'FileName': 'muster.crs',
   'Institutions': [ { 'Type': 'UVG-LAA', 'InstitutionID': 'I1', 'InsuranceID': 'S1', 'InsuranceCompanyName': 'Suva',
                       'CustomerIdentity': 'C1', 'ContractIdentity': 'K1', 'Codes': [ 'A1' ] } ],
@@ -56,7 +57,7 @@ namespace Swissdec.Tests
                      'CompanyWorkingTime': { 'WeeklyHours': 42 } } ],
     'Staff': [
       { 'Person': { 'WorkplaceIDRef': 'W1', 'UVG-LAA': { 'InstitutionIDRef': 'I1', 'IncidentCaseIDMapRef': '#M1', 'InsuranceCode': 'A1' },
-                    'Work': { 'EntryDate': '2020-01-01', 'WeeklyHours': 42, 'ActivityRate': 100 },
+                    'Work': { 'EntryDate': '2020-01-01', 'WeeklyHours': 42, 'ActivityRate': " + activityRate + @" },
                     'Particulars': { 'EmployeePartoutNr': 1, 'Social-InsuranceIdentification': '756.1234.5678.97',
                                      'Firstname': 'Anna', 'Lastname': '" + lastname + @"', 'Sex': 'F', 'DateOfBirth': '1980-05-01',
                                      'Nationality': 'CH', 'CivilStatus': { 'Status': 'single' }, 'ResidenceCanton': 'ZH',
@@ -106,6 +107,38 @@ namespace Swissdec.Tests
             accessors.Persist(Summary("Meier"));
             Assert.Equal(accessors.Persons.GetByPartoutNr(1).Id, accessors.Persons.Get(current.Id).NewId);
             Assert.Equal(current.Id, accessors.Persons.Get(first.Id).NewId);
+
+            // A change of the work alone is a change too.
+            accessors.Persist(Summary("Meier", 90));
+            Assert.Equal(90m, accessors.Persons.GetByPartoutNr(1).Work.ActivityRate);
+        }
+
+        [Theory]
+        [InlineData("memory")]
+        [InlineData("sqlite")]
+        public void AChangedCompanyOrWorkplaceIsANewVersionOfTheCurrentRow(string storage)
+        {
+            using var accessors = Create(storage);
+            CompanySummary Version(string city, bool workingTime)
+            {
+                var summary = Summary("Muster");
+                summary.CompanyDescription.Address.City = city;
+                summary.CompanyDescription.Payments = new[] { new Payment("Muster AG", null, "CH9300762011623852957", null) };
+                if (!workingTime) summary.CompanyDescription.Workplace[0].CompanyWorkingTime = null;
+                return summary;
+            }
+
+            // The same company again (a payment with no financial institution), then a workplace
+            // without its working time, then a third version of both.
+            accessors.Persist(Version("Zürich", true));
+            accessors.Persist(Version("Zürich", true));
+            accessors.Persist(Version("Bern", false));
+            accessors.Persist(Version("Basel", true));
+
+            Assert.Equal(3, accessors.Companies.Count());
+            Assert.Equal("Basel", Assert.Single(accessors.Companies.GetAll(), company => company.NewId == Guid.Empty).Address.City);
+            Assert.Equal(3, accessors.Workplaces.Count());
+            Assert.NotNull(Assert.Single(accessors.Workplaces.GetAllCurrent()).CompanyWorkingTime);
         }
 
         [Theory]
@@ -144,6 +177,11 @@ namespace Swissdec.Tests
             Assert.Equal(new[] { open.CompanyCaseID, processing.CompanyCaseID }.OrderBy(id => id),
                          accessors.Incidents.GetOpen().Select(incident => incident.CompanyCaseID).OrderBy(id => id));
 
+            // AND binds tighter than OR, and a null value matches a field without one.
+            Assert.Equal(open.CompanyCaseID, accessors.Incidents.GetByConditions(new Condition("Status", Operator.Equal, "Open"),
+                new Condition("Status", Operator.Or, "Processing"), new Condition("Status", Operator.And, "Closed")).Single().CompanyCaseID);
+            Assert.Equal(3, accessors.Incidents.GetByConditions(new Condition("IncidentCaseID", Operator.Equal, null)).Count());
+
             var changes = new List<DataChange>();
             using (accessors.GetChanges().Subscribe(changes.Add))
             {
@@ -153,6 +191,21 @@ namespace Swissdec.Tests
             Assert.Equal(2, accessors.Incidents.Count());
             Assert.Equal(processing.CompanyCaseID, accessors.Incidents.GetOpen().Single().CompanyCaseID);
             Assert.Equal(DataOperation.Delete, changes.Single().Operation);
+        }
+
+        [Fact]
+        public void StoriesAreSentWithEachSalaryAdditionAndTheAnswersOwnDefault()
+        {
+            var salary = JsonConvert.DeserializeObject<AnnualSalary>(@"{ 'AnnualSalaryTotal': 78000, 'ManualAdditions': [
+                { 'KindOfSalary': 'Bonus', 'Amount': 1200, 'StatisticCode': 'BasicWages' }, { 'KindOfSalary': 'Prize', 'Amount': 300, 'StatisticCode': 'BasicWages' } ] }");
+            var salaryStory = new AnnualSalaryStory(Guid.NewGuid(), DateTime.Now, AnnualSalaryChoice.AnnualSalary, salary).ToDTO();
+            Assert.Equal(new[] { "Bonus", "Prize" }, salaryStory.Items.OfType<KindOfSalaryType>().Select(addition => addition.KindOfSalary));
+
+            var answer = new AnswerValueParagraph(true, true, true, false, false) { Boolean = true };
+            var dialog = new DialogMessageSent(Guid.NewGuid(), DateTime.Now, StoryType.DialogMessage, "D",
+                new[] { new Paragraph(1, "Q", null, true, null, new AnswerParagraph("Q", default, false, answer)) }, new Previous("REQ-1", null), new Section[0], "D1", "T").ToDTO();
+            var sent = Assert.IsType<AnswerBooleanType>(Assert.IsType<ParagraphAnswerType>(dialog.Paragraph.Single().Item).Item);
+            Assert.Equal((false, true, true, true), (sent.Default, sent.DefaultSpecified, sent.Value, sent.ValueSpecified));
         }
 
         [Fact]
@@ -188,6 +241,15 @@ namespace Swissdec.Tests
             Assert.Equal(new DateTime(2024, 3, 4), incident.IncidentDate.Item);
             Assert.Equal(new[] { ItemsChoiceType.CustomerIdentity, ItemsChoiceType.Contract },
                          back.IncidentDeclaration.Company.Institutions.UVGLAA.Single().ItemsElementName);
+
+            // An institution without its customer identity is sent with its domain.
+            var withoutIdentity = Assert.Single(institutions);
+            withoutIdentity.CustomerIdentity = null;
+            var domainOnly = KleXmlConverter.Instance.ToXmlDocument(declaration.ToDTO(Guid.NewGuid(), company, accessors.Workplaces.GetAllCurrent(),
+                person, institutions, institutions, person.GetInstitutionRefs(), "quanotra"));
+            domainOnly.Validate(KleXmlSchemas.Get());
+            var sentInstitution = ((DeclareIncidentRequestType)KleXmlConverter.Instance.Parse(domainOnly.OuterXml)).IncidentDeclaration.Company.Institutions.UVGLAA.Single();
+            Assert.Equal(DomainType.UVGLAA, Assert.Single(sentInstitution.Items));
 
             // An element the schemas do not know makes the document invalid.
             var stray = document.CreateElement("Stray", Ns.ServiceTypes);

@@ -65,11 +65,14 @@ namespace Swissdec.Tests
         }
 
         /// <summary>
-        /// Starts the server as a client does, and waits until it listens.
+        /// Starts the server as a client does, but in Home, so that what a client names relative to
+        /// its own folder is not found in the server's; and waits until it listens.
         /// </summary>
         public void StartServer()
         {
-            using var server = Process.Start(CreateStartInfo("!"));
+            var startInfo = CreateStartInfo("!");
+            startInfo.WorkingDirectory = Home;
+            using var server = Process.Start(startInfo);
             var (exitCode, output) = Run("port");
             if (exitCode != 0)
                 throw new InvalidOperationException(output);

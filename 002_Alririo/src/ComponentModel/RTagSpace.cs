@@ -38,7 +38,7 @@ namespace Alririo.ComponentModel
 
             public static Dictionary<TagName, RTags> CreateTagsLookupTable(Dictionary<TEnum, RTagNames> namesLookupTable)
             {
-                var tmp = new Dictionary<TagName, List<RTag<TEnum>>>();
+                var tmp = new Dictionary<TagName, List<RTag<TEnum>>>(TagNameEqualityComparer.IgnoreCase);
 
                 foreach (var kv in namesLookupTable)
                 {
@@ -52,8 +52,8 @@ namespace Alririo.ComponentModel
                 }
 
                 // Lookup by tag name ignores case in both the namespace and the local name, so
-                // names differing only in case land in one entry. ToDictionary throws if two keys
-                // collide under this comparer.
+                // names differing only in case land in one entry, collected above under the same
+                // comparer.
                 return tmp.ToDictionary(kv => kv.Key, kv => new RTags(kv.Value.ToArray()), TagNameEqualityComparer.IgnoreCase);
             }
 

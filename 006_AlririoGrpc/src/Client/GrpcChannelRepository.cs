@@ -16,8 +16,8 @@ namespace Alririo.Grpc.Client
             {
                 string key = GrpcClientChannel.CreateRepositoryKey(uri);
 
-                // The lookup and the later Add are separated by an await, so two concurrent calls
-                // for one key can both create a channel.
+                // The lookup and the later add are separated by an await, so two concurrent calls
+                // for one key can both create a channel: the first one added is kept.
                 if (repo.TryGetValue(key, out IGrpcClientChannel channel))
                 {
                     return channel;
@@ -27,9 +27,14 @@ namespace Alririo.Grpc.Client
 
                 channel = await task;
 
-                repo.Add(key, channel);
+                var cached = repo.GetOrAdd(key, _ => channel);
 
-                return channel;
+                if (!ReferenceEquals(cached, channel))
+                {
+                    channel.Dispose();
+                }
+
+                return cached;
             }
         }
 

@@ -76,9 +76,12 @@ namespace Alririo.CommandLine
 				}
 				else
 				{
-					// The child's options are returned, so Run on the result runs the child
-					// directly.
-					return childOptions = ParseChild();
+					// Root tokens before the verb are parsed too, and Run on this runs the child
+					// unless root help was asked for.
+					rootOptions.Parse(rootArgs);
+					childOptions = ParseChild();
+
+					return this;
 				}
 			}
 			catch (OptionException e)

@@ -47,13 +47,13 @@ namespace Mibelio.Data.CS
         public bool Equals(Company other)
         {
             // Id and NewId are left out, so two companies with different Ids but the same data are
-            // equal. A null other.Payments throws in SequenceEqual when this side has payments.
+            // equal.
             return (UID_BFS == other.UID_BFS &&
                     (Name?.Equals(other.Name) ?? other.Name == null) &&
                     (Owner?.Equals(other.Owner) ?? other.Owner == null) &&
                     (Address?.Equals(other.Address) ?? other.Address == null) &&
                     (CompanyDelegate?.Equals(other.CompanyDelegate) ?? other.CompanyDelegate == null) &&
-                    (Payments != null ? Payments == other.Payments || Payments.SequenceEqual(other.Payments) : other.Payments == null));
+                    (Payments != null ? Payments == other.Payments || (other.Payments != null && Payments.SequenceEqual(other.Payments)) : other.Payments == null));
         }
     }
 }

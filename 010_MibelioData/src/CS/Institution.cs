@@ -49,7 +49,7 @@ namespace Mibelio.Data.CS
                     InsuranceCompanyName == other.InsuranceCompanyName && 
                     CustomerIdentity == other.CustomerIdentity && 
                     ContractIdentity == other.ContractIdentity && 
-                    (Codes != null ? Codes == other.Codes || Codes.SequenceEqual(other.Codes) : other.Codes == null));
+                    (Codes != null ? Codes == other.Codes || (other.Codes != null && Codes.SequenceEqual(other.Codes)) : other.Codes == null));
         }
 
         /// <summary>

@@ -23,11 +23,10 @@ namespace Mibelio.Data.CS
 
         public bool Equals(Payment other)
         {
-            // FinancialInstitution is dereferenced without a null check, so a null here throws.
             return (AccountOwner == other.AccountOwner &&
                     (AccountOwnerSpecialAddress?.Equals(other.AccountOwnerSpecialAddress) ?? other.AccountOwnerSpecialAddress == null) &&
                     IBAN == other.IBAN &&
-                    FinancialInstitution.Equals(other.FinancialInstitution));
+                    (FinancialInstitution?.Equals(other.FinancialInstitution) ?? other.FinancialInstitution == null));
         }
     }
 }

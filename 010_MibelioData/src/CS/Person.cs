@@ -50,15 +50,16 @@ namespace Mibelio.Data.CS
 
         public bool Equals(Person other)
         {
-            // Work, KU_AC, Id and NewId are left out, so records differing only there compare
-            // equal.
+            // Id and NewId are left out, so only the person's data decides equality.
             return (WorkplaceIDRef == other.WorkplaceIDRef &&
                     (Particulars?.Equals(other.Particulars) ?? other.Particulars == null) &&
                     (UVG_LAA?.Equals(other.UVG_LAA) ?? other.UVG_LAA == null) &&
                     (Payment?.Equals(other.Payment) ?? other.Payment == null) &&
                     (Salary?.Equals(other.Salary) ?? other.Salary == null) &&
+                    (Work?.Equals(other.Work) ?? other.Work == null) &&
                     (UVGZ_LAAC == other.UVGZ_LAAC || UVGZ_LAAC.SequenceEqual(other.UVGZ_LAAC)) &&
-                    (KTG_AMC == other.KTG_AMC || KTG_AMC.SequenceEqual(other.KTG_AMC)));
+                    (KTG_AMC == other.KTG_AMC || KTG_AMC.SequenceEqual(other.KTG_AMC)) &&
+                    (KU_AC == other.KU_AC || KU_AC.SequenceEqual(other.KU_AC)));
         }
 
         /// <summary>

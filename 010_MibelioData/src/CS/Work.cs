@@ -29,8 +29,9 @@ namespace Mibelio.Data.CS
 
         public bool Equals(Work other)
         {
-            // EntryDate compares with DateTime equality, so a time part counts.
-            return (WithdrawalDate == other.WithdrawalDate && WeeklyHours == other.WeeklyHours && WeeklyLessons == other.WeeklyLessons && EntryDate == other.EntryDate && ActivityRate == other.ActivityRate);
+            // EntryDate compares with DateTime equality, so a time part counts. No work on the other
+            // side makes them unequal.
+            return (other != null && WithdrawalDate == other.WithdrawalDate && WeeklyHours == other.WeeklyHours && WeeklyLessons == other.WeeklyLessons && EntryDate == other.EntryDate && ActivityRate == other.ActivityRate);
         }
     }
 }

@@ -18,8 +18,8 @@ namespace Mibelio.Data.CS
 
         public bool Equals(WorkingTime other)
         {
-            // Null equals only null.
-            return (WeeklyHours == other.WeeklyHours && WeeklyLessons == other.WeeklyLessons);
+            // Null equals only null; no working time on the other side makes them unequal.
+            return (other != null && WeeklyHours == other.WeeklyHours && WeeklyLessons == other.WeeklyLessons);
         }
     }
 

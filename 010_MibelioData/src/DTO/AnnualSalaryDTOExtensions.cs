@@ -28,13 +28,14 @@ namespace Mibelio.Data.DTO
                     self.IncidentMonth,
                     self.Past?.ToDTO(),
                     self.Present?.ToDTO(),
-                    self.Statistic?.ToDTO(),
-                    self.ManualAdditions?.Select(addition => addition.ToDTO()).ToArray()
+                    self.Statistic?.ToDTO()
                 };
 
-            // Nulls are dropped, so the array is shorter than seven when parts are missing.
-            // Value-type fields such as the total are boxed and never dropped.
+            // Nulls are dropped, so the array is shorter when parts are missing, and each manual
+            // addition is an item of its own. Value-type fields such as the total are boxed and
+            // never dropped.
             return result
+                .Concat(self.ManualAdditions.Ensure().Select(addition => addition.ToDTO()))
                 .Where(item => item != null)
                 .ToArray();
         }

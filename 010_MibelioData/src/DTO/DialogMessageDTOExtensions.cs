@@ -147,10 +147,10 @@ namespace Mibelio.Data.DTO
 			{
 				return new AnswerBooleanType
 				{
-					Default = self.Boolean,
+					Default = self.BooleanDefault,
 					DefaultSpecified = self.BooleanDefaultDefined,
 					Value = self.Boolean,
-					ValueSpecified = self.BooleanDefault
+					ValueSpecified = self.BoolDefined
 				};
 			}
 

@@ -15,8 +15,8 @@ namespace Mibelio.Data.DTO
     {
         public static Kle.Xsd.V1.InstitutionType ToDTO(this Institution self)
         {
-            // Customer and contract identity are sent only as a pair; if either is blank both are
-            // dropped.
+            // Customer and contract identity are sent only as a pair; if either is blank the domain
+            // is sent instead.
             var result = new Kle.Xsd.V1.InstitutionType
             {
                 institutionID = self.InstitutionID,
@@ -27,7 +27,7 @@ namespace Mibelio.Data.DTO
                     : new[] { ItemsChoiceType.Domain },
                 Items = (!string.IsNullOrWhiteSpace(self.CustomerIdentity) && !string.IsNullOrWhiteSpace(self.ContractIdentity))
                     ? new object[] { self.CustomerIdentity, self.ContractIdentity }
-                    : new object[] { }
+                    : new object[] { self.Type.ToDomainDTO() }
             };
 
             return result;

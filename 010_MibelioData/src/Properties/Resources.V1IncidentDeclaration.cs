@@ -245,7 +245,7 @@ namespace Mibelio.Data.Properties
         <xs:element minOccurs="0" maxOccurs="1" name="Past" type="tns:MonthSalaryType" />
         <xs:element minOccurs="0" maxOccurs="1" name="Present" type="tns:KindOfSalariesTimedType" />
         <xs:element minOccurs="0" maxOccurs="1" name="Statistic" type="tns:SalaryBasesType" />
-        <xs:element minOccurs="0" maxOccurs="1" name="ManualAdditions" type="tns:ArrayOfKindOfSalaryType" />
+        <xs:element minOccurs="0" maxOccurs="unbounded" name="ManualAdditions" type="tns:KindOfSalaryType" />
         <xs:element minOccurs="0" maxOccurs="1" name="NoIncapacityToWork" xmlns:q25="http://www.swissdec.ch/schema/common/20180901/Common" type="q25:EmptyType" />
       </xs:choice>
       <xs:element minOccurs="0" maxOccurs="1" name="StoryID" type="xs:string" />
@@ -309,11 +309,6 @@ namespace Mibelio.Data.Properties
       <xs:element minOccurs="0" maxOccurs="1" name="Gratuity" type="xs:decimal" />
       <xs:element minOccurs="0" maxOccurs="1" name="OtherSupplements" type="xs:decimal" />
       <xs:element minOccurs="0" maxOccurs="1" name="VacationAndPublicHolidayCompensation" type="xs:decimal" />
-    </xs:sequence>
-  </xs:complexType>
-  <xs:complexType name="ArrayOfKindOfSalaryType">
-    <xs:sequence>
-      <xs:element minOccurs="0" maxOccurs="unbounded" name="KindOfSalaryType" nillable="true" type="tns:KindOfSalaryType" />
     </xs:sequence>
   </xs:complexType>
   <xs:complexType name="PaymentType">

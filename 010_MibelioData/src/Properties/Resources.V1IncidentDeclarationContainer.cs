@@ -9,6 +9,7 @@ namespace Mibelio.Data.Properties
 <?xml version="1.0" encoding="utf-8"?>
 <xs:schema xmlns:tns="http://www.swissdec.ch/schema/id/20180901/IncidentDeclarationContainer" elementFormDefault="qualified" targetNamespace="http://www.swissdec.ch/schema/id/20180901/IncidentDeclarationContainer" xmlns:xs="http://www.w3.org/2001/XMLSchema">
   <xs:import namespace="http://www.swissdec.ch/schema/id/20180901/IncidentDeclaration" />
+  <xs:import namespace="http://www.swissdec.ch/schema/common/20180901/Common" />
   <xs:complexType name="IncidentDeclarationType">
     <xs:sequence>
       <xs:element minOccurs="0" maxOccurs="1" name="Company" type="tns:CompanyType" />
@@ -47,7 +48,7 @@ namespace Mibelio.Data.Properties
       <xs:choice minOccurs="0" maxOccurs="unbounded">
         <xs:element minOccurs="0" maxOccurs="1" name="Contract" type="xs:string" />
         <xs:element minOccurs="0" maxOccurs="1" name="CustomerIdentity" type="xs:string" />
-        <xs:element minOccurs="0" maxOccurs="1" name="Domain" type="xs:string" />
+        <xs:element minOccurs="0" maxOccurs="1" name="Domain" xmlns:q9="http://www.swissdec.ch/schema/common/20180901/Common" type="q9:DomainType" />
       </xs:choice>
     </xs:sequence>
     <xs:attribute name="institutionID" type="xs:string" />
