@@ -9,21 +9,21 @@ namespace Quanotra.Swissdec.Consumer
         /// </summary>
         public static bool Match(IConsumerMessage? request, IConsumerMessage? response)
         {
-            var id1 = request?.EntityId;
-            var id2 = response?.EntityId;
+            var requestId = request?.EntityId;
+            var responseId = response?.EntityId;
 
-            if (id1.HasValue != id2.HasValue)
+            if (requestId.HasValue != responseId.HasValue)
             {
                 return false;
             }
 
 
-            if (id1.HasValue == false)
+            if (requestId.HasValue == false)
             {
                 return true;
             }
 
-            return id1.GetValueOrDefault() == id2.GetValueOrDefault();
+            return requestId.GetValueOrDefault() == responseId.GetValueOrDefault();
         }
     }
 }
