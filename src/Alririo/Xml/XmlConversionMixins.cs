@@ -49,9 +49,7 @@ namespace Alririo.Xml
             // A non-root element is deep-copied into a new document that keeps whitespace. The
             // source document is left unchanged.
             var result = new XmlDocument { PreserveWhitespace = true };
-            var element = (XmlElement)result.ImportNode(self, true);
-
-            result.AppendChild(element);
+            result.AppendChild(result.ImportNode(self, true));
 
             return result;
         }

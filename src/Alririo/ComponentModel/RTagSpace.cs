@@ -38,7 +38,7 @@ namespace Alririo.ComponentModel
 
             public static Dictionary<TagName, RTags> CreateTagsLookupTable(Dictionary<TEnum, RTagNames> namesLookupTable)
             {
-                var tmp = new Dictionary<TagName, List<RTag<TEnum>>>(TagNameEqualityComparer.IgnoreCase);
+                var tagsByName = new Dictionary<TagName, List<RTag<TEnum>>>(TagNameEqualityComparer.IgnoreCase);
 
                 foreach (var kv in namesLookupTable)
                 {
@@ -47,14 +47,14 @@ namespace Alririo.ComponentModel
                         // Several enum values can share one element name in different revisions,
                         // so every tag name collects a list of (revision, value) pairs rather than
                         // a single value.
-                        tmp.GetOrAdd((TagName) n, s => new List<RTag<TEnum>>()).Add(new RTag<TEnum>(n.Revision, kv.Key));
+                        tagsByName.GetOrAdd((TagName) n, s => new List<RTag<TEnum>>()).Add(new RTag<TEnum>(n.Revision, kv.Key));
                     }
                 }
 
                 // Lookup by tag name ignores case in both the namespace and the local name, so
                 // names differing only in case land in one entry, collected above under the same
                 // comparer.
-                return tmp.ToDictionary(kv => kv.Key, kv => new RTags(kv.Value.ToArray()), TagNameEqualityComparer.IgnoreCase);
+                return tagsByName.ToDictionary(kv => kv.Key, kv => new RTags(kv.Value.ToArray()), TagNameEqualityComparer.IgnoreCase);
             }
 
             private static IEnumerable<Tuple<TEnum, RString[]>> EnumerateLocalNamesLookupTuples(IRange namespaceExclusiveRange)
