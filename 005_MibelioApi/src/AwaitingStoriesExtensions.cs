@@ -18,7 +18,7 @@ namespace Mibelio.Api
 		/// </summary>
 		public static Stories CreateStoriesForUpdatedPerson(this Incident incident, Accessors accessors) 
 		{
-			var mutatedPerson = accessors.Persons.GetMutatedPersonId(incident.PersonId);
+			var mutatedPerson = accessors.Persons.GetMutatedPerson(incident.PersonId);
 			var result = new Stories();
 
 			// A pair of empty Guids means no particulars change; Item2 is the id that is then

@@ -49,9 +49,9 @@ namespace Mibelio.DataAccess
             return GetByConditions(new Condition("InsuranceID", Operator.Equal, insuranceId), new Condition("Type", Operator.And, domain.FromDTO()), new Condition("NewId", Operator.And, default(Guid))).First().Id;
         }
 
-        public IEnumerable<Guid> GetAllIds(IncidentType declarationType)
+        public IEnumerable<Guid> GetAllIds(IncidentType incidentType)
         {
-            return GetAllByIncident(declarationType).Select(i => i.Id).ToList();
+            return GetAllByIncident(incidentType).Select(i => i.Id).ToList();
         }
 
         /// <summary>
@@ -81,23 +81,23 @@ namespace Mibelio.DataAccess
                 .Where(i => i.Equals(element))
                .FirstOrDefault();
 
-                var isReplaced = institutions
+                var replacedInstitution = institutions
                 .Where(i => i.InstitutionID == element.InstitutionID)
                 .FirstOrDefault();
 
                 if (institutionsAlreadyPresent == null)
                 {
-                    if (isReplaced != null)
+                    if (replacedInstitution != null)
                     {
                         // A changed record that reuses its predecessor's Id gets a fresh Id,
                         // otherwise writing it would overwrite the old version it replaces. The
                         // caller's element is changed in place.
-                        if (isReplaced.Id == element.Id)
+                        if (replacedInstitution.Id == element.Id)
                         {
                             element.Id = Guid.NewGuid();
                         }
-                        isReplaced.NewId = element.Id;
-                        Upsert(isReplaced.Id, isReplaced);
+                        replacedInstitution.NewId = element.Id;
+                        Upsert(replacedInstitution.Id, replacedInstitution);
                     }
 
                     Upsert(element.Id, element);
@@ -117,14 +117,14 @@ namespace Mibelio.DataAccess
             return GetAll().Where(institution => institution.IsCompanyInstitution).ToCustomerDTO();
         }
 
-        public AddresseeType ToAddresseeDTO(IncidentType declarationType)
+        public AddresseeType ToAddresseeDTO(IncidentType incidentType)
         {
-            return GetAllByIncident(declarationType).ToAddresseeDTO();
+            return GetAllByIncident(incidentType).ToAddresseeDTO();
         }
         
-        private IEnumerable<Institution> GetAllByIncident(IncidentType declarationType)
+        private IEnumerable<Institution> GetAllByIncident(IncidentType incidentType)
         {
-            var institutionById = new List<Condition>
+            var currentCompanyConditions = new List<Condition>
             {
                 new Condition("NewId", Operator.Equal, default(Guid)),
                 new Condition("IsCompanyInstitution", Operator.And, true),
@@ -133,7 +133,7 @@ namespace Mibelio.DataAccess
             List<Condition> conditionList;
             // An accident selects Type "UVG-LAA", "UVGZ-LAAC" or "KU-AC" (the accident insurers the
             // person's accident registrations go to); every other type selects only "KTG-AMC".
-            if (declarationType == IncidentType.Accident)
+            if (incidentType == IncidentType.Accident)
             {
                 conditionList = new List<Condition>
                     {
@@ -153,7 +153,7 @@ namespace Mibelio.DataAccess
             // The company and current-version filters come first, and the Type conditions are
             // joined onto them with And or Or as given. AND binds tighter than OR, so the filters
             // are applied again to what the Or terms bring in.
-            var allConditions = institutionById.Concat(conditionList);
+            var allConditions = currentCompanyConditions.Concat(conditionList);
 
             return GetByConditions(allConditions.ToArray()).Where(i => i.NewId == default(Guid) && i.IsCompanyInstitution).ToList();
         }

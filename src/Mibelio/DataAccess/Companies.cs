@@ -36,18 +36,18 @@ namespace Mibelio.DataAccess
                 .Where(c => c.Equals(element))
                 .FirstOrDefault();
 
-            var isReplaced = companies
+            var replacedCompany = companies
                 .Where(c => c.UID_BFS == element.UID_BFS)
                 .FirstOrDefault();
 
             if (companyAlreadyPresent == null)
             {
-                if (isReplaced != null)
+                if (replacedCompany != null)
                 {
                     // The old row is pointed at the new id before the new row is written. If both
                     // share an Id, the second Upsert overwrites the linked old row.
-                    isReplaced.NewId = element.Id;
-                    Upsert(isReplaced.Id, isReplaced);
+                    replacedCompany.NewId = element.Id;
+                    Upsert(replacedCompany.Id, replacedCompany);
                 }
                
                 Upsert(element.Id, element);

@@ -17,26 +17,26 @@ namespace Mibelio.DataAccess
             this.accessors = accessors;
         }
         
-        public void Upsert(Guid companyCaseId, T content)
+        public void Upsert(Guid id, T content)
         {
             // Storage is written before the change is announced, so a listener that reads back
             // sees the new content. If the write throws, nothing is announced.
-            storage.Upsert(tableName, companyCaseId, content);
+            storage.Upsert(tableName, id, content);
 
-            accessors.OnChange(new DataChange(tableName, companyCaseId, DataOperation.Upsert));
+            accessors.OnChange(new DataChange(tableName, id, DataOperation.Upsert));
         }
 
-        public void Delete(Guid companyCaseId)
+        public void Delete(Guid id)
         {
-            storage.Delete(tableName, companyCaseId);
+            storage.Delete(tableName, id);
 
             // A delete is announced even when no row had that id, because nothing checks first.
-            accessors.OnChange(new DataChange(tableName, companyCaseId, DataOperation.Delete));
+            accessors.OnChange(new DataChange(tableName, id, DataOperation.Delete));
         }
 
-        public T Get(Guid companyCaseId)
+        public T Get(Guid id)
         {
-            return storage.Get<T>(tableName, companyCaseId);
+            return storage.Get<T>(tableName, id);
         }
 
         public IEnumerable<T> GetAll()

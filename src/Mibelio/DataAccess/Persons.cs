@@ -52,22 +52,22 @@ namespace Mibelio.DataAccess
                     .Where(p => p.Equals(element))
                     .FirstOrDefault();
 
-                var isReplaced = persons
+                var replacedPerson = persons
                     .Where(p => p.Particulars.EmployeePartoutNr == element.Particulars.EmployeePartoutNr)
                     .FirstOrDefault();
 
                 if (personAlreadyPresent == null)
                 {
-                    if (isReplaced != null)
+                    if (replacedPerson != null)
                     {
                         // A new version that reuses the old Id gets a fresh Id, so the old row is
                         // kept and linked to it. This changes the caller's element.
-                        if (isReplaced.Id == element.Id)
+                        if (replacedPerson.Id == element.Id)
                         {
                             element.Id = Guid.NewGuid();
                         }
-                        isReplaced.NewId = element.Id;
-                        Upsert(isReplaced.Id, isReplaced);
+                        replacedPerson.NewId = element.Id;
+                        Upsert(replacedPerson.Id, replacedPerson);
                     }
 
                     Upsert(element.Id, element);
@@ -90,7 +90,7 @@ namespace Mibelio.DataAccess
         /// Compares the given version with the end of its NewId chain. Each pair holds the given id
         /// and the newest id, and stays default when nothing changed.
         /// </summary>
-        public MutatedPerson GetMutatedPersonId(Guid personId)
+        public MutatedPerson GetMutatedPerson(Guid personId)
         {
             (Guid OldId, Guid NewId) particularsChanged = default(ValueTuple<Guid, Guid>);
             Guid primaryInstitutionChangedNew = default(Guid);
