@@ -80,7 +80,7 @@ namespace Mibelio.Api
 				this.notificationSubject,
 				this.accessors.GetChanges ()
 					.Throttle (NotificationsThrottlingTime, scheduler)
-					.Select (change => (INotification) new DataChanged (change))
+					.Select (change => new DataChanged (change))
 			);
 		}
 

@@ -19,7 +19,7 @@ namespace Mibelio.Api {
     public static class SynchronizeRequestExtensions {
 
         /// <summary>
-        /// Returns null when the action neither sends nor prepares-and-sends; for Create only the
+        /// Returns null when the action neither sends nor prepares-and-sends; for Prepare only the
         /// history is updated and nothing is produced.
         /// </summary>
         public static IEnumerable<XmlData> GenerateSynchronizeRequestsAndPersist (this Stories parameters, Guid companyCaseId, IEnumerable<ISentStory> sentStories, bool testCase, string monitoringId, StoryAction action, Accessors accessors) {
@@ -168,10 +168,9 @@ namespace Mibelio.Api {
             List<ISentStory> allSentStories = new List<ISentStory> ();
             Dictionary<Guid, Document> documents = new Dictionary<Guid, Document> ();
 
-            var x = parameters.GetType ();
-            foreach (var prop in x.GetFields ()) {
-                var name = prop.Name;
-                var value = prop.GetValue (parameters);
+            foreach (var field in parameters.GetType ().GetFields ()) {
+                var name = field.Name;
+                var value = field.GetValue (parameters);
                 if (value != null)
                     if (name == "Attachments") {
                         foreach (AttachmentStory sentStory in (IEnumerable<AttachmentStory>) value) {
@@ -207,9 +206,9 @@ namespace Mibelio.Api {
                         }
                     }
                     else if (value is IEnumerable<object>) {
-                        foreach (ISentStory value2 in (IEnumerable<object>) value) {
-                            accessors.SentStories.AddOrUpdate (value2);
-                            allSentStories.Add (value2);
+                        foreach (ISentStory story in (IEnumerable<object>) value) {
+                            accessors.SentStories.AddOrUpdate (story);
+                            allSentStories.Add (story);
                         }
                     }
                     else {

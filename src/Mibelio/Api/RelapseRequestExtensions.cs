@@ -23,7 +23,7 @@ namespace Mibelio.Api
             List<Guid> workplaces = accessors.Workplaces.GetAllCurrent().Select(workplace => workplace.Id).ToList();
             Person person = accessors.Persons.Get(incident.PersonId);
             accessors.Institutions.Get(incident.InstitutionIds);
-            IEnumerable<Institution> otherInstitutions = accessors.Institutions.GetAllOfCompany();
+            IEnumerable<Institution> companyInstitutions = accessors.Institutions.GetAllOfCompany();
 
         // Every key must resolve to an institution. ToDictionary throws if two institutions have
         // the same type.
@@ -35,8 +35,8 @@ namespace Mibelio.Api
             // hyphens.
             data.RequestID = Guid.NewGuid().ToString("N");
 
-            DeclarationStory senttory = new DeclarationStory(Guid.NewGuid(), DateTime.Now, data, insuranceCaseIds, incident.PersonId, incident.CompanyId, incident.InstitutionIds, incident.WorkplaceIds);
-            senttory.InsuranceCaseIds = insuranceCaseIds;
+            DeclarationStory relapseStory = new DeclarationStory(Guid.NewGuid(), DateTime.Now, data, insuranceCaseIds, incident.PersonId, incident.CompanyId, incident.InstitutionIds, incident.WorkplaceIds);
+            relapseStory.InsuranceCaseIds = insuranceCaseIds;
 
             // The list is copied and then reassigned so that the stored history is replaced as a
             // whole instead of being changed in place.
@@ -45,8 +45,8 @@ namespace Mibelio.Api
             incident.History.RelapseIds = newRelapseIds;
             accessors.Incidents.AddOrUpdate(incident);
 
-            Request.Persist(senttory, relapseCompanyCaseId,
-                otherInstitutions.Select(institution => institution.Id), accessors);
+            Request.Persist(relapseStory, relapseCompanyCaseId,
+                companyInstitutions.Select(institution => institution.Id), accessors);
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace Mibelio.Api
         /// </summary>
         public static IEnumerable<XmlData> GenerateRelapse(this Guid companyCaseId, Guid relapseCompanyCaseId, string monitoringId, Accessors accessors)
         {
-            var (declaration, company, workplaces, person, institutions, otherInstitutions) =
+            var (declaration, company, workplaces, person, institutions, companyInstitutions) =
                 Request.GetDeclarationInfo(relapseCompanyCaseId, accessors);
 
             Incident incident = accessors.Incidents.Get(relapseCompanyCaseId);
@@ -70,7 +70,7 @@ namespace Mibelio.Api
             accessors.SentStories.AddOrUpdate(declaration);
 
             return new List<XmlData> { new XmlData(new List<Guid> { declaration.StoryID },
-                declaration.ToDTO(relapseCompanyCaseId, company, workplaces, person, institutions, otherInstitutions, person.GetInstitutionRefs(), monitoringId), relapseCompanyCaseId, institutions.Select(institution => institution.Id))
+                declaration.ToDTO(relapseCompanyCaseId, company, workplaces, person, institutions, companyInstitutions, person.GetInstitutionRefs(), monitoringId), relapseCompanyCaseId, institutions.Select(institution => institution.Id))
             };
         }
     }

@@ -40,22 +40,22 @@ namespace Mibelio.Api
 
 			// Each insurer group is optional and is handled on its own; the KTGAMC group has its
 			// own element type.
-			var reponseState1 = jobState.UVGLAA;
-			var responseState2 = jobState.UVGZLAAC;
-			var responseState3 = jobState.KUAC;
-			var responseState4 = jobState.KTGAMC;
+			var uvgLaaResponses = jobState.UVGLAA;
+			var uvgzLaacResponses = jobState.UVGZLAAC;
+			var kuAcResponses = jobState.KUAC;
+			var ktgAmcResponses = jobState.KTGAMC;
 
-			if ( reponseState1 != null)
-				reponseState1.Persist(accessors);
+			if ( uvgLaaResponses != null)
+				uvgLaaResponses.Persist(accessors);
 
-			if (responseState2 != null)
-				responseState2.Persist(accessors);
+			if (uvgzLaacResponses != null)
+				uvgzLaacResponses.Persist(accessors);
 
-			if (responseState3 != null)
-				responseState3.Persist(accessors);
+			if (kuAcResponses != null)
+				kuAcResponses.Persist(accessors);
 
-			if (responseState4 != null)
-				responseState4.Persist(accessors);
+			if (ktgAmcResponses != null)
+				ktgAmcResponses.Persist(accessors);
 		}
 
 		static void Persist(this IEnumerable<WorkingStateType> institutionResponses, Accessors accessors)

@@ -97,7 +97,7 @@ namespace Mibelio.Api
             return Observable.Concat(Observable.Return(accessors.Incidents.Get(companyCaseId)),
                 accessors.GetChanges()
                     .Where(change =>
-                        change.EntityName == "Incidents" && change.EntityId == companyCaseId &&
+                        change.EntityName == Incidents.TableName && change.EntityId == companyCaseId &&
                         change.Operation == DataOperation.Upsert)
                     .Select(change => accessors.Incidents.Get(companyCaseId)));
         }
@@ -132,7 +132,7 @@ namespace Mibelio.Api
                 .Merge(accessors.Incidents.GetOpen().Select(incident => incident.CompanyCaseID).ToObservable())
                 .Merge(
                     accessors.GetChanges()
-                        .Where(change => change.EntityName == "Incidents" &&
+                        .Where(change => change.EntityName == Incidents.TableName &&
                                          change.Operation == DataOperation.Upsert)
                         .Select(change => change.EntityId))
                 .Distinct();

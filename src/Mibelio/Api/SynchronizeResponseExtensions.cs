@@ -98,14 +98,14 @@ namespace Mibelio.Api {
                     }
                 }
 
-                var (awaitStoryTypes, awaitingStories, changedCase) = story.ParseAndPersist (accessors);
+                var (receivedStoryTypes, awaitingStories, changedCase) = story.ParseAndPersist (accessors);
                 if (!string.IsNullOrWhiteSpace (changedCase)) {
                     // A case id change in ProcessCtrl overrides the id taken from the incident
                     // context above.
                     incident.InsuranceCaseIds[institutionId] = changedCase;
                 }
 
-                var receivedStories = awaitStoryTypes
+                var receivedStories = receivedStoryTypes
                     .Select (storyInformation => new InstitutionStoryStatus (institutionId, storyInformation.Item1, storyInformation.Item2, StoryStatus.Received))
                     .ToList ();
                 incident.History.AddReceivedStories (receivedStories);
@@ -208,9 +208,9 @@ namespace Mibelio.Api {
 
             if (story.CrossChannelLink != null) {
                 foreach (var crossChannelLink in story.CrossChannelLink) {
-                    var coveredDailyAllowance = crossChannelLink.FromDTO ();
-                    accessors.ReceivedStories.AddOrUpdate (coveredDailyAllowance);
-                    storyTypeReceived.Add ((coveredDailyAllowance.Id, StoryType.CrossChannelLink));
+                    var received = crossChannelLink.FromDTO ();
+                    accessors.ReceivedStories.AddOrUpdate (received);
+                    storyTypeReceived.Add ((received.Id, StoryType.CrossChannelLink));
                 }
             }
 

@@ -63,9 +63,7 @@ namespace Mibelio.Api
 
 		public static void Deserialize<T>(this XDocument request, Type outputType, out T output)
 		{
-			request.Root.Deserialize<T>(outputType, out var result);
-			
-			output = result;
+			request.Root.Deserialize<T>(outputType, out output);
 		}
 
 		public static void Deserialize<T>(this XElement request, Type outputType, out T output)

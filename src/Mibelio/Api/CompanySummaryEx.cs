@@ -30,7 +30,7 @@ namespace Mibelio.Api
 			// Marking happens lazily through Do, so it takes effect only when ToList runs;
 			// institutions itself is then added unmarked unless the list is a materialized
 			// collection changed in place.
-			var iitems = institutions.Do(i => i.SetAsCompanyInstitution()).ToList();
+			institutions.Do(i => i.SetAsCompanyInstitution()).ToList();
 			accessors.Institutions.AddRange(institutions);
 
 			// 2. Deserialize company
@@ -50,10 +50,10 @@ namespace Mibelio.Api
 				Newtonsoft.Json.JsonConvert.DeserializeObject<CompanyOwner>(jowner);
 			company.Owner = owner;
 
-			var japdress = jsonObj["CompanyDescription"]["Address"]?.ToString ();
-			var address = japdress == null ? 
+			var jaddress = jsonObj["CompanyDescription"]["Address"]?.ToString ();
+			var address = jaddress == null ? 
 				new Address() :
-				Newtonsoft.Json.JsonConvert.DeserializeObject<Address>(japdress);
+				Newtonsoft.Json.JsonConvert.DeserializeObject<Address>(jaddress);
 			company.Address = address;
 
 			// Left null when "UID-BFS" is absent, unlike the other fields.

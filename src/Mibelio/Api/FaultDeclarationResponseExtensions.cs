@@ -46,13 +46,13 @@ namespace Mibelio.Api
 				}
 				if (faultDetail?.FaultState?.Warning != null)
 				{
-					foreach (var error in faultDetail.FaultState.Warning)
-						TraceMT.WriteLine("Warning ({0}): {1}", error.DescriptionCode, error.Description);
+					foreach (var warning in faultDetail.FaultState.Warning)
+						TraceMT.WriteLine("Warning ({0}): {1}", warning.DescriptionCode, warning.Description);
 				}
 				if (faultDetail?.FaultState?.Info != null)
 				{
-					foreach (var error in faultDetail.FaultState.Info)
-						TraceMT.WriteLine("Info ({0}): {1}", error.DescriptionCode, error.Description);
+					foreach (var info in faultDetail.FaultState.Info)
+						TraceMT.WriteLine("Info ({0}): {1}", info.DescriptionCode, info.Description);
 				}
 			}
 		}

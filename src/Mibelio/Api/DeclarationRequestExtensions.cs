@@ -26,7 +26,7 @@ namespace Mibelio.Api
 		                                      IEnumerable<Guid> otherInsurances, Accessors accessors)
 		{
 			// This map is always passed empty to the story.
-			var other_insurance = new Dictionary<InstitutionType, string>();
+			var insuranceCaseIds = new Dictionary<InstitutionType, string>();
 
 			var company = accessors.Companies.GetCurrent();
 			var workplaces = accessors.Workplaces.GetAllCurrent().Select(workplace => workplace.Id).ToList();
@@ -35,19 +35,19 @@ namespace Mibelio.Api
 
 			// A null list means using every institution for the incident type; an empty list is
 			// kept as given.
-			var other_insurances = otherInsurances ?? accessors.Institutions.GetAllIds(data.IncidentType);
-			accessors.Institutions.Get(other_insurances);
+			var institutionIds = otherInsurances ?? accessors.Institutions.GetAllIds(data.IncidentType);
+			accessors.Institutions.Get(institutionIds);
 
 			var institutions = accessors.Institutions.GetAllOfCompany();
 
 			// A fresh request id per declaration; error replies are matched to the incident by it.
 			data.RequestID = Guid.NewGuid().ToString("N");
 			var declarationStory = new DeclarationStory(companyCaseId, DateTime.Now, data,
-			                                            other_insurance, personId,
-			                                            company.Id, other_insurances,
+			                                            insuranceCaseIds, personId,
+			                                            company.Id, institutionIds,
 			                                            workplaces);
 
-			// The request is linked to all company institutions, not only to other_insurances.
+			// The request is linked to all company institutions, not only to institutionIds.
 			Request.Persist(
 				declarationStory,
 				companyCaseId,
@@ -67,7 +67,7 @@ namespace Mibelio.Api
 			var workplacedata = declarationMessage.Workplaces;
 			var persondata = declarationMessage.Person;
 			var institutiondata = declarationMessage.Institutions;
-			var Mediumdata = declarationMessage.CompanyInstitutions;
+			var companyInstitutions = declarationMessage.CompanyInstitutions;
 
 			var incident = accessors.Incidents.Get(companyCaseId);
 			incident.History.DeclarationStory.Status = StoryStatus.Sending;
@@ -91,11 +91,9 @@ namespace Mibelio.Api
 			accessors.SentStories.AddOrUpdate(declarationStory);
 
 			// Always one message, which covers every institution of the declaration.
-			var xmlData = new List<XmlData> { new XmlData(new List<Guid> { declarationStory.StoryID },
-															 declarationStory.ToDTO(companyCaseId, companydata, workplacedata, persondata, institutiondata, Mediumdata, institutionrefs, monitoringId), companyCaseId,
+			return new List<XmlData> { new XmlData(new List<Guid> { declarationStory.StoryID },
+															 declarationStory.ToDTO(companyCaseId, companydata, workplacedata, persondata, institutiondata, companyInstitutions, institutionrefs, monitoringId), companyCaseId,
 															 institutiondata.Select(institution => institution.Id))};
-
-			return xmlData;
 		}
 
 
