@@ -167,23 +167,23 @@ namespace Alririo.Grpc
 			string tool = Process.GetCurrentProcess().MainModule.FileName;
 			string tag = Path.GetFileNameWithoutExtension(tool);
 			string flags = createNoWindow ? Constants.RunAsServerFlag : Constants.RunAsServerConsoleFlag;
-			ProcessStartInfo ei = ProcessEx.CreateStartInfo(tool, flags);
+			ProcessStartInfo startInfo = ProcessEx.CreateStartInfo(tool, flags);
 
-			TraceMT.WriteLine("#### GrpcClientServerApplication.StartServer ({0} {1})", ei.FileName, ei.Arguments);
+			TraceMT.WriteLine("#### GrpcClientServerApplication.StartServer ({0} {1})", startInfo.FileName, startInfo.Arguments);
 
 			if (!quiet)
 			{
 				Con.WriteLine(ConsoleColor.Cyan, tag + " -- Starting server...");
-				Con.WriteLine(ConsoleColor.Yellow, "Cmd = " + ei.FileName + " " + ei.Arguments);
+				Con.WriteLine(ConsoleColor.Yellow, "Cmd = " + startInfo.FileName + " " + startInfo.Arguments);
 			}
 
-			ei.CreateNoWindow = createNoWindow;
+			startInfo.CreateNoWindow = createNoWindow;
 			// Shell execute and no-window are mutually exclusive here: a windowed console child
 			// needs shell execute.
-			ei.UseShellExecute = !createNoWindow;
+			startInfo.UseShellExecute = !createNoWindow;
 
 			// The process handle is released at once; the child keeps running on its own.
-			using (Process.Start(ei))
+			using (Process.Start(startInfo))
 			{}
 		}
 

@@ -23,9 +23,7 @@ namespace Alririo.Grpc.Client
                     return channel;
                 }
 
-                var task = GrpcClientChannel.WaitChannel(uri, channelFactory).FirstAsync();
-
-                channel = await task;
+                channel = await GrpcClientChannel.WaitChannel(uri, channelFactory).FirstAsync();
 
                 var cached = repo.GetOrAdd(key, _ => channel);
 
