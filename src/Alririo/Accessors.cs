@@ -24,7 +24,7 @@ namespace Alririo.Collections
 	{
 		public List<T> List { get; } = new List<T>();
 
-		public IEnumerator<IAccessor<T>> GetEnumerator() => Enumerable.Range(0, List.Count).Select(i => (IAccessor<T>)new Item(List, i)).GetEnumerator();
+		public IEnumerator<IAccessor<T>> GetEnumerator() => Enumerable.Range(0, List.Count).Select(i => new Item(List, i)).GetEnumerator();
 
 		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
