@@ -24,7 +24,7 @@ namespace Mibelio.Data.CS
 
         public bool Equals(Salary other)
         {
-            // Details compare in order; a null other.Details throws if this side has items.
+            // Details compare in order; a null other.Details throws if this side has a list.
             return (Month == other.Month &&
                     (Details != null ? Details == other.Details || Details.SequenceEqual(other.Details) : other.Details == null) &&
                     Total == other.Total &&

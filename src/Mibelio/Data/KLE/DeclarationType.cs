@@ -1,7 +1,7 @@
 namespace Mibelio.Data.KLE
 {
     /// <summary>
-    /// Members take the values 0 and 1 by order; inserting one shifts later values.
+    /// Members take the values 0 to 2 by order; inserting one shifts later values.
     /// </summary>
     public enum DeclarationType {
         Incident,

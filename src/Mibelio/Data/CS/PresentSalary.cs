@@ -17,7 +17,7 @@ namespace Mibelio.Data.CS
 
         public bool Equals(PresentSalary other)
         {
-            // Details compare in order; a null other.Details throws if this side has items.
+            // Details compare in order; a null other.Details throws if this side has a list.
             return (HourlyPay?.Equals(other.HourlyPay) ?? other.HourlyPay == null) &&
                    (Details != null ? Details == other.Details || Details.SequenceEqual(other.Details) : other.Details == null);
         }

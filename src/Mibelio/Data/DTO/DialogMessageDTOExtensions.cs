@@ -77,7 +77,7 @@ namespace Mibelio.Data.DTO
 		private static ParagraphType ToDTO(this Paragraph self) => new ParagraphType
 		{
 			ID = self.Id,
-			Item = self.IsAnswer ? (Object)self.AnswerParagraph.ToDTO() : (Object)self.ValueParagraph.ToDTO(),
+			Item = self.IsAnswer ? (Object)self.AnswerParagraph.ToDTO() : self.ValueParagraph.ToDTO(),
 			Label = self.Label,
 			sectionIDRef = self.SectionId
 		};

@@ -34,14 +34,14 @@ namespace Mibelio.Data.CS {
         public bool Equals(Workplace other) {
             // Two null addresses count as equal; a null on only one side makes the records
             // unequal.
-            var test = (AddressExtended != null && AddressExtended.Equals(other.AddressExtended))
+            var addressesEqual = (AddressExtended != null && AddressExtended.Equals(other.AddressExtended))
                 || (AddressExtended == null && other.AddressExtended == null);
 
-            var test2 = (CompanyWorkingTime != null && CompanyWorkingTime.Equals(other.CompanyWorkingTime))
+            var workingTimesEqual = (CompanyWorkingTime != null && CompanyWorkingTime.Equals(other.CompanyWorkingTime))
                 || (other.CompanyWorkingTime == null && CompanyWorkingTime == null);
 
             return WorkplaceID == other.WorkplaceID && BUR_REE_Number == other.BUR_REE_Number && 
-              InHouseID == other.InHouseID && test && test2;
+              InHouseID == other.InHouseID && addressesEqual && workingTimesEqual;
         }
 
     }

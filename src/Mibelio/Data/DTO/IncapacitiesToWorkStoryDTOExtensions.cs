@@ -32,9 +32,8 @@ namespace Mibelio.Data.DTO
                 };
             }
 
-            var items = self.IncapacitiesToWork
+            return self.IncapacitiesToWork
                 .Select(incapacity => incapacity.ToDTO()).ToArray();
-            return items;
         }
 
         private static IncapacityToWorkType ToDTO(this IncapacityToWork self)
@@ -66,9 +65,8 @@ namespace Mibelio.Data.DTO
             {
                 var dto = new ValidToType();
                 dto.Items = new object[] { self.To.ToValue(), self.TakeWorkUpFullyDate.ToValue() };
-                // The second name is the enum default, not a named member; it is paired by index
-                // with the take-up date.
-                dto.ItemsElementName = new[] { ItemsChoiceType1.ValidTo, default(ItemsChoiceType1) };
+                // The second name is paired by index with the take-up date.
+                dto.ItemsElementName = new[] { ItemsChoiceType1.ValidTo, ItemsChoiceType1.TakeWorkUpFullyDate };
 
                 return dto;
             }

@@ -52,7 +52,7 @@ namespace Mibelio.Data.KLE
     public static class HistoryExtensions
     {
         public static void AddAwaitingStories(this History self, Guid institutionId,
-            IEnumerable<AwaitingStory> storyIds)
+            IEnumerable<AwaitingStory> awaitingStories)
         {
             // The method works on a copy and puts the new list back in the dictionary. The stored
             // value is an IEnumerable and may be read-only.
@@ -63,7 +63,7 @@ namespace Mibelio.Data.KLE
                     .ToList();
             }
             // Merging is done by AddSingleRange. Any duplicate handling comes from that helper.
-            storyList.AddSingleRange(storyIds);
+            storyList.AddSingleRange(awaitingStories);
             self.AwaitingStories[institutionId] = storyList;
         }
 

@@ -36,7 +36,7 @@ namespace Mibelio.Data.DTO
                     break;
             }
 
-            var dto = new TakeWorkUpFullyType
+            return new TakeWorkUpFullyType
             {
                 Creation = self.Creation,
                 StoryID = self.StoryID.ToString(),
@@ -44,8 +44,6 @@ namespace Mibelio.Data.DTO
                 Item = value,
                 ItemElementName = takeWorkUpChoice
             };
-
-            return dto;
         }
     }
 }

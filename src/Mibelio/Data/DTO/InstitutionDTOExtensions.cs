@@ -17,7 +17,7 @@ namespace Mibelio.Data.DTO
         {
             // Customer and contract identity are sent only as a pair; if either is blank the domain
             // is sent instead.
-            var result = new Kle.Xsd.V1.InstitutionType
+            return new Kle.Xsd.V1.InstitutionType
             {
                 institutionID = self.InstitutionID,
                 InsuranceID = self.InsuranceID,
@@ -29,8 +29,6 @@ namespace Mibelio.Data.DTO
                     ? new object[] { self.CustomerIdentity, self.ContractIdentity }
                     : new object[] { self.Type.ToDomainDTO() }
             };
-
-            return result;
         }
 
         public static InstitutionIllnessType ToIllnessDTO(this Institution self)
