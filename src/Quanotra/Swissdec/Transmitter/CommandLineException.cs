@@ -5,7 +5,7 @@ namespace Quanotra.Swissdec.Transmitter
 {
   /// <summary>
   /// Exception that must be thrown if an error arises while converting a command line
-  /// to a DoCommand.  
+  /// to a command.
   /// Forwards its message and inner exception to a <see cref="ICommandOptions"/>, which
   /// provides an extended message, including information on the received command line.
   /// </summary>

@@ -209,10 +209,10 @@ namespace Quanotra.Swissdec.Transmitter
           .Do(x =>
           {
             // ToArray evaluates the override once, so Any and OnNext see the same events.
-            var y = this.CreateCommandSpecificEvents(x).ToArray();
-            if (y.Any())
+            var events = this.CreateCommandSpecificEvents(x).ToArray();
+            if (events.Any())
             {
-              observer.OnNext(y);
+              observer.OnNext(events);
             }
           })
           .OnError(e => observer.OnNext(this.CreateCommandErrorEvents(e)))

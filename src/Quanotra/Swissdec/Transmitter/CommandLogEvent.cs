@@ -15,7 +15,6 @@ namespace Quanotra.Swissdec.Transmitter
     public CommandLogEvent(Proto.Event grpcEvent)
       : base(grpcEvent)
     {
-      this.MessageKind = EventMessageKind.Info;
       this.Message = grpcEvent.Message;
       this.MessageKind = grpcEvent.MessageKind;
     }

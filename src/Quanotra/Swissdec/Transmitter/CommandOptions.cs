@@ -109,7 +109,7 @@ namespace Quanotra.Swissdec.Transmitter
 
 
 		/// <summary>
-		/// NDesk leaves unregistered options among the extra arguments, so anything still starting
+		/// Mono.Options leaves unregistered options among the extra arguments, so anything still starting
 		/// with "-" is rejected here, including a lone "-".
 		/// </summary>
 		private IEnumerable<string>					ValidateArguments(IEnumerable<string> args)
