@@ -40,8 +40,7 @@ namespace Alririo.Net
         {
             scheduler = scheduler ?? TaskPoolScheduler.Default;
             var operation = GetResponse(requestFactory);
-            var responseStream = ProcessResponse(operation, retryOnError, scheduler);
-            return responseStream;
+            return ProcessResponse(operation, retryOnError, scheduler);
         }        
 
         public IEndpoint Endpoint { get; }

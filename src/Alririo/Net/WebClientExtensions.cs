@@ -47,9 +47,7 @@ namespace Alririo.Net
             {
                 var request = requestFactory();
                 var responseString = await self.UploadStringTaskAsync(url, method, request.Data);
-                var response = new Response(responseString, request.Context);
-
-                return response;
+                return new Response(responseString, request.Context);
             }
             finally
             {
