@@ -47,9 +47,9 @@ namespace Mibelio.Views.Lanralin
 		{
 			// The cast inside GetDeclaration throws InvalidCastException if the stored declaration
 			// is not a DeclarationStory.
-			var sdl = self.History.GetDeclaration(accessors);
+			var declaration = self.History.GetDeclaration(accessors);
 
-			var institutionIds = new Dictionary<System.Guid, IncidentInstitutionSummary>();
+			var institutionSummaries = new Dictionary<System.Guid, IncidentInstitutionSummary>();
 			foreach (var institutionId in self.InstitutionIds)
 			{
 				var institution = accessors.Institutions.Get(institutionId);
@@ -64,12 +64,12 @@ namespace Mibelio.Views.Lanralin
 
 				// The two selections below are lazy, so they read History when the summary
 				// enumerates them, not now.
-				var confirmIds = self.History.SentStories.Where(sentStory => sentStory.InstitutionId == institutionId).Select(sentStory => sentStory.StoryId);
-				var delayConfirmIds = self.History.ReceivedStories.Where(sentStory => sentStory.InstitutionId == institutionId).Select(sentStory => sentStory.StoryId);
+				var sentStoryIds = self.History.SentStories.Where(sentStory => sentStory.InstitutionId == institutionId).Select(sentStory => sentStory.StoryId);
+				var receivedStoryIds = self.History.ReceivedStories.Where(receivedStory => receivedStory.InstitutionId == institutionId).Select(receivedStory => receivedStory.StoryId);
 
 				var institutionSummary = new IncidentInstitutionSummary(responseStatus, institution, mainState,
-				                                                   incidentDate, confirmIds, delayConfirmIds);
-				institutionIds[institutionId] = institutionSummary;
+				                                                   incidentDate, sentStoryIds, receivedStoryIds);
+				institutionSummaries[institutionId] = institutionSummary;
 			}
 
 			// Distinct keeps one lookup per story, since History can hold several state entries
@@ -89,8 +89,8 @@ namespace Mibelio.Views.Lanralin
 			// make ToDictionary throw.
 			var insuranceCases = self.InsuranceCaseIds.ToDictionary(keyValue => accessors.Institutions.Get(keyValue.Key).Type, keyValue => keyValue.Value);
 
-			return new IncidentFullSummary(self.CompanyCaseID, sdl.Summarize(self.History.DeclarationStory.Status, accessors), insuranceCases,
-			                               self.IncidentCaseID, institutionIds,
+			return new IncidentFullSummary(self.CompanyCaseID, declaration.Summarize(self.History.DeclarationStory.Status, accessors), insuranceCases,
+			                               self.IncidentCaseID, institutionSummaries,
 			                               self.History.RelapseIds, self.Status, sentStories,
 			                               receivedStories, awaitingStories,
 			                               sentStoryStatuses, receivedStoryStatuses);
@@ -101,10 +101,10 @@ namespace Mibelio.Views.Lanralin
 			return (DeclarationStory) accessors.SentStories.Get(self.DeclarationStory.Id);
 		}
 
-		private static ResponseStatus GetStatus(this Incident self, System.Guid institueId)
+		private static ResponseStatus GetStatus(this Incident self, System.Guid institutionId)
 		{
 			// An institution with no recorded response state counts as Sent.
-			if (self.ResponseState.ContainsKey(institueId)) return self.ResponseState[institueId];
+			if (self.ResponseState.ContainsKey(institutionId)) return self.ResponseState[institutionId];
 
 			return ResponseStatus.Sent;
 		}

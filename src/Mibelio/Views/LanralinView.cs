@@ -39,20 +39,20 @@ namespace Mibelio.Views
                 )
         {
             var cases = IncidentCases ?? this.IncidentCases;
-            var person = PersonsState ?? this.PersonsState;
+            var persons = PersonsState ?? this.PersonsState;
             var needUpdate = NeedUpdateIncidents ?? this.NeedUpdateIncidents;
             var withOpen = PersonsWithOpenIncidents ?? this.PersonsWithOpenIncidents;
 
             // Compared by reference, so the same instance comes back only when every argument was
             // null or the identical object.
             if (this.IncidentCases == cases && 
-                    this.PersonsState == person &&
+                    this.PersonsState == persons &&
                     this.NeedUpdateIncidents == needUpdate &&
                     this.PersonsWithOpenIncidents == withOpen
                     )
                 return this;
             else
-                return new LanralinView(cases, person, needUpdate, withOpen);
+                return new LanralinView(cases, persons, needUpdate, withOpen);
         }
     }
 }

@@ -82,10 +82,10 @@ namespace Mibelio.Views.CS
 
 						// NeedAnnualSalary is true when the person found by partout number has no
 						// salary on record.
-						var needInvestigation = accessors.Persons.GetByPartoutNr(partoutNr).Salary == null;
+						var needAnnualSalary = accessors.Persons.GetByPartoutNr(partoutNr).Salary == null;
 						var kle = new KleStatus(partoutNr,date,
 							insuranceCaseIds,
-							needInvestigation, incapacitiesSentStory.IncapacitiesToWork);
+							needAnnualSalary, incapacitiesSentStory.IncapacitiesToWork);
 						kleStatus.Add(kle);
 						
 					}

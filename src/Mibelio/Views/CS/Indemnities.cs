@@ -35,15 +35,15 @@ namespace Mibelio.Views.CS
 		public Indemnities With(IEnumerable<Indemnification> indemnity = null, IEnumerable<IndemnificationCorrection> correctionIndemnity = null)
 		{
 			
-			var responseIndemnity = indemnity ?? Indemnity;
-			var respones = correctionIndemnity ?? CorrectionIndemnity;
+			var newIndemnity = indemnity ?? Indemnity;
+			var newCorrectionIndemnity = correctionIndemnity ?? CorrectionIndemnity;
 
 			// Reference comparison, so passing an equal but different list still yields a new
 			// instance.
-			if (ReferenceEquals(Indemnity, responseIndemnity) && ReferenceEquals(CorrectionIndemnity, respones))
+			if (ReferenceEquals(Indemnity, newIndemnity) && ReferenceEquals(CorrectionIndemnity, newCorrectionIndemnity))
 				return this;
 			
-			return new Indemnities(Year,Month,responseIndemnity,respones);
+			return new Indemnities(Year,Month,newIndemnity,newCorrectionIndemnity);
 		}
 	}
 }
