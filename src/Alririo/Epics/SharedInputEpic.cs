@@ -45,17 +45,17 @@ namespace Alririo.Epics
 
     public ISubject<I> Input => GetData().Input;
 
-    public void OnCompleted() => (Input as IObserver<I>)?.OnCompleted();
+    public void OnCompleted() => Input.OnCompleted();
 
-    public void OnError(Exception error) => (Input as IObserver<I>)?.OnError(error);
+    public void OnError(Exception error) => Input.OnError(error);
 
-    public void OnNext(I value) => (Input as IObserver<I>)?.OnNext(value);
+    public void OnNext(I value) => Input.OnNext(value);
 
     /// <summary>
     /// Subscribes to the shared input, not to the output.
     /// </summary>
     public IDisposable Subscribe(IObserver<I> observer)
-      => (Input as IObservable<I>)?.Subscribe(observer);
+      => Input.Subscribe(observer);
 
     public void Dispose() => DetachData()?.Dispose();
 

@@ -31,15 +31,11 @@ namespace Alririo.Epics
 
     public ISubject<I> Input => GetData().Input;
 
-    /// <summary>
-    /// Input never returns null, since GetData throws first, so the null-conditional only covers an
-    /// Input that is not an observer.
-    /// </summary>
-    public void OnCompleted() => (Input as IObserver<I>)?.OnCompleted();
+    public void OnCompleted() => Input.OnCompleted();
 
-    public void OnError(Exception error) => (Input as IObserver<I>)?.OnError(error);
+    public void OnError(Exception error) => Input.OnError(error);
 
-    public void OnNext(I value) => (Input as IObserver<I>)?.OnNext(value);
+    public void OnNext(I value) => Input.OnNext(value);
 
     public IDisposable Subscribe(IObserver<O> observer)
       => GetData().Connectable.Subscribe(observer);
