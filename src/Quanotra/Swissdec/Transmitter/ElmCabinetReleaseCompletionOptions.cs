@@ -25,8 +25,8 @@ namespace Quanotra.Swissdec.Transmitter
 
       this.AddFullStatusOption();
 
-      // Parsing fills caseReceiverSpecs through the -r callback, and any positional arguments are
-      // dropped.
+      // Parsing fills caseReceiverSpecs through the -r callback; positional arguments land in
+      // Arguments, which the command does not read.
       this.Parse(args);
     }
 

@@ -29,7 +29,7 @@ namespace Quanotra.Swissdec.Transmitter
       this.OptionSet
         .Add ("d|del", "Delete merged swissdec folder", v => this.DeleteSource = v != null);
 
-      // The parse result is not kept, so Arguments holds whatever the base class set.
+      // Parse itself stores the positional arguments in Arguments, so its result is not kept again.
       this.Parse(args);
     }
 

@@ -30,16 +30,16 @@ namespace Quanotra.Swissdec.Transmitter
         /// be told apart.
         /// </summary>
         Debug = 11,
-        RefappsStable = 11,
-        RaStable = 11,
+        RefappsStable = Debug,
+        RaStable = Debug,
 
         DebugNext = 12,
-        RefappsNext = 12,
-        RaNext = 12,
+        RefappsNext = DebugNext,
+        RaNext = DebugNext,
 
         DebugPatch = 13,
-        RefappsPatch = 13,
-        RaPatch = 13,
+        RefappsPatch = DebugPatch,
+        RaPatch = DebugPatch,
 
         Dbg = Debug,
     }
@@ -48,16 +48,16 @@ namespace Quanotra.Swissdec.Transmitter
     internal enum CfgIxmevan
     {
         Debug = 14,
-        RefappsStable = 14,
-        RaStable = 14,
+        RefappsStable = Debug,
+        RaStable = Debug,
 
         DebugNext = 15,
-        RefappsNext = 15,
-        RaNext = 15,
+        RefappsNext = DebugNext,
+        RaNext = DebugNext,
 
         DebugPatch = 16,
-        RefappsPatch = 16,
-        RaPatch = 16,
+        RefappsPatch = DebugPatch,
+        RaPatch = DebugPatch,
 
         Dbg = Debug,
     }
@@ -86,27 +86,27 @@ namespace Quanotra.Swissdec.Transmitter
         /// These aliases share values with the names above, so converting a value back to a name
         /// may return any of them.
         /// </summary>
-        RefappsStable = 3,
-        RefappsNext = 4,
-        RefappsPatch = 5,
+        RefappsStable = Debug,
+        RefappsNext = DebugNext,
+        RefappsPatch = DebugPatch,
         RefappsDemo = ShowCase,
-        RefappsProd = 7,
-        DistributorProd = 8,
+        RefappsProd = ReleaseTest,
+        DistributorProd = Release,
 
-        E = 1,
-        EP = 2,
+        E = Eiv,
+        EP = EivPlain,
 
         Dbg = Debug,
         Rel = Release,
 
-        RaStable = 3,
-        RaNext = 4,
-        RaPatch = 5,
+        RaStable = Debug,
+        RaNext = DebugNext,
+        RaPatch = DebugPatch,
         RaDemo = ShowCase,
-        RaProd = 7,
+        RaProd = ReleaseTest,
 
-        Stable = 9,
-        Next = 10,
+        Stable = DistributorStable,
+        Next = DistributorNext,
         Prod = DistributorProd,
         Demo = ShowCase,
     }

@@ -37,7 +37,7 @@ namespace Quanotra.Swissdec.Transmitter
         .Add ("crc=", "Completion release completed specifications\nExemple: --crc=active\\1:avs", v => this.completionCompletedSpecs.Add (v))
         .Add ("rsm=", "Resume polling\nExemple: --rsm=active\\1:avs", v => this.resumePollingSpecs.Add (v));
 
-      // The return value is ignored, so positional arguments are not kept as Arguments.
+      // The return value is ignored; Parse itself keeps the positional arguments in Arguments.
       this.Parse(args);
     }
 
