@@ -1,4 +1,3 @@
-using Alririo.Xml.Schemas;
 
 namespace Alririo.Xml.Security
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Xml;
 using Alririo.Security;
-using Alririo.Xml.Schemas;
 
 namespace Alririo.Xml.Security
 {

@@ -155,7 +155,7 @@ namespace Alririo.Xml.Security
 
         private void EncryptKey(XmlDocument xmlMessage)
         {
-            var refType2 = new KeyIdentifierType
+            var keyIdentifier = new KeyIdentifierType
             {
                 EncodingType = SoapMessageSecurity.Base64Encoding,
                 ValueType = X509TokenProfile.SubjectKey,
@@ -163,7 +163,7 @@ namespace Alririo.Xml.Security
             };
 
             // Create <wsse:KeyIdentifier> element
-            var strNode = WsseTypeConverter.Instance.ToXmlElement(refType2, WsseNamespaces.Reference);
+            var strNode = WsseTypeConverter.Instance.ToXmlElement(keyIdentifier, WsseNamespaces.Reference);
 
             // Create a KeyInfo element that will contain information about an encryption key.
             var securityTokenReference = new SecurityTokenReferenceType

@@ -2,7 +2,7 @@ namespace Alririo.Xml.Security.Properties
 {
     /// <summary>
     /// Schema texts of the SOAP, WS-Security, XML Encryption and XML Signature namespaces, in the
-    /// parts that the messages of SoapBuilder use: structure where 020 relies on it, lax wildcards
+    /// parts that the messages of SoapBuilder use: structure where this library relies on it, lax wildcards
     /// where the standards allow extension.
     /// </summary>
     internal static class Resources

@@ -224,7 +224,7 @@ namespace Alririo.Xml.Security
 
         /// <summary>
         /// Constructs a new instance of <see cref="SoapBuilderResult"/> with the current state of
-        /// the SOAP message as well as other firions.
+        /// the SOAP message as well as other ancillary output.
         /// </summary>
         /// <param name="options">A collection of settings that maintain the current state of the build process.</param>
         public SoapBuilderResult Build(SoapBuilderOptions? options = default)

@@ -2,12 +2,8 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-namespace Alririo.Xml.Schemas
-{
-}
-
 // XmlSerializer classes of the SOAP 1.1/1.2, WS-Security 1.0/1.1, XML Encryption and XML Signature
-// elements that 020 builds and reads (the members it uses).
+// elements that SoapBuilder and SoapParser build and read (the members they use).
 namespace Alririo.Xml.Security
 {
     internal static class XmlNs

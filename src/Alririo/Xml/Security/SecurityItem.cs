@@ -170,9 +170,9 @@ namespace Alririo.Xml.Security
             {
                 var rsa = certificate.GetRSAPrivateKey();
 
-                CheckKeyEncryptionMethod(encryptedKey, out var useOAPE);
+                CheckKeyEncryptionMethod(encryptedKey, out var useOAEP);
 
-                return EncryptedXml.DecryptKey(cipherData, rsa, useOAPE);
+                return EncryptedXml.DecryptKey(cipherData, rsa, useOAEP);
             }
             
             throw new EncryptionException("The cipher data has not the expected type.");
