@@ -19,8 +19,6 @@ namespace Quanotra.Pain.Converter.OpaeToPain
             ExceptionThrower.ThrowIfNull(data, "data");
             ExceptionThrower.ThrowIf(data, d => d.Length != 700, "Invalid data");
             this.data = data;
-            
-            this.data = data;
         }
 
         protected string GetTextAt(int index, int length)

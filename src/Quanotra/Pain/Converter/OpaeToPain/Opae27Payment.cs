@@ -88,7 +88,7 @@ namespace Quanotra.Pain.Converter.OpaeToPain
             var accountNumber = this.Opae27Part.BeneficiaryAccountNumber;
 
             // Eight or more characters is taken to be a BIC and not a short clearing number.
-            var isClearing = financialInstitutionNumber.Length >= 8;
+            var isBic = financialInstitutionNumber.Length >= 8;
             // Keeps the digits between the leading "07" or "08" and the last two digits. For
             // example "0712345600" gives "123456".
             var postOrCrossBankClearingCode = @"^0[78]([0-9]+)[0-9][0-9]$";
@@ -100,7 +100,7 @@ namespace Quanotra.Pain.Converter.OpaeToPain
                 return Builder.GetDomesticFinancialInstitutionBankCode(bankCode);
             }
 
-            if (isClearing)
+            if (isBic)
             {
                 return Builder.GetDomesticFinancialInstitutionBic(financialInstitutionNumber);
             }

@@ -131,27 +131,23 @@ namespace Quanotra.Pain.Converter.OpaeToPain
         private static Opae22Payment GetOpae22Payment(string data, OpaeHeaderPart header, bool isCresusSalary)
         {
             var opaePart = new Opae22Part(data);
-            var payment = new Opae22Payment(header, opaePart, isCresusSalary);
-            return payment;
+            return new Opae22Payment(header, opaePart, isCresusSalary);
         }
 
         private static Opae27Payment GetOpae27Payment(string data, OpaeHeaderPart header, bool isCresusSalary)
         {
             var opaePart = new Opae27Part(data);
-            var payment = new Opae27Payment(header, opaePart, isCresusSalary);
-            return payment;
+            return new Opae27Payment(header, opaePart, isCresusSalary);
         }
         private static Opae28Payment GetOpae28Payment(string data, OpaeHeaderPart header, bool isCresusSalary)
         {
             var opaePart = new Opae28Part(data);
-            var payment = new Opae28Payment(header, opaePart, isCresusSalary);
-            return payment;
+            return new Opae28Payment(header, opaePart, isCresusSalary);
         }
         private static Opae37Payment GetOpae37Payment(string data, OpaeHeaderPart header, bool isCresusSalary)
         {
             var opaePart = new Opae37Part(data);
-            var payment = new Opae37Payment(header, opaePart, isCresusSalary);
-            return payment;
+            return new Opae37Payment(header, opaePart, isCresusSalary);
         }
     }
 }
