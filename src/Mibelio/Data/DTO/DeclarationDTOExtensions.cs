@@ -15,7 +15,7 @@ namespace Mibelio.Data.DTO
         /// Builds one declaration for a single person; addressees are the insurers receiving it,
         /// while allInstitutions lists every insurer described in the company block.
         /// </summary>
-        public static DeclareIncidentRequestType ToDTO(this DeclarationStory declaration, Guid companyCaseId, Company company, IEnumerable<Workplace> workplaces, Person person, IEnumerable<Institution> addresseedInstitutions, IEnumerable<Institution> allInstitutions, Dictionary<InstitutionType, IEnumerable<InstituteRef>> personInstitutions, String monitoringId)
+        public static DeclareIncidentRequestType ToDTO(this DeclarationStory declaration, Guid companyCaseId, Company company, IEnumerable<Workplace> workplaces, Person person, IEnumerable<Institution> addressedInstitutions, IEnumerable<Institution> allInstitutions, Dictionary<InstitutionType, IEnumerable<InstituteRef>> personInstitutions, String monitoringId)
         {
             var companyDTO = new CompanyType
             {
@@ -34,7 +34,7 @@ namespace Mibelio.Data.DTO
             return new DeclareIncidentRequestType
             {
                 RequestContext = ContextDTOExtensions.ToContextDTO(company.Name, declaration.Data.TransmissionDate, monitoringId, declaration.Data.RequestID, person.Particulars.LanguageCode),
-                Job = new JobType { Addressees = addresseedInstitutions.ToAddresseeDTO() },
+                Job = new JobType { Addressees = addressedInstitutions.ToAddresseeDTO() },
                 IncidentDeclaration = incidentDeclarationDTO
             };
         }
