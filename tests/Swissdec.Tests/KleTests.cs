@@ -180,6 +180,7 @@ namespace Swissdec.Tests
 
             Assert.DoesNotContain(PersonId(Ok("GetPersonSummaries")), before);
             Assert.Matches(@"""AnnualSalaryTotal"": 78000(?s).*""StoryType"": ""AnnualSalary""", Ok("GetIncidentCase", CaseId));
+            Assert.Contains("ParseAnnualSalary: executed", Ok("ParseAnnualSalary", "-j", Salary.Replace(@", ""Details"": []", "")));
         }
 
         /// <summary>

@@ -17,9 +17,8 @@ namespace Mibelio.Data.CS
 
         public bool Equals(PastSalary other)
         {
-            // Salaries compare in order. If this side has a list and the other has null,
-            // SequenceEqual throws.
-            return ((Salaries != null ? Salaries == other.Salaries || Salaries.SequenceEqual(other.Salaries) : other.Salaries == null) &&
+            // Salaries compare in order; a null other.Salaries is unequal to a list.
+            return ((Salaries != null ? Salaries == other.Salaries || (other.Salaries != null && Salaries.SequenceEqual(other.Salaries)) : other.Salaries == null) &&
                     PastAnnualTotal == other.PastAnnualTotal);
         }
     }

@@ -17,9 +17,9 @@ namespace Mibelio.Data.CS
 
         public bool Equals(PresentSalary other)
         {
-            // Details compare in order; a null other.Details throws if this side has a list.
+            // Details compare in order; a null other.Details is unequal to a list.
             return (HourlyPay?.Equals(other.HourlyPay) ?? other.HourlyPay == null) &&
-                   (Details != null ? Details == other.Details || Details.SequenceEqual(other.Details) : other.Details == null);
+                   (Details != null ? Details == other.Details || (other.Details != null && Details.SequenceEqual(other.Details)) : other.Details == null);
         }
     }
 }

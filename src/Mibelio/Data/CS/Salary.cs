@@ -24,9 +24,9 @@ namespace Mibelio.Data.CS
 
         public bool Equals(Salary other)
         {
-            // Details compare in order; a null other.Details throws if this side has a list.
+            // Details compare in order; a null other.Details is unequal to a list.
             return (Month == other.Month &&
-                    (Details != null ? Details == other.Details || Details.SequenceEqual(other.Details) : other.Details == null) &&
+                    (Details != null ? Details == other.Details || (other.Details != null && Details.SequenceEqual(other.Details)) : other.Details == null) &&
                     Total == other.Total &&
                     HoursPerMonth == other.HoursPerMonth);
         }
